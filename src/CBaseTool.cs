@@ -1,0 +1,113 @@
+using System;
+using UnityEngine;
+
+// Token: 0x0200000B RID: 11
+public class CBaseTool : MonoBehaviour
+{
+	// Token: 0x0600005B RID: 91 RVA: 0x0000636C File Offset: 0x0000456C
+	protected void DealProp(EuProp prop, int layer)
+	{
+		// Only colliders on layer 14 trigger the effect; hits from any other layer are ignored
+		// here.
+		if (layer == 14)
+		{
+			Player.GetInstance().m_oToolMgr.DealActive(prop, this);	
+		}
+	}
+
+
+
+	protected void OnEnable()
+	{
+		RaycastHit raycastHit;
+		// Casts 20 units down from one unit above the item so it still finds the track when placed
+		// slightly inside it. Without a hit the item keeps its authored orientation.
+		if (Physics.Raycast(base.transform.position + Vector3.up, -Vector3.up, out raycastHit, 20f, CommonData.layerMaskPipeBody))
+		{
+			base.transform.up = raycastHit.normal;
+			ComponentData component = raycastHit.transform.GetComponent<ComponentData>();
+			Vector3 vector;
+			// Faces the item against the track direction at the hit point; a pipe body without
+			// ComponentData would throw here.
+			base.transform.forward = -component.GetCurDirect(raycastHit.point, out vector);
+		}
+	}
+
+	// Token: 0x0600005F RID: 95 RVA: 0x000064BC File Offset: 0x000046BC
+	public void DisappearByShieldProp()
+	{
+		this.bFly = true;
+		Transform transform = Player.GetInstance().transform;
+		// Range(1, 11) returns 1..10, so odd and even are equally likely and the item is knocked
+		// left or right at random.
+		int num = ((UnityEngine.Random.Range(1, 11) % 2 != 1) ? -1 : 1);
+		// Target is 10 units along the player's travel direction plus 3 units sideways, then
+		// raised 4 units.
+		this.EndPos = base.transform.position + (transform.rigidbody.velocity.normalized * 10f + (float)num * transform.right * 3f);
+		this.EndPos.y = this.EndPos.y + 4f;
+		Vector3 rotate = base.transform.eulerAngles;
+        // Flipping x by 180 degrees turns the item upside down as it flies off.
+        rotate.x += 180;
+        base.transform.eulerAngles = rotate;
+		// At 0.3 s the target drops 8 units, so the arc goes up then down before the item is
+		// hidden at 0.6 s.
+		base.Invoke("Decrease", 0.3f);
+		base.Invoke("InactiveMyself", 0.6f);
+	}
+
+	// Token: 0x06000060 RID: 96 RVA: 0x000065DD File Offset: 0x000047DD
+	private void Decrease()
+	{
+		this.EndPos.y = this.EndPos.y - 8f;
+	}
+
+	// Token: 0x06000061 RID: 97 RVA: 0x000065FA File Offset: 0x000047FA
+	public void InactiveMyself()
+	{
+		base.gameObject.SetActiveRecursively(false);
+		this.bFly = false;
+	}
+
+
+	// Token: 0x06000063 RID: 99 RVA: 0x00006641 File Offset: 0x00004841
+	public void Update()
+	{
+		this.CollideFly();
+	}
+
+	// Token: 0x06000064 RID: 100 RVA: 0x00006649 File Offset: 0x00004849
+	private void CollideFly()
+	{
+		if (!this.bFly)
+		{
+			return;
+		}
+		// Lerp with factor 6 * deltaTime closes a fixed share of the remaining distance each
+		// frame, easing in rather than reaching EndPos exactly.
+		base.transform.position = Vector3.Lerp(base.transform.position, this.EndPos, 6f * Time.deltaTime);
+	}
+
+	// Token: 0x06000067 RID: 103 RVA: 0x00006684 File Offset: 0x00004884
+	private void OnBecameVisible()
+	{
+		// Update runs only while a camera sees the item, so off-screen items skip the fly step.
+		base.enabled = true;
+	}
+
+	// Token: 0x06000068 RID: 104 RVA: 0x0000668D File Offset: 0x0000488D
+	private void OnBecameInvisible()
+	{
+		base.enabled = false;
+	}
+
+	// Token: 0x0400003E RID: 62
+	public EuProp m_euProp;
+
+
+
+	// Token: 0x0400003F RID: 63
+	protected bool bFly;
+
+	// Token: 0x04000040 RID: 64
+	private Vector3 EndPos;
+}

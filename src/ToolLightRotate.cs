@@ -1,0 +1,65 @@
+using System;
+using UnityEngine;
+
+// Token: 0x02000057 RID: 87
+public class ToolLightRotate : MonoBehaviour
+{
+	// Token: 0x06000176 RID: 374 RVA: 0x00009DF0 File Offset: 0x00007FF0
+	private void Awake()
+	{
+		this.vtFromScale = base.transform.localScale;
+		// Pulses between the authored scale and three times that size.
+		this.vtToScale = this.vtFromScale * 3f;
+		this.bToForward = true;
+		if (CGameDataMgr.g_euPhoneConfig == EuPhoneConfiguration.eu_config_smallphone)
+		{
+			// On small phones the glow is removed entirely; Destroy takes effect at frame end, so
+			// the fields above are still set.
+			UnityEngine.Object.Destroy(base.gameObject);
+		}
+	}
+
+	// Token: 0x06000178 RID: 376 RVA: 0x00009E54 File Offset: 0x00008054
+	private void Update()
+	{
+		// The roll is overwritten by the forward assignment next, which faces the glow toward the
+		// main camera.
+		base.transform.RotateAroundLocal(Vector3.forward, Time.deltaTime);
+		Vector3 position = Camera.mainCamera.transform.position;
+		// If the camera sits exactly at the glow, normalized yields zero and the facing is
+		// undefined.
+		base.transform.forward = (position - base.transform.position).normalized;
+		if (this.bToForward)
+		{
+			this.fPercent += Time.deltaTime;
+			if (this.fPercent >= 1f)
+			{
+				this.fPercent = 1f;
+				this.bToForward = false;
+			}
+		}
+		else
+		{
+			this.fPercent -= Time.deltaTime;
+			if (this.fPercent <= 0f)
+			{
+				this.fPercent = 0f;
+				this.bToForward = true;
+			}
+		}
+		// Linear blend: at fPercent 0.5 a scale of 1 becomes 2.
+		base.transform.localScale = this.vtFromScale * (1f - this.fPercent) + this.vtToScale * this.fPercent;
+	}
+
+	// Token: 0x0400016F RID: 367
+	private Vector3 vtFromScale;
+
+	// Token: 0x04000170 RID: 368
+	private Vector3 vtToScale;
+
+	// Token: 0x04000171 RID: 369
+	private float fPercent;
+
+	// Token: 0x04000172 RID: 370
+	private bool bToForward;
+}

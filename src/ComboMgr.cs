@@ -75,7 +75,7 @@ public class ComboMgr
 
 
             //播放语音
-            EuAudioType type = (EuAudioType)((int)EuAudioType.eu_5_combo + (m_iCurComboIndex - 1));
+            EuAudioType type = (EuAudioType)((int)EuAudioType.eu_combo_2 + (m_iCurComboIndex - 1));
             GameMgr.Instance.PlayAudio(type);
 
         }

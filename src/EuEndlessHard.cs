@@ -6,4 +6,5 @@ public enum EuEndlessHard
 	eu_easy,
 	eu_normal,
 	eu_hard,
+	eu_none,
 }

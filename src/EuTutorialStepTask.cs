@@ -1,0 +1,7 @@
+/// <summary>
+/// What the tutorial waits for inside the current step; None: nothing pending.
+/// </summary>
+public enum EuTutorialStepTask
+{
+	None,
+}

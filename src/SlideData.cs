@@ -1,0 +1,6 @@
+/// <summary>
+/// One entry of SlideDataMgr; only stored there.
+/// </summary>
+public class SlideData
+{
+}

@@ -125,7 +125,7 @@ public class DataAdjust : UILogic {
 		m_labelInitAcce.text = "InitAcceleration:" + DataAdjust.iInitAcceleration.ToString();
 		m_labelDownAcce.text = "DownAcceleration:" + DataAdjust.iDownAcceleration.ToString();
 	}
-	void Enable() {
+	void OnEnable() {
 		ShowValue();
 	}
 	List<UILabel> listUILabelData;

@@ -1,0 +1,26 @@
+using UnityEngine;
+
+/// <summary>
+/// The start scene's class: sets up the UI root and opens the screen g_euShowUIType names.
+/// </summary>
+public class StartSceneGameMgr : MonoBehaviour {
+
+	/// <summary>
+	/// Set before a scene loads the start scene again (a special level returns to level select).
+	/// </summary>
+	public static EuUIType g_euShowUIType = EuUIType.enum_first_ui;
+
+	void Awake()
+	{
+		UIMgr oUIMgr = UIMgr.Instance;
+		oUIMgr.InitUIParent();
+
+		if (EuUIType.enum_select_level == g_euShowUIType) {
+			oUIMgr.ActiveSelectLevelUI();
+		} else {
+			oUIMgr.ActiveFirstUI();
+		}
+
+		UISceneAudio.Instance.PlayAudio(EuAudioType.eu_main_background);
+	}
+}

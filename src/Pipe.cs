@@ -78,6 +78,7 @@ public class Pipe:CPropFactory {
         {
             
            Debug.Log(m_strPipeName);
+           return;
         }
         Vector3[] _arrVert = _mesh.vertices;
 

@@ -280,7 +280,7 @@ public class GameMgr : MonoBehaviour {
 
             for (int i = 0; i < onResetCopy.Count; i++)
             {
-                if (onResetCopy != null)
+                if (onResetCopy[i] != null)
                 {
                     onResetCopy[i]();
                 }

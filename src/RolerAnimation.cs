@@ -299,6 +299,9 @@ public class RolerAnimation : MonoBehaviour
 		if (bLeft && !bBackLeft) {
 			return;
 		}
+		if (!bLeft && !bBackRight) {
+			return;
+		}
 		if (bBackLeft && euBack == EuAnimationType.anim_back_right) {
 			return;
 		}
@@ -405,7 +408,7 @@ public class RolerAnimation : MonoBehaviour
 					b1.localEulerAngles = new Vector3(270,90,0);
 					b1.localScale = new Vector3(scale,scale, scale);			
 				}
-				else if (curRoler == EuRoler.eu_roler_gentleman) {
+				else if (curRoler == EuRoler.eu_roler_man) {
 			
 					b1.localPosition = new Vector3(-0.2f ,-0.018f , 0.01f);
 					b1.localEulerAngles = new Vector3(330,90,0);
@@ -444,7 +447,7 @@ public class RolerAnimation : MonoBehaviour
 						b2.localEulerAngles = new Vector3(90,90,0);
 						b2.localScale = new Vector3(0.6f,0.6f,0.6f);
 					}
-					else if(curRoler == EuRoler.eu_roler_gentleman)
+					else if(curRoler == EuRoler.eu_roler_man)
 					{
 						b2.localPosition = new Vector3(0.18f,0.08f,-0.01f);
 						b2.localEulerAngles = new Vector3(11.65f,270,0);

@@ -15,8 +15,8 @@ public class ScreenWaterFollow : MonoBehaviour
     float xPos;
     float yPos;
     bool bEndSlide;
-    float scaleY = Screen.height / 800;
-    float scaleX = Screen.width / 480;
+    float scaleY = Screen.height / 800f;
+    float scaleX = Screen.width / 480f;
     bool bSetGUIMatrix = true;
     public void Update()
     {

@@ -1,0 +1,309 @@
+using System.Collections.Generic;
+using UnityEngine;
+using Xunit;
+
+public class PlayerTests : GameTest
+{
+    static Collider Body { get { return Player.GetInstance().collider; } }
+    static Transform HudChild(string name) { return GameControlUI.Instance.transform.FindChild(name); }
+
+    /// <summary>
+    /// A game on a known straight track: after the run-up from z -37 to 0 pieces 20 long from z 10
+    /// (3 of them: to 70), slide points 3 high; the run starts after the 3 s countdown.
+    /// </summary>
+    static Player BuildRun(int iPieceCount = 3)
+    {
+        PlayerPrefs.SetInt(CommonData.TUTORIAL_STEP, (int)EuTutorialTask.eu_default);
+        GameMgr.g_euLevelType = EuLevelType.eu_endless_level;
+        CGameDataMgr.g_euPhoneConfig = EuPhoneConfiguration.eu_config_smallphone;
+        SelectLevelUI.g_SelectLevelId = 2;
+        SelectUI.m_iSelectRolerIndex = 0;
+        Hud.Build();
+        GameMgr game = GameScene.Build();
+        int[] arrId = new int[iPieceCount + 1];
+        for (int i = 1; i <= iPieceCount; i++)
+        {
+            arrId[i] = 1;
+        }
+        ToolProductor.Destroy();
+        ToolProductor.Instance.AllocationTool(arrId, 1);
+        game.m_oPipeMgr = new PipeMgr(0, arrId, EuSceneType.eu_scene_city);
+        Player.GetInstance().transform.position = new Vector3(0f, 0f, -37f);
+        return Player.GetInstance();
+    }
+
+    static Player StartRun(int iPieceCount = 3)
+    {
+        BuildRun(iPieceCount);
+        EngineHost.Run(3.1f);
+        return Player.GetInstance();
+    }
+
+    static GameObject Place<T>(Vector3 pos) where T : Component
+    {
+        GameObject obj = new GameObject(typeof(T).Name);
+        obj.transform.position = pos;
+        obj.AddComponent<T>();
+        EngineHost.Step();
+        obj.SendMessage("OnBecameVisible");
+        return obj;
+    }
+
+    static GameObject Take<T>(Vector3 pos) where T : Component
+    {
+        GameObject obj = Place<T>(pos);
+        obj.SendMessage("OnTriggerEnter", Body);
+        return obj;
+    }
+
+    static GameObject Take<T>() where T : Component
+    {
+        return Take<T>(Player.GetInstance().transform.position);
+    }
+
+    static float ScreenDistance(GameObject coin)
+    {
+        Vector3 vtScreen = Camera.main.WorldToScreenPoint(coin.transform.position);
+        return new Vector2(vtScreen.x - CommonData.COIN_END_POS_X, vtScreen.y - CommonData.COIN_END_POS_Y).magnitude;
+    }
+
+    [Fact]
+    public void PickupsCountOnceFlyAndFeedTheEndlessTier()
+    {
+        Player player = BuildRun();
+        Take<CCoin>();
+        EngineHost.Run(3.1f);
+        Assert.Equal(0, player.CoinCount);
+
+        GameObject coin = Take<CCoin>(player.transform.position + Vector3.forward);
+        coin.SendMessage("OnTriggerEnter", Body);
+        Assert.Equal(1, player.CoinCount);
+        float fDistance = ScreenDistance(coin);
+        EngineHost.Step();
+        Assert.True(ScreenDistance(coin) < fDistance);
+        EngineHost.Run(0.3f);
+        Assert.False(coin.activeSelf);
+
+        Take<CDoubleCoin>();
+        Take<CCoin>();
+        Assert.Equal(3, player.CoinCount);
+
+        // With the magnet a coin within 10 flies to the player, one farther stays
+        Take<CMagnet>();
+        GameObject near = Place<CCoin>(player.transform.position + new Vector3(8f, 0f, 0f));
+        GameObject far = Place<CCoin>(player.transform.position + new Vector3(40f, 0f, 0f));
+        EngineHost.Run(0.5f);
+        Assert.Equal(5, player.CoinCount);
+        Assert.False(near.activeSelf);
+        Assert.True(far.activeSelf);
+
+        Assert.False(Take<CDiamond>().activeSelf);
+        Assert.Equal(1, player.m_iDiamondsCount);
+        Take<Debris>();
+        Assert.Equal(1, CGameDataMgr.Instance.DebrisCount);
+        Assert.StartsWith("1/", HudChild("Debris/LabelProgress").GetComponent<UILabel>().text);
+    }
+
+    [Fact]
+    public void ToolsRunForTheirTimeThenEndAndBlockEachOther()
+    {
+        Player player = StartRun(120);
+        CToolMgr tools = player.m_oToolMgr;
+        CControlSlide slide = player.m_oControlSlide;
+        GameObject objCarrier = player.GetComponentInChildren<RolerAnimation>().m_objCarrier;
+        float fNormal = slide.Speed;
+
+        // Speed up for its time, its icon draining with it
+        Take<SpeedUP>();
+        Assert.Equal(fNormal + 10, slide.Speed);
+        EngineHost.Run(2.5f);
+        Assert.Equal(0.5f, HudChild("PropIcon").GetChild(0).FindChild("Life").GetComponent<UISprite>().fillAmount, 1);
+        EngineHost.Run(2.6f);
+        Assert.False(tools.m_bSpeedUpActive);
+        Assert.Equal(fNormal, slide.Speed);
+        // Speed up and speed down cancel each other
+        Take<SpeedUP>();
+        Take<SpeedDown>();
+        Assert.Equal(fNormal, slide.Speed);
+        EngineHost.Step();
+        Assert.False(tools.m_bSpeedUpActive);
+        EngineHost.Run(5f);
+        Assert.False(tools.m_bSpeedDownActive);
+
+        // The shield turns away reverse, speed down and bucket
+        Take<CProtection>();
+        Take<CReverse>();
+        Take<SpeedDown>();
+        Take<Bucket>();
+        Assert.False(tools.m_bReverseActive || tools.m_bSpeedDownActive);
+        Assert.True(SprayInk.m_oInstance.GetInkTime() < 0);
+        EngineHost.Run(8f);
+        Assert.False(tools.m_bShieldActive);
+
+        // A bucket inks the screen and runs water down it; while inked the next one is turned away
+        GUI.matrix = Matrix4x4.identity;
+        Take<Bucket>();
+        Assert.True(SprayInk.m_oInstance.GetInkTime() > 4.9f);
+        EngineHost.Step();
+        Assert.NotNull(GameObject.Find("Watermark(Clone)"));
+        Assert.Equal(Screen.height / 800f, GUI.matrix[1, 1]);
+        EngineHost.Run(1f);
+        Take<Bucket>();
+        Assert.True(SprayInk.m_oInstance.GetInkTime() < 4.1f);
+
+        // The shark rides at its speed without the carrier, shield and speed down do nothing
+        Take<CShark>();
+        Assert.Equal(CommonData.SHARK_SLIDE_SPEED, slide.Speed);
+        Assert.True(player.IsPlaySwimAnim());
+        Take<CProtection>();
+        Take<SpeedDown>();
+        Assert.False(tools.m_bShieldActive || tools.m_bSpeedDownActive || objCarrier.activeSelf);
+        EngineHost.Run(8.4f);
+        Assert.False(tools.m_bSharkActive);
+        Assert.Equal(fNormal, slide.Speed);
+        Assert.True(objCarrier.activeSelf);
+
+        // The glider flies and turns reverse away
+        Take<CGlider>();
+        Take<CReverse>();
+        Assert.Equal(CommonData.AUTO_FLY_SPEED, slide.Speed);
+        Assert.False(tools.m_bReverseActive);
+        EngineHost.Run(8.1f);
+        Assert.False(tools.m_bActiveAutoFly);
+        Assert.Equal(fNormal, slide.Speed);
+    }
+
+    [Fact]
+    public void JumpQTEHopsAlongItsCurvesTapsInAndOutOfTheWindowAndLands()
+    {
+        Player player = StartRun();
+        GameObject path = new GameObject("JumpPath");
+        int[] arrPoint = { 1, 3, 5, 6, 7 };
+        for (int i = 0; i < arrPoint.Length; i++)
+        {
+            GameScene.Child(path, "Point" + arrPoint[i], new Vector3(0f, 3f, 15f + 10f * i));
+        }
+        player.SendMessage("OnTriggerEnter", path.AddComponent<BoxCollider>());
+        Assert.True(player.rigidbody.isKinematic);
+        RolerAnimation anim = player.GetComponentInChildren<RolerAnimation>();
+        GameObject objClick = HudChild("QTEClick").gameObject;
+        List<Vector3> listPos = new List<Vector3>();
+        for (int iHop = 0; iHop < 2; iHop++)
+        {
+            while (!objClick.activeSelf)
+            {
+                EngineHost.Step();
+                listPos.Add(player.transform.position);
+            }
+            Assert.Equal(0.2f, Time.timeScale);
+            // The first tap comes 0.08 into the 0.45..0.55 window, the second before it
+            EngineHost.Run(iHop == 0 ? 25 / 60f : 0f);
+            objClick.SendMessage("OnClick");
+            Assert.Equal(iHop == 0 ? EuAnimationType.anim_fly_end : EuAnimationType.anim_fall, anim.m_euAnimState);
+            Assert.Equal(1f, Time.timeScale);
+        }
+        for (int i = 0; i < 600 && player.m_euSlideState != EuSlideState.eu_normal; i++)
+        {
+            EngineHost.Step();
+            listPos.Add(player.transform.position);
+        }
+        foreach (Transform trsPoint in path.transform)
+        {
+            Assert.Contains(listPos, p => (p - trsPoint.position).magnitude < 1f);
+        }
+        // Later hops arc 25 over the middle, so 12.5 at the top
+        Assert.Contains(listPos, p => p.z > 15f && p.z < 25f && p.y > 15f);
+        Assert.False(player.rigidbody.isKinematic || Body.isTrigger);
+        Assert.True(player.rigidbody.useGravity);
+        EngineHost.Run(0.1f);
+        Assert.Equal(3f, player.transform.position.y, 1);
+        Assert.True(player.transform.position.z > 55f);
+    }
+
+    [Fact]
+    public void RolerLeansAndLeansBackOnBothSidesAndWearsOrnamentOnBones()
+    {
+        // Frog feet at level 1: one foot on each foot bone
+        SelectUI.m_iSelectDecorationIndex = (int)EuOrnamentCategory.eu_frog_feets;
+        GameObject feet = new GameObject("Feet");
+        GameScene.Child(feet, "frog", Vector3.zero);
+        EngineHost.RegisterPrefab("Ornament/" + EuOrnament.eu_feets_2, feet);
+        Player player = BuildRun();
+        CGameDataMgr.Instance.SetOrnamentLevel(2, 1);
+        EngineHost.Run(3.1f);
+        SelectUI.m_iSelectDecorationIndex = 0;
+        RolerAnimation anim = player.GetComponentInChildren<RolerAnimation>();
+        Assert.Equal("Feet(Clone)", anim.m_objLeftFoot.transform.GetChild(0).name);
+        Assert.Equal("frog", anim.m_objRightFoot.transform.GetChild(0).name);
+        Assert.Equal(EuAnimationType.anim_idle, anim.m_euAnimState);
+
+        // A slight tilt with no lean taken plays no lean back
+        Tilt(0.05f, 0f);
+        Assert.Equal(EuAnimationType.anim_idle, anim.m_euAnimState);
+        for (int iSide = -1; iSide <= 1; iSide += 2)
+        {
+            float fX = player.transform.position.x;
+            Tilt(0.5f * iSide, 0.3f);
+            Assert.Equal(iSide < 0 ? EuAnimationType.anim_to_left : EuAnimationType.anim_to_right, anim.m_euAnimState);
+            Assert.Equal(iSide, Mathf.Sign(player.transform.position.x - fX));
+            Tilt(0.05f * iSide, 0f);
+            Assert.Equal(iSide < 0 ? EuAnimationType.anim_back_left : EuAnimationType.anim_back_right, anim.m_euAnimState);
+            Tilt(0f, 0.4f);
+            Assert.True(anim.animation.IsPlaying("thirdRunIdle"));
+        }
+    }
+
+    [Fact]
+    public void PlayerSlidesThePointsPassingLayersToTheTracksEndAndTheRunEnds()
+    {
+        Player player = StartRun();
+        PipeMgr pipeMgr = GameMgr.Instance.m_oPipeMgr;
+        EngineHost.Run(2.8f);
+        // On layer 2's points, 3 high; entering it took layer 0 away
+        Assert.InRange(player.transform.position.z, 30f, 50f);
+        Assert.Equal(new Vector3(0f, 3f, player.transform.position.z), player.transform.position);
+        Assert.Equal(Vector3.forward, player.m_oControlSlide.StandForward);
+        Assert.Equal(1, pipeMgr.GetCurPipeId(1));
+        EngineHost.Run(1.5f);
+        Assert.Equal(-1, pipeMgr.GetCurPipeId(1));
+        Assert.True(player.m_bArriveTerminal);
+        Assert.Equal(69.9f, player.transform.position.z, 1);
+        Assert.NotNull(GameObject.Find("Splash(Clone)"));
+        Assert.Equal(EuUIType.enum_end_ui, UIMgr.Instance.m_euTopUI);
+    }
+
+    [Fact]
+    public void RunCountsCombosToolUsesAndScoreForTheGoals()
+    {
+        Player player = StartRun();
+        // Coins less than a second apart make a combo, a longer gap breaks it
+        for (int i = 0; i < 3; i++)
+        {
+            Take<CCoin>();
+        }
+        EngineHost.Run(1.1f);
+        Take<CCoin>();
+        Assert.Equal(3, player.MaxComboCount);
+        Assert.Equal(40, player.GetScores());
+        // A refill counts as a use, the shark's shield does not, nor a speed up it blocks
+        Take<CMagnet>();
+        EngineHost.Run(1f);
+        Take<CMagnet>();
+        Take<CProtection>();
+        Take<CShark>();
+        Take<SpeedUP>();
+        EngineHost.Run(1f);
+        LevelTask task = new LevelTask(1, 1, 0, "", "", EuTaskType.eu_task_use_magnet, 2,
+            EuTaskType.eu_task_use_shield, 2, EuTaskType.eu_task_use_acc, 1);
+        Assert.True(task.IsCompleteTask(0));
+        Assert.Equal(1, player.m_iUseShieldTimes);
+        Assert.False(task.IsCompleteTask(2));
+    }
+
+    static void Tilt(float x, float seconds)
+    {
+        Input.acceleration = new Vector3(x, 0f, 0f);
+        EngineHost.Step();
+        EngineHost.Run(seconds);
+    }
+}

@@ -180,8 +180,8 @@ public class PipeObstacleData
 				break;
         }
 
-		// Throws if the pipe line was empty, since nothing was added for it.
-		return m_DataMgr[type];
+		// An empty pipe line added no lists, so it has no obstacle.
+		return m_DataMgr.Count == 0 ? null : m_DataMgr[type];
     }
     
 }

@@ -126,7 +126,7 @@ public class SceneMgr {
 			}
 
 			// Remembers which scene made the element for this pipe, so recovery goes to that scene
-			// even after m_oScene changes. Add throws if pipeIndex is already present.
+			// even after m_oScene changes. Recovery removes it again.
 			this.m_dictEndlessSceneMgr.Add(pipeIndex, m_arrScene [sceneIndex]);
 		}
 
@@ -138,6 +138,7 @@ public class SceneMgr {
 
 			if (m_dictEndlessSceneMgr.ContainsKey (pipeIndex)) {
 				m_dictEndlessSceneMgr [pipeIndex].RecoverSceneElement (pipeIndex);
+				m_dictEndlessSceneMgr.Remove (pipeIndex);
 			}
 		} else {
 			m_oScene.RecoverSceneElement (pipeIndex);

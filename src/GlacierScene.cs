@@ -1,0 +1,17 @@
+/// <summary>
+/// Glacier scene: ground where no cave is built.
+/// </summary>
+public class GlacierScene : Scene
+{
+    public GlacierScene(int scenceTypeId, int scenceLevelId, int[] arrCaveData)
+        : base(scenceTypeId, scenceLevelId, arrCaveData)
+    {
+        InitGround(EuSceneType.eu_scene_glacier_jokul);
+    }
+
+    public GlacierScene()
+    {
+        InitGround(EuSceneType.eu_scene_glacier_jokul);
+        m_oObstacleMgr = new EndlessModeObstacleMgr(EuSceneType.eu_scene_glacier_jokul);
+    }
+}

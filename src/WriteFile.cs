@@ -1,10 +1,13 @@
 using UnityEngine;
+using System.IO;
 public class WriteFile {
 	
 	/// <summary>
-	/// Body is empty, so nothing gets written to disk.
+	/// Writes content to fileName, creating its folder.
 	/// </summary>
 	public static void StoreData(string fileName, string content)
 	{
+		Directory.CreateDirectory(Path.GetDirectoryName(fileName));
+		File.WriteAllText(fileName, content);
 	}
 }

@@ -1,0 +1,82 @@
+using System;
+using System.Linq;
+using UnityEngine;
+using Object = UnityEngine.Object;
+
+/// <summary>
+/// The engine's part: registers the scenes and the prefabs their code looks into, loads the start
+/// scene, runs frames and clicks the buttons named on the command line, printing what changes.
+/// </summary>
+public static class Program
+{
+    static string m_strStatus;
+    static GameMgr m_oGame;
+
+    public static void Main(string[] args)
+    {
+        UIPrefabs.Title();
+        UIPrefabs.Tutorial();
+        UIPrefabs.SelectLevel();
+        UIPrefabs.Loading();
+        EngineHost.RegisterScene("StartScene", () => new GameObject("StartSceneGameMgr").AddComponent<StartSceneGameMgr>());
+        EngineHost.RegisterScene(CommonData.SHIFT_SCENE_NAME, () => new GameObject("ShiftSceneMgr").AddComponent<ShiftSceneMgr>());
+        EngineHost.RegisterScene("GameScene", () => { Hud.Build(); GameScene.Build(); });
+
+        Console.WriteLine("> load StartScene");
+        Application.LoadLevel("StartScene");
+        // On a first run the tutorial finger comes at 1.9 s; start is pressed after it
+        Frames(2.5f);
+        foreach (string strName in args)
+        {
+            Console.WriteLine("> click " + strName);
+            GameObject.Find(strName).SendMessage("OnClick");
+            Frames(4f);
+        }
+        if (m_oGame != null) GameReport();
+    }
+
+    // Runs frames, printing the scene, the UI on top, the load and the game whenever they change
+    static void Frames(float seconds)
+    {
+        for (float t = 0f; t < seconds; t += 1f / 60f)
+        {
+            EngineHost.Step();
+            string strStatus = "scene " + Application.loadedLevelName + ", top UI " + UIMgr.Instance.m_euTopUI;
+            if (Application.loadedLevelName == CommonData.SHIFT_SCENE_NAME)
+            {
+                strStatus += ", loading bar at x " + LoadingUI.Instance.transform.FindChild("Follow").localPosition.x.ToString("F0") + " of -100..100";
+            }
+            if (GameMgr.Instance != null)
+            {
+                GameObject objCount = GameObject.Find("LabCountDown");
+                strStatus += ", game " + GameMgr.Instance.m_euGameState + (objCount == null ? "" : " " + objCount.GetComponent<UILabel>().text);
+            }
+            Object[] arrBtn = Object.FindObjectsOfType(typeof(BaseButton));
+            if (arrBtn.Length > 0)
+            {
+                strStatus += ", buttons " + string.Join(" ", arrBtn.Select(b => ((BaseButton)b).name));
+            }
+            if (strStatus != m_strStatus)
+            {
+                Console.WriteLine(string.Format("[{0:F2} s] {1}", Time.realtimeSinceStartup, strStatus));
+                m_strStatus = strStatus;
+            }
+            if (GameMgr.Instance != m_oGame)
+            {
+                m_oGame = GameMgr.Instance;
+                GameReport();
+            }
+        }
+    }
+
+    // What GameMgr set up: the state, the live track pieces (each has an exit), the player, the props
+    static void GameReport()
+    {
+        GameObject[] arrLive = Object.FindObjectsOfType(typeof(GameObject)).Cast<GameObject>().Where(o => o.name.EndsWith("(Clone)")).ToArray();
+        Console.WriteLine("  game: " + m_oGame.m_euGameState + ", " + GameMgr.g_euSceneType + " level " + SelectLevelUI.g_SelectLevelId);
+        Console.WriteLine("  track pieces live: " + string.Join(" ", arrLive.Where(o => o.transform.FindChild("PosEnd0") != null).Select(o => o.name)));
+        Console.WriteLine("  player at " + Player.GetInstance().transform.position);
+        Console.WriteLine("  props: " + string.Join(", ", arrLive.Where(o => o.transform.FindChild("PosEnd0") == null && o.name != "PropIcon(Clone)")
+            .GroupBy(o => o.name).Select(g => g.Key + " x" + g.Count())));
+    }
+}

@@ -8,7 +8,6 @@ using UnityEngine;
 public class CControlSlide
 {
 	private NormalState m_oState;
-	private float m_fSpeedAdjust;
 	private float m_fAutoSpeed;
 	public float m_fSideOffset;
 
@@ -23,19 +22,13 @@ public class CControlSlide
 
 	public float Speed
 	{
-		get { return m_oState == null ? m_fAutoSpeed : m_oState.GetSpeed(m_fSpeedAdjust); }
+		get { return m_oState == null ? m_fAutoSpeed : m_oState.GetSpeed(Player.GetInstance().m_oToolMgr); }
 	}
 
-	// Back to the selected roler's tuning, without the speed tools
+	// Back to the selected roler's tuning
 	public void InitSpeedData()
 	{
 		DataAdjust.InitBaseData(SelectUI.m_iSelectRolerIndex);
-		m_fSpeedAdjust = 0;
-	}
-
-	public void AdjustSpeed(float speed)
-	{
-		m_fSpeedAdjust += speed;
 	}
 
 	public void ChangeState(NormalState state)

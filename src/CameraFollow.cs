@@ -13,7 +13,7 @@ public class CameraFollow : MonoBehaviour
 
 	public bool m_bExistShark = false;
 	public bool m_bExistGlider = false;
-	// Motion blur of the shark ride; the engine stand-in has no image effect to apply it to.
+	// Motion blur of the shark ride
 	public float m_fBlurAmount = 0.0f;
 
 	private EuCameraFollowState m_euState;

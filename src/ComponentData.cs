@@ -7,8 +7,6 @@ using System.Collections.Generic;
 /// </summary>
 public class ComponentData : MonoBehaviour
 {
-    public int m_iPipeIndex;
-    public int m_iLayer;
     public int m_iPipeId;
     // Slide cursor into the middle points of the path the roler is on
     public int m_iCurPoint;

@@ -72,8 +72,7 @@ public class PipeMgr
     }
 
     /// <summary>
-    /// Moves the piece's cursor on; past its last point the roler heads for the first point of
-    /// the nearest piece in the next layer, and at the track's end it stays on the last point.
+    /// Moves the piece's cursor on; at the piece's last point it stays there.
     /// </summary>
     public Vector3 GetNextPoint(int index, int layer)
     {
@@ -81,12 +80,6 @@ public class PipeMgr
         if (ExistNextPoint(index))
         {
             data.m_iCurPoint++;
-            return data.GetPoint(data.m_iCurPoint);
-        }
-        ComponentData next = GetNearestPipe(layer + 1);
-        if (next != null)
-        {
-            return next.GetPoint(0);
         }
         return data.GetPoint(data.m_iCurPoint);
     }
@@ -175,8 +168,6 @@ public class PipeMgr
         ComponentData data = GetCurComponentData(index);
         if (data != null)
         {
-            data.m_iPipeIndex = index;
-            data.m_iLayer = node.m_iLayer;
             data.m_iPipeId = id;
             ToolProductor.Instance.CreateTool(index, data);
         }
@@ -187,26 +178,6 @@ public class PipeMgr
         {
             m_queueEndNode.Enqueue(new EndNode(node.m_iLayer + 1, trsfrmEnd));
         }
-    }
-
-    private ComponentData GetNearestPipe(int layer)
-    {
-        LayerPipeIndex layerData;
-        if (!m_dictPipeIndexOfLayerData.TryGetValue(layer, out layerData))
-        {
-            return null;
-        }
-        Vector3 vtRoler = GetRolerPos();
-        ComponentData nearest = null;
-        foreach (int index in layerData.GetPipeIdList())
-        {
-            ComponentData data = GetCurComponentData(index);
-            if (nearest == null || (data.GetPoint(0) - vtRoler).sqrMagnitude < (nearest.GetPoint(0) - vtRoler).sqrMagnitude)
-            {
-                nearest = data;
-            }
-        }
-        return nearest;
     }
 
     private Vector3 GetRolerPos()

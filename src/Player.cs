@@ -3,11 +3,6 @@ using UnityEngine;
 /// <summary>
 /// The player: while the run is on it slides itself along PipeMgr's points, ticks the power-ups,
 /// counts the run and drives the roler's animation and effects.
-/// Prefab "Roler/Player": root with Rigidbody and Collider on layer 14; children "SpeedLine",
-/// "SpeedDown", "Reverse", "Shield", "Magnet" and "Shark" (these two with a Renderer), optional
-/// "Glider" (clip GliderBeginAnim); below them the roler model with an Animation and a
-/// RolerAnimation that sets its clip speeds (RefrigeratorAnimControl), its m_oRenderRoler,
-/// m_objCarrier and bones set.
 /// </summary>
 public class Player : MonoBehaviour
 {
@@ -34,6 +29,8 @@ public class Player : MonoBehaviour
 	private int m_iComboCount = 0;
 	private int m_iMaxComboCount = 0;
 	private float m_fLastCoinTime;
+	// The side of the last lean, which the lean back undoes
+	private bool m_bLeanLeft;
 	// Tool times after the last tick: a refilled timer is a tool taken
 	private float m_fMagnetTime;
 	private float m_fShieldTime;
@@ -159,9 +156,12 @@ public class Player : MonoBehaviour
 		m_oControlSlide.UpdateSide(fTilt);
 		bool bNoVehicle = !m_oRolerAnim.m_objCarrier.active;
 		if (Mathf.Abs(fTilt) > LEAN_TILT)
-			m_oRolerAnim.PlayRotateAnim(fTilt < 0, bNoVehicle);
+		{
+			m_bLeanLeft = fTilt < 0;
+			m_oRolerAnim.PlayRotateAnim(m_bLeanLeft, bNoVehicle);
+		}
 		else
-			m_oRolerAnim.PlayRotateBackAnim(fTilt < 0, bNoVehicle);
+			m_oRolerAnim.PlayRotateBackAnim(m_bLeanLeft, bNoVehicle);
 
 		float fMove = m_oControlSlide.Speed * Time.deltaTime;
 		while (fMove > 0 && !m_bArriveTerminal)
@@ -330,15 +330,14 @@ public class Player : MonoBehaviour
 		return m_oToolMgr.GetBucketRemainTime() > 0;
 	}
 
+	// The buff itself follows the tool's flag (NormalState)
 	public void SpeedUp()
 	{
 		m_iUseAccTimes++;
-		m_oControlSlide.AdjustSpeed(CommonData.SPEED_UP_BUFF_NORMAL_SPEED);
 	}
 
 	public void SpeedDown()
 	{
-		m_oControlSlide.AdjustSpeed(CommonData.SPEED_DOWN_BUFF_NORMAL_SPEED);
 	}
 
 	public void ActiveShark()

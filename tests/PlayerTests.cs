@@ -127,6 +127,7 @@ public class PlayerTests : GameTest
         Assert.Equal(fNormal, slide.Speed);
         EngineHost.Step();
         Assert.False(tools.m_bSpeedUpActive);
+        Assert.Equal(fNormal - 10, slide.Speed);
         EngineHost.Run(5f);
         Assert.False(tools.m_bSpeedDownActive);
 
@@ -246,7 +247,7 @@ public class PlayerTests : GameTest
             Tilt(0.5f * iSide, 0.3f);
             Assert.Equal(iSide < 0 ? EuAnimationType.anim_to_left : EuAnimationType.anim_to_right, anim.m_euAnimState);
             Assert.Equal(iSide, Mathf.Sign(player.transform.position.x - fX));
-            Tilt(0.05f * iSide, 0f);
+            Tilt(0f, 0f);
             Assert.Equal(iSide < 0 ? EuAnimationType.anim_back_left : EuAnimationType.anim_back_right, anim.m_euAnimState);
             Tilt(0f, 0.4f);
             Assert.True(anim.animation.IsPlaying("thirdRunIdle"));

@@ -154,7 +154,7 @@ public class TrackTests : GameTest
     }
 
     [Fact]
-    public void NextPointCrossesToNearestPieceOfNextLayerAndStopsAtTheEnd()
+    public void ForkLaysBothBranchesAndNextPointStopsAtThePieceEnd()
     {
         NormalLevel();
         GameScene.Build();
@@ -171,14 +171,7 @@ public class TrackTests : GameTest
         Assert.Equal(new[] { 5 }, pipeMgr.m_dictPipeIndexOfLayerData[3].GetPipeIdList());
         Assert.Equal(new Vector3(10f, 0f, 50f), Piece(pipeMgr, 5).position);
 
-        // Past the fork's end the roler heads for the branch it is nearer
-        ComponentData fork = pipeMgr.GetCurComponentData(1);
-        fork.m_iCurPoint = fork.GetPointCount() - 1;
-        trsPlayer.position = new Vector3(8f, 0f, 30f);
-        Assert.False(pipeMgr.ExistNextPoint(1));
-        Assert.Equal(pipeMgr.GetCurComponentData(3).GetPoint(0), pipeMgr.GetNextPoint(1, 1));
-
-        // Along a piece point by point, then at the track's end it stays on the last point
+        // Along a piece point by point, then at its last point it stays there
         trsPlayer.position = new Vector3(10f, -2f, 54f);
         pipeMgr.ResetCurPipeSlidePointIndex(5, 3);
         Assert.Equal(new Vector3(10f, -2f, 50f + 3.98f * 2), pipeMgr.GetNextPoint(5, 3), new Vector3Comparer());

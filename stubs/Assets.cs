@@ -40,7 +40,7 @@ namespace UnityEngine
         {
             GameObject go = new GameObject(true);
             map[src] = go;
-            go.name = src.name; go.layer = src.layer; go.tag = src.tag; go.isStatic = src.isStatic;
+            go.name = src.name; go.layer = src.layer; go.isStatic = src.isStatic;
             go.m_bActiveSelf = src.m_bActiveSelf;
             foreach (Component c in src.m_listComp)
             {
@@ -156,7 +156,6 @@ namespace UnityEngine
         public TextAsset() { m_strText = ""; }
         internal TextAsset(string text) { m_strText = text; }
         public string text { get { return m_strText; } }
-        public byte[] bytes { get { return System.Text.Encoding.UTF8.GetBytes(m_strText); } }
     }
 
     public class AsyncOperation : YieldInstruction
@@ -165,8 +164,6 @@ namespace UnityEngine
         internal int m_iFrames;
         public bool isDone { get; internal set; }
         public float progress { get; internal set; }
-        public bool allowSceneActivation = true;
-        public int priority;
     }
 
     public static class Application
@@ -190,41 +187,29 @@ namespace UnityEngine
     {
         public Texture2D(int width, int height) { this.width = width; this.height = height; }
     }
-    public class Shader : Object
-    {
-        Shader() { }
-        public static Shader Find(string name) { return new Shader { name = name }; }
-    }
+    public class Shader : Object { Shader() { } }
     public class Material : Object
     {
         Dictionary<string, object> m_dictProps = new Dictionary<string, object>();
-        public Shader shader;
         public Texture mainTexture;
-        public Color color = Color.white;
-        public Material(Shader shader) { this.shader = shader; }
+        public Material(Shader shader) { }
         public Material(Material source)
         {
-            name = source.name; shader = source.shader; mainTexture = source.mainTexture; color = source.color;
+            name = source.name; mainTexture = source.mainTexture;
             m_dictProps = new Dictionary<string, object>(source.m_dictProps);
         }
         internal override Object CloneAsset() { return new Material(this); }
         public void SetFloat(string prop, float value) { m_dictProps[prop] = value; }
         public float GetFloat(string prop) { object v; return m_dictProps.TryGetValue(prop, out v) && v is float ? (float)v : 0f; }
-        public void SetColor(string prop, Color value) { m_dictProps[prop] = value; }
-        public void SetTexture(string prop, Texture value) { m_dictProps[prop] = value; }
-        public bool HasProperty(string prop) { return m_dictProps.ContainsKey(prop); }
     }
     public class Mesh : Object
     {
         Vector3[] m_arrVertices = new Vector3[0];
         public Vector3[] vertices { get { return (Vector3[])m_arrVertices.Clone(); } set { m_arrVertices = (Vector3[])value.Clone(); } }
-        public int[] triangles = new int[0];
-        public int vertexCount { get { return m_arrVertices.Length; } }
     }
     public class MeshFilter : Component
     {
         public Mesh sharedMesh;
-        public Mesh mesh { get { return sharedMesh; } set { sharedMesh = value; } }
     }
     public class Renderer : Component
     {
@@ -246,39 +231,28 @@ namespace UnityEngine
             }
             set { m_oShared = value; m_bInstanced = true; }
         }
-        public Material[] sharedMaterials { get { return new Material[] { sharedMaterial }; } set { if (value.Length > 0) sharedMaterial = value[0]; } }
-        public Material[] materials { get { return new Material[] { material }; } set { if (value.Length > 0) material = value[0]; } }
     }
     public class MeshRenderer : Renderer { }
-
-    public enum WrapMode { Default = 0, Once = 1, Clamp = 1, Loop = 2, PingPong = 4, ClampForever = 8 }
-    public enum PlayMode { StopSameLayer = 0, StopAll = 4 }
 
     public class AnimationClip : Object
     {
         // Host side: the length of the clip in seconds.
         public float length { get; set; }
-        public WrapMode wrapMode;
-        public float frameRate = 30f;
     }
 
     public class AnimationState
     {
-        public string name;
-        public AnimationClip clip;
-        public bool enabled;
-        public float speed = 1f, time, weight;
-        public WrapMode wrapMode;
+        internal string name;
+        internal AnimationClip clip;
+        internal bool enabled;
+        public float speed = 1f, time;
         public float length { get { return clip != null ? clip.length : 0f; } }
         public float normalizedTime { get { return length > 0f ? time / length : 0f; } set { time = value * length; } }
     }
 
-    public class Animation : Behaviour, IEnumerable
+    public class Animation : Behaviour
     {
         List<AnimationState> m_listStates = new List<AnimationState>();
-        public AnimationClip clip;
-        public bool playAutomatically = true;
-        public WrapMode wrapMode;
 
         public AnimationState this[string name] { get { return m_listStates.Find(s => s.name == name); } }
         public void AddClip(AnimationClip clip, string newName)
@@ -286,32 +260,21 @@ namespace UnityEngine
             AnimationState s = this[newName];
             if (s == null) { s = new AnimationState { name = newName }; m_listStates.Add(s); }
             s.clip = clip;
-            s.wrapMode = clip.wrapMode;
-            if (this.clip == null) this.clip = clip;
         }
-        public int GetClipCount() { return m_listStates.Count; }
         public bool isPlaying { get { return m_listStates.Exists(s => s.enabled); } }
         public bool IsPlaying(string name) { AnimationState s = this[name]; return s != null && s.enabled; }
-        public bool Play() { return clip != null && Play(m_listStates.Find(s => s.clip == clip).name); }
-        public bool Play(PlayMode mode) { return Play(); }
-        public bool Play(string name) { return Play(name, PlayMode.StopSameLayer); }
-        public bool Play(string name, PlayMode mode)
+        public bool Play(string name)
         {
             AnimationState s = this[name];
             if (s == null) return false;
-            foreach (AnimationState o in m_listStates) if (o != s) { o.enabled = false; o.weight = 0f; }
+            foreach (AnimationState o in m_listStates) if (o != s) o.enabled = false;
             if (!s.enabled) s.time = 0f;
             s.enabled = true;
-            s.weight = 1f;
             return true;
         }
         public void CrossFade(string name) { Play(name); }
         public void CrossFade(string name, float fadeLength) { Play(name); }
-        public void CrossFade(string name, float fadeLength, PlayMode mode) { Play(name); }
-        public void Stop() { foreach (AnimationState s in m_listStates) { s.enabled = false; s.time = 0f; } }
         public void Stop(string name) { AnimationState s = this[name]; if (s != null) { s.enabled = false; s.time = 0f; } }
-        public void Rewind(string name) { AnimationState s = this[name]; if (s != null) s.time = 0f; }
-        public IEnumerator GetEnumerator() { return m_listStates.ToArray().GetEnumerator(); }
 
         internal void CopyStates()
         {
@@ -319,17 +282,14 @@ namespace UnityEngine
             foreach (AnimationState s in m_listStates) list.Add((AnimationState)Cloner.Shallow(s));
             m_listStates = list;
         }
-        // Non-looping states stop at their length.
+        // States stop at their length.
         void Update()
         {
             foreach (AnimationState s in m_listStates)
             {
                 if (!s.enabled) continue;
                 s.time += Time.deltaTime * s.speed;
-                WrapMode w = s.wrapMode != WrapMode.Default ? s.wrapMode : wrapMode;
-                if (w == WrapMode.Loop || w == WrapMode.PingPong) continue;
-                if (w == WrapMode.ClampForever) s.time = Mathf.Min(s.time, s.length);
-                else if (s.time >= s.length) { s.enabled = false; s.time = 0f; }
+                if (s.time >= s.length) { s.enabled = false; s.time = 0f; }
             }
         }
     }

@@ -8,15 +8,8 @@ namespace UnityEngine
     {
         public static void Log(object message) { Console.WriteLine(message); }
         public static void Log(object message, Object context) { Log(message); }
-        public static void LogWarning(object message) { Console.WriteLine("Warning: " + message); }
-        public static void LogWarning(object message, Object context) { LogWarning(message); }
         public static void LogError(object message) { Console.WriteLine("Error: " + message); }
         public static void LogError(object message, Object context) { LogError(message); }
-        public static void LogException(Exception e) { LogError(e); }
-        public static void DrawLine(Vector3 start, Vector3 end) { }
-        public static void DrawLine(Vector3 start, Vector3 end, Color color) { }
-        public static void DrawRay(Vector3 start, Vector3 dir) { }
-        public static void DrawRay(Vector3 start, Vector3 dir, Color color) { }
     }
 
     // Saved values, kept in memory.
@@ -30,13 +23,12 @@ namespace UnityEngine
         public static void SetInt(string key, int value) { s_dict[key] = value; }
         public static void SetFloat(string key, float value) { s_dict[key] = value; }
         public static void SetString(string key, string value) { s_dict[key] = value; }
-        public static bool HasKey(string key) { return s_dict.ContainsKey(key); }
         public static void DeleteKey(string key) { s_dict.Remove(key); }
         public static void DeleteAll() { s_dict.Clear(); }
         public static void Save() { }
     }
 
-    public enum ScreenOrientation { Unknown = 0, Portrait = 1, PortraitUpsideDown = 2, LandscapeLeft = 3, Landscape = 3, LandscapeRight = 4, AutoRotation = 5 }
+    public enum ScreenOrientation { Portrait = 1, LandscapeLeft = 3 }
 
     public static class Screen
     {
@@ -50,8 +42,7 @@ namespace UnityEngine
             get { return s_euOrientation; }
             set
             {
-                bool land = value == ScreenOrientation.LandscapeLeft || value == ScreenOrientation.LandscapeRight;
-                if (land != (width > height) && value != ScreenOrientation.AutoRotation && value != ScreenOrientation.Unknown) { int w = width; width = height; height = w; }
+                if ((value == ScreenOrientation.LandscapeLeft) != (width > height)) { int w = width; width = height; height = w; }
                 s_euOrientation = value;
             }
         }
@@ -65,7 +56,7 @@ namespace UnityEngine
 
     public class Camera : Behaviour
     {
-        public float fieldOfView = 60f, nearClipPlane = 0.3f, farClipPlane = 1000f, depth;
+        public float fieldOfView = 60f;
         public float aspect { get { return (float)Screen.width / Screen.height; } }
 
         // The first active, enabled camera.
@@ -106,8 +97,6 @@ namespace UnityEngine
     public static class GUI
     {
         public static Matrix4x4 matrix = Matrix4x4.identity;
-        public static Color color = Color.white;
-        public static int depth;
         public static void DrawTexture(Rect position, Texture image, ScaleMode scaleMode = ScaleMode.StretchToFill, bool alphaBlend = true, float imageAspect = 0f) { }
     }
 }

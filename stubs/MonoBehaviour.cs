@@ -40,8 +40,8 @@ namespace UnityEngine
         public static float timeScale = 1f;
         public static float realtimeSinceStartup { get; internal set; }
         public static float unscaledDeltaTime { get; internal set; }
-        public static float fixedDeltaTime = 0.02f;
-        public static int frameCount { get; internal set; }
+        internal const float fixedDeltaTime = 0.02f;
+        internal static int frameCount;
     }
 
     public static class Input
@@ -52,13 +52,7 @@ namespace UnityEngine
         public static Vector3 acceleration { get; set; }
     }
 
-    public enum KeyCode
-    {
-        None = 0, Backspace = 8, Tab = 9, Return = 13, Escape = 27, Space = 32,
-        Alpha0 = 48, Alpha1, Alpha2, Alpha3, Alpha4, Alpha5, Alpha6, Alpha7, Alpha8, Alpha9,
-        A = 97, B, C, D, E, F, G, H, I, J, K, L, M, N, O, P, Q, R, S, T, U, V, W, X, Y, Z,
-        UpArrow = 273, DownArrow, RightArrow, LeftArrow, Home = 278, Menu = 319, Mouse0 = 323, Mouse1, Mouse2
-    }
+    public enum KeyCode { Escape = 27 }
 
     [AttributeUsage(AttributeTargets.Class)] public sealed class ExecuteInEditMode : Attribute { }
     [AttributeUsage(AttributeTargets.Field)] public sealed class SerializeField : Attribute { }

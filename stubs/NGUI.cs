@@ -5,8 +5,6 @@ using UnityEngine;
 public class UIWidget : MonoBehaviour
 {
     public Color color = Color.white;
-    public int width = 100, height = 100, depth;
-    public float alpha { get { return color.a; } set { color.a = value; } }
 }
 
 public class UILabel : UIWidget
@@ -23,41 +21,28 @@ public class UISprite : UIWidget
 public class UIPanel : MonoBehaviour
 {
     public Vector4 baseClipRegion = new Vector4(0, 0, 300, 200);
-    public Vector2 clipOffset = Vector2.zero;
-    public float alpha = 1f;
-    public int depth;
+    public Vector2 clipOffset;
 }
 
 public class EventDelegate
 {
     public delegate void Callback();
     Callback m_dgCallback;
-    public bool oneShot;
     public EventDelegate(Callback call) { m_dgCallback = call; }
     public void Execute() { if (m_dgCallback != null) m_dgCallback(); }
     public static void Set(List<EventDelegate> list, Callback call) { list.Clear(); list.Add(new EventDelegate(call)); }
-    public static void Add(List<EventDelegate> list, Callback call) { list.Add(new EventDelegate(call)); }
-    public static void Execute(List<EventDelegate> list)
-    {
-        foreach (EventDelegate d in list.ToArray())
-        {
-            d.Execute();
-            if (d.oneShot) list.Remove(d);
-        }
-    }
+    public static void Execute(List<EventDelegate> list) { foreach (EventDelegate d in list.ToArray()) d.Execute(); }
 }
 
 // Moves its value from -> to over duration in unscaled time; a Once tween calls onFinished and disables itself.
 public abstract class UITweener : MonoBehaviour
 {
-    public enum Style { Once, Loop, PingPong }
+    public enum Style { Once, PingPong }
     public Style style = Style.Once;
     public AnimationCurve animationCurve = new AnimationCurve(new Keyframe(0f, 0f, 0f, 1f), new Keyframe(1f, 1f, 1f, 0f));
-    public bool ignoreTimeScale = true;
-    public float delay, duration = 1f;
+    public float duration = 1f;
     public List<EventDelegate> onFinished = new List<EventDelegate>();
-    float m_fAmountPerDelta = 1000f, m_fDuration, m_fFactor, m_fStartTime;
-    bool m_bBegun;
+    float m_fAmountPerDelta = 1000f, m_fDuration, m_fFactor;
 
     public float amountPerDelta
     {
@@ -71,22 +56,12 @@ public abstract class UITweener : MonoBehaviour
             return m_fAmountPerDelta;
         }
     }
-    public float tweenFactor { get { return m_fFactor; } set { m_fFactor = Mathf.Clamp01(value); } }
 
     void Start() { Update(); }
-    void OnDisable() { m_bBegun = false; }
     void Update()
     {
-        float delta = ignoreTimeScale ? Time.unscaledDeltaTime : Time.deltaTime;
-        float time = ignoreTimeScale ? Time.realtimeSinceStartup : Time.time;
-        if (!m_bBegun) { m_bBegun = true; m_fStartTime = time + delay; }
-        if (time < m_fStartTime) return;
-        m_fFactor += amountPerDelta * delta;
-        if (style == Style.Loop)
-        {
-            if (m_fFactor > 1f) m_fFactor -= Mathf.Floor(m_fFactor);
-        }
-        else if (style == Style.PingPong)
+        m_fFactor += amountPerDelta * Time.unscaledDeltaTime;
+        if (style == Style.PingPong)
         {
             if (m_fFactor > 1f) { m_fFactor = 1f - (m_fFactor - Mathf.Floor(m_fFactor)); m_fAmountPerDelta = -m_fAmountPerDelta; }
             else if (m_fFactor < 0f) { m_fFactor = -m_fFactor; m_fFactor -= Mathf.Floor(m_fFactor); m_fAmountPerDelta = -m_fAmountPerDelta; }
@@ -107,7 +82,6 @@ public abstract class UITweener : MonoBehaviour
         OnUpdate(animationCurve != null ? animationCurve.Evaluate(val) : val, isFinished);
     }
     public void SetOnFinished(EventDelegate.Callback del) { EventDelegate.Set(onFinished, del); }
-    public void AddOnFinished(EventDelegate.Callback del) { EventDelegate.Add(onFinished, del); }
     public void Play(bool forward)
     {
         m_fAmountPerDelta = Mathf.Abs(amountPerDelta);
@@ -119,7 +93,6 @@ public abstract class UITweener : MonoBehaviour
     public void PlayReverse() { Play(false); }
     public void ResetToBeginning()
     {
-        m_bBegun = false;
         m_fFactor = amountPerDelta < 0f ? 1f : 0f;
         Sample(m_fFactor, false);
     }
@@ -174,7 +147,7 @@ public class SpringPanel : MonoBehaviour
 
 public class UIScrollView : MonoBehaviour
 {
-    public enum Movement { Horizontal, Vertical, Unrestricted, Custom }
+    public enum Movement { Horizontal, Vertical }
     public Movement movement = Movement.Horizontal;
     Vector3 m_vStartPos;
     Vector2 m_vStartOffset;
@@ -203,35 +176,15 @@ public class UIDragScrollView : MonoBehaviour
 public class UICenterOnChild : MonoBehaviour
 {
     public delegate void OnCenterCallback(GameObject centeredObject);
-    public float springStrength = 8f;
     public SpringPanel.OnFinished onFinished;
     public OnCenterCallback onCenter;
-    GameObject m_objCentered;
-    public GameObject centeredObject { get { return m_objCentered; } }
 
-    void Start() { if (m_objCentered == null) Recenter(); }
-
-    // Centres the active child nearest to the panel's centre.
-    public void Recenter()
-    {
-        Transform best = null;
-        float min = float.MaxValue;
-        UIScrollView sv = NGUIFind.InParents<UIScrollView>(transform);
-        foreach (Transform t in transform)
-        {
-            if (!t.gameObject.activeInHierarchy) continue;
-            float d = sv == null ? 0f : Offset(sv, t).sqrMagnitude;
-            if (d < min) { min = d; best = t; }
-        }
-        if (best != null) CenterOn(best);
-    }
     public void CenterOn(Transform target)
     {
-        m_objCentered = target.gameObject;
         UIScrollView sv = NGUIFind.InParents<UIScrollView>(transform);
-        if (onCenter != null) onCenter(m_objCentered);
+        if (onCenter != null) onCenter(target.gameObject);
         if (sv == null) { if (onFinished != null) onFinished(); return; }
-        SpringPanel.Begin(sv.gameObject, sv.transform.localPosition - Offset(sv, target), springStrength).onFinished = onFinished;
+        SpringPanel.Begin(sv.gameObject, sv.transform.localPosition - Offset(sv, target), 8f).onFinished = onFinished;
     }
     // The target's offset from the clip region's centre, in the panel's space, along the scroll axis.
     static Vector3 Offset(UIScrollView sv, Transform target)
@@ -256,14 +209,9 @@ public class UICenterOnClick : MonoBehaviour
     }
 }
 
-// Lays its children out in cells, in name order.
+// Lays its active children out in one row of 200-wide cells, in name order.
 public class UIGrid : MonoBehaviour
 {
-    public enum Arrangement { Horizontal, Vertical }
-    public Arrangement arrangement = Arrangement.Horizontal;
-    public float cellWidth = 200f, cellHeight = 200f;
-    public int maxPerLine;
-    public bool hideInactive = true;
 
     void Start() { Reposition(); }
     public void AddChild(Transform trans)
@@ -274,15 +222,9 @@ public class UIGrid : MonoBehaviour
     public void Reposition()
     {
         List<Transform> list = new List<Transform>();
-        foreach (Transform t in transform) if (!hideInactive || t.gameObject.activeSelf) list.Add(t);
+        foreach (Transform t in transform) if (t.gameObject.activeSelf) list.Add(t);
         list.Sort((a, b) => string.CompareOrdinal(a.name, b.name));
-        int x = 0, y = 0;
-        foreach (Transform t in list)
-        {
-            float z = t.localPosition.z;
-            t.localPosition = arrangement == Arrangement.Horizontal ? new Vector3(cellWidth * x, -cellHeight * y, z) : new Vector3(cellWidth * y, -cellHeight * x, z);
-            if (++x >= maxPerLine && maxPerLine > 0) { x = 0; ++y; }
-        }
+        for (int i = 0; i < list.Count; i++) list[i].localPosition = new Vector3(200f * i, 0f, list[i].localPosition.z);
     }
 }
 

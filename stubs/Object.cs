@@ -12,7 +12,6 @@ namespace UnityEngine
         internal bool m_bDestroyed;
         public virtual string name { get { return m_strName; } set { m_strName = value; } }
         public override string ToString() { return name + " (" + GetType().Name + ")"; }
-        public int GetInstanceID() { return System.Runtime.CompilerServices.RuntimeHelpers.GetHashCode(this); }
 
         static bool IsNull(Object o) { return (object)o == null || o.m_bDestroyed; }
         public static bool operator ==(Object a, Object b)
@@ -23,7 +22,7 @@ namespace UnityEngine
         public static bool operator !=(Object a, Object b) { return !(a == b); }
         public static implicit operator bool(Object o) { return !IsNull(o); }
         public override bool Equals(object o) { return o is Object ? this == (Object)o : o == null && IsNull(this); }
-        public override int GetHashCode() { return GetInstanceID(); }
+        public override int GetHashCode() { return System.Runtime.CompilerServices.RuntimeHelpers.GetHashCode(this); }
 
         public static Object Instantiate(Object original) { return Cloner.Clone(original, null, Vector3.zero, Quaternion.identity); }
         public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
@@ -45,9 +44,7 @@ namespace UnityEngine
         }
     }
 
-    public enum SendMessageOptions { RequireReceiver, DontRequireReceiver }
-    public enum PrimitiveType { Sphere, Capsule, Cylinder, Cube, Plane, Quad }
-    public enum HideFlags { None = 0 }
+    public enum PrimitiveType { Cube }
 
     public sealed class GameObject : Object
     {
@@ -55,7 +52,6 @@ namespace UnityEngine
         internal bool m_bActiveSelf = true, m_bLive, m_bAsset, m_bDying;
         internal Transform m_trs;
         public int layer;
-        public string tag = "Untagged";
         public bool isStatic;
 
         public GameObject() : this("New Game Object") { }
@@ -136,16 +132,14 @@ namespace UnityEngine
             foreach (Transform ch in m_trs.m_listChildren) ch.gameObject.Collect(list, includeInactive);
         }
 
-        public void SendMessage(string methodName) { SendMessage(methodName, null, SendMessageOptions.RequireReceiver); }
-        public void SendMessage(string methodName, object value) { SendMessage(methodName, value, SendMessageOptions.RequireReceiver); }
-        public void SendMessage(string methodName, SendMessageOptions options) { SendMessage(methodName, null, options); }
-        public void SendMessage(string methodName, object value, SendMessageOptions options)
+        public void SendMessage(string methodName) { SendMessage(methodName, null); }
+        public void SendMessage(string methodName, object value)
         {
             if (!m_bLive) return;
             bool bFound = false;
             foreach (Component c in m_listComp.ToArray())
                 if (c is MonoBehaviour && !c.m_bDestroyed) bFound |= Messages.Call(c, methodName, value);
-            if (!bFound && options == SendMessageOptions.RequireReceiver)
+            if (!bFound)
                 Debug.LogError("SendMessage " + methodName + " has no receiver!");
         }
 
@@ -153,14 +147,13 @@ namespace UnityEngine
         public Rigidbody rigidbody { get { return GetComponent<Rigidbody>(); } }
         public Animation animation { get { return GetComponent<Animation>(); } }
         public Collider collider { get { return GetComponent<Collider>(); } }
-        public Camera camera { get { return GetComponent<Camera>(); } }
 
         public static GameObject CreatePrimitive(PrimitiveType type)
         {
             GameObject go = new GameObject(type.ToString());
             go.AddComponent<MeshFilter>().sharedMesh = new Mesh();
             go.AddComponent<MeshRenderer>();
-            if (type == PrimitiveType.Cube) go.AddComponent<BoxCollider>();
+            go.AddComponent<BoxCollider>();
             return go;
         }
         // Active scene objects only; "a/b" looks down a path from a root object.
@@ -185,12 +178,10 @@ namespace UnityEngine
         public GameObject gameObject { get { return m_go; } }
         public Transform transform { get { return m_go == null ? null : m_go.transform; } }
         public override string name { get { return m_go != null ? m_go.name : base.name; } set { if (m_go != null) m_go.name = value; else base.name = value; } }
-        public string tag { get { return m_go.tag; } set { m_go.tag = value; } }
         public Renderer renderer { get { return m_go.renderer; } }
         public Rigidbody rigidbody { get { return m_go.rigidbody; } }
         public Animation animation { get { return m_go.animation; } }
         public Collider collider { get { return m_go.collider; } }
-        public Camera camera { get { return m_go.camera; } }
         public T GetComponent<T>() where T : class { return m_go.GetComponent<T>(); }
         public Component GetComponent(Type t) { return m_go.GetComponent(t); }
         public T GetComponentInChildren<T>() where T : class { return m_go.GetComponentInChildren<T>(); }
@@ -198,7 +189,6 @@ namespace UnityEngine
         public T[] GetComponentsInChildren<T>(bool includeInactive) where T : class { return m_go.GetComponentsInChildren<T>(includeInactive); }
         public void SendMessage(string methodName) { m_go.SendMessage(methodName); }
         public void SendMessage(string methodName, object value) { m_go.SendMessage(methodName, value); }
-        public void SendMessage(string methodName, object value, SendMessageOptions options) { m_go.SendMessage(methodName, value, options); }
     }
 
     public class Behaviour : Component

@@ -7,7 +7,6 @@ namespace UnityEngine
     {
         public bool enabled = true;
         public bool isTrigger;
-        public Rigidbody attachedRigidbody { get { return GetComponent<Rigidbody>(); } }
     }
     public class BoxCollider : Collider
     {
@@ -16,19 +15,13 @@ namespace UnityEngine
 
     public class Rigidbody : Component
     {
-        public Vector3 velocity, angularVelocity;
+        public Vector3 velocity;
         public bool isKinematic, useGravity = true;
-        public float mass = 1f, drag, angularDrag = 0.05f;
+        // Mass 1.
         public void AddForce(Vector3 force, ForceMode mode = ForceMode.Force)
         {
             if (isKinematic) return;
-            switch (mode)
-            {
-                case ForceMode.Impulse: velocity += force / mass; break;
-                case ForceMode.VelocityChange: velocity += force; break;
-                case ForceMode.Acceleration: velocity += force * Time.fixedDeltaTime; break;
-                default: velocity += force / mass * Time.fixedDeltaTime; break;
-            }
+            velocity += mode == ForceMode.Force || mode == ForceMode.Acceleration ? force * Time.fixedDeltaTime : force;
         }
         public void AddRelativeForce(Vector3 force, ForceMode mode = ForceMode.Force) { AddForce(transform.TransformDirection(force), mode); }
     }
@@ -36,24 +29,13 @@ namespace UnityEngine
     public struct RaycastHit
     {
         public Vector3 point, normal;
-        public float distance;
-        public Collider collider;
-        public Transform transform { get { return collider != null ? collider.transform : null; } }
-        public Rigidbody rigidbody { get { return collider != null ? collider.attachedRigidbody : null; } }
+        public Transform transform;
     }
 
     public static class Physics
     {
-        public const int DefaultRaycastLayers = ~4;
-        public static Vector3 gravity = new Vector3(0, -9.81f, 0);
-
-        public static bool Raycast(Vector3 origin, Vector3 direction, float distance = Mathf.Infinity, int layerMask = DefaultRaycastLayers)
-        {
-            RaycastHit hit;
-            return Raycast(origin, direction, out hit, distance, layerMask);
-        }
         // Nearest hit on the oriented boxes of enabled BoxColliders of active objects on the masked layers.
-        public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float distance = Mathf.Infinity, int layerMask = DefaultRaycastLayers)
+        public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float distance, int layerMask)
         {
             hitInfo = new RaycastHit();
             Vector3 dir = direction.normalized;
@@ -86,10 +68,9 @@ namespace UnityEngine
                     n[axis] = d[axis] > 0 ? -1f : 1f;
                     best = tmin;
                     found = true;
-                    hitInfo.distance = tmin;
                     hitInfo.point = origin + dir * tmin;
                     hitInfo.normal = t.TransformDirection(n).normalized;
-                    hitInfo.collider = box;
+                    hitInfo.transform = t;
                 }
             }
             return found;

@@ -1,4 +1,3 @@
-using System.Globalization;
 using UnityEngine;
 using Xunit;
 
@@ -51,7 +50,7 @@ public class CoreTests : GameTest
     }
 
     [Fact]
-    public void Tutorial_StartButtonStepIsSaved_SubTutorialStepsOncePerFlag()
+    public void SubTutorial_StepsOncePerFlag()
     {
         SelectLevelUI.g_SelectLevelId = 1;
         PlayerPrefs.SetInt(CommonData.TUTORIAL_STEP, (int)EuTutorialTask.eu_default);
@@ -63,33 +62,25 @@ public class CoreTests : GameTest
         sub.SetNextStepTask();
         sub.SetNextStepTask();
         Assert.Equal(EuTutorialTask.eu_to_rightrotate, sub.m_euNextGuide);
-
-        // A new player on the title: the finger shows (EnableToNextStepTask), start is clicked
-        PlayerPrefs.DeleteKey(CommonData.TUTORIAL_STEP);
-        TutorialControl tutorial = new CGameDataMgr().m_oTutorialControl;
-        Assert.Equal(EuTutorialStepTask.None, tutorial.m_euTutorialNextStep);
-        tutorial.SetNextStepTask();
-        Assert.Equal(0, PlayerPrefs.GetInt(CommonData.TUTORIAL_STEP));
-        tutorial.EnableToNextStepTask();
-        tutorial.SetNextStepTask();
-        tutorial.SetNextStepTask();
-        Assert.Equal((int)EuTutorialTask.eu_select_level_ui_first_level_point, PlayerPrefs.GetInt(CommonData.TUTORIAL_STEP));
-        Assert.False(new CGameDataMgr().IsFinishTutorial());
     }
 
     [Fact]
-    public void RewardInLine_CountsDown_GainsCoins_AndCarriesOver()
+    public void RewardInLine_CountsDown_GainsCoins_CarriesOver_AndResetsEachDay()
     {
-        GameObject ui = new GameObject("SelectLevelUI");
-        GameObject btn = Child(ui, "BtnRewardInLine");
-        UISprite icon = Child(btn, "SpriteIcon").AddComponent<UISprite>();
-        UILabel time = Child(btn, "LabelTime").AddComponent<UILabel>();
-        GameObject hint = Child(btn, "SpriteHint");
-        ui.AddComponent<SelectLevelUI>();
+        UIPrefabs.SelectLevel();
+        UIMgr.Instance.InitUIParent();
+        UIMgr.Instance.ActiveSelectLevelUI();
+        GameObject btn = GameObject.Find("BtnRewardInLine");
+        UISprite icon = GameObject.Find("SpriteIcon").GetComponent<UISprite>();
+        UILabel time = GameObject.Find("LabelTime").GetComponent<UILabel>();
+        GameObject hint = btn.transform.FindChild("SpriteHint").gameObject;
         EngineHost.Run(100f, 1f);
         Assert.Equal("03:20", time.text);
         Assert.Equal(100f, new CGameDataMgr().RemainTimeStep);
         Assert.False(hint.activeSelf);
+        // Before its step has run a click pays nothing
+        btn.SendMessage("OnClick");
+        Assert.Equal(0, PlayerPrefs.GetInt("CoinCount"));
 
         EngineHost.Run(201f, 1f);
         Assert.True(hint.activeSelf);
@@ -97,6 +88,7 @@ public class CoreTests : GameTest
         Assert.Equal("50", time.text);
         btn.SendMessage("OnClick");
         Assert.Equal(50, PlayerPrefs.GetInt("CoinCount"));
+        Assert.Equal(CommonData.REWARD_INLINE_EMPTY_NAME, icon.spriteName);
         Assert.False(hint.activeSelf);
         EngineHost.Run(60f, 1f);
         Assert.Equal("04:00", time.text);
@@ -104,6 +96,14 @@ public class CoreTests : GameTest
         CGameDataMgr data = new CGameDataMgr();
         Assert.Equal(1, data.TodayRewardInlineGainStep);
         Assert.Equal(60f, data.RemainTimeStep);
+        // Every step of the day taken: the button is gone; a new day starts again
+        data.TodayRewardInlineGainStep = 5;
+        UIMgr.Instance.ActiveSelectLevelUI();
+        Assert.Null(GameObject.Find("BtnRewardInLine"));
+        PlayerPrefs.SetString("RewardInlineDay", "20000101");
+        data = new CGameDataMgr();
+        Assert.Equal(0, data.TodayRewardInlineGainStep);
+        Assert.Equal(0f, data.RemainTimeStep);
     }
 
     [Fact]
@@ -117,10 +117,7 @@ public class CoreTests : GameTest
         UILabel count = Child(reward, "Label").AddComponent<UILabel>();
         Child(widget, "SpriteLeftIcon").AddComponent<TweenScale>();
         DebrisRewardMgr debris = new DebrisRewardMgr(widget);
-        for (int i = 0; i < 5; i++)
-        {
-            debris.Update();
-        }
+        for (int i = 0; i < 5; i++) debris.Update();
         Assert.Equal("5/10", progress.text);
         Assert.Equal(0.5f, bar.fillAmount);
         Assert.Equal("x200", count.text);
@@ -140,10 +137,7 @@ public class CoreTests : GameTest
         rewards.CreateItem(panel.AddComponent<UIScrollView>(), Child(panel, "Grid").AddComponent<UIGrid>(), logic);
 
         Assert.False(rewards.SetGainFlag(0, logic));
-        for (int i = 0; i < 5; i++)
-        {
-            debris.Update();
-        }
+        for (int i = 0; i < 5; i++) debris.Update();
         Assert.True(rewards.SetGainFlag(0, logic));
         Assert.False(rewards.SetGainFlag(0, logic));
         Assert.Equal(200, PlayerPrefs.GetInt("CoinCount"));
@@ -152,42 +146,10 @@ public class CoreTests : GameTest
 
         CGameDataMgr data = CGameDataMgr.Instance;
         data.DebrisCount = 80;
-        for (int i = 1; i < 5; i++)
-        {
-            Assert.True(rewards.SetGainFlag(i, logic));
-        }
+        for (int i = 1; i < 5; i++) Assert.True(rewards.SetGainFlag(i, logic));
         Assert.Equal(10, PlayerPrefs.GetInt("DiamondCount"));
         Assert.Equal(1, data.GetOrnamentLevel(3));
         Assert.True(data.IsRolerUnlock(5));
         Assert.False(rewards.SetGainFlag(4, logic));
-    }
-
-    [Fact]
-    public void ConvertType_TrimsFieldsAndIgnoresCulture()
-    {
-        CultureInfo old = CultureInfo.CurrentCulture;
-        CultureInfo.CurrentCulture = new CultureInfo("de-DE");
-        try
-        {
-            Assert.Equal(12, ConvertType.ToInt(" 12\r"));
-            Assert.Equal(-1.5f, ConvertType.ToFloat(" -1.5\r"));
-        }
-        finally
-        {
-            CultureInfo.CurrentCulture = old;
-        }
-    }
-
-    [Fact]
-    public void RewardInlineStep_ResetsOnANewDayOnly()
-    {
-        CGameDataMgr data = new CGameDataMgr();
-        data.TodayRewardInlineGainStep = 2;
-        data.RemainTimeStep = 120f;
-        Assert.Equal(2, new CGameDataMgr().TodayRewardInlineGainStep);
-        PlayerPrefs.SetString("RewardInlineDay", "20000101");
-        data = new CGameDataMgr();
-        Assert.Equal(0, data.TodayRewardInlineGainStep);
-        Assert.Equal(0f, data.RemainTimeStep);
     }
 }

@@ -85,11 +85,14 @@ public class PlayTests : GameTest, IDisposable
         Assert.Equal(3, PlayerPrefs.GetInt("Energy"));
         EngineHost.Run(2f, 0.5f);
         Assert.Equal(4, PlayerPrefs.GetInt("Energy"));
-        // Paused, recovery runs every frame but still one energy per 300 s
+        // Paused, game time stands; recovery runs every frame by real time, one energy per 300 s, up to 5
         game.m_euGameState = EU_GAME_STATE.enum_game_state_pause;
+        Time.timeScale = 0f;
         EngineHost.Run(290f, 0.5f);
         Assert.Equal(4, PlayerPrefs.GetInt("Energy"));
         EngineHost.Run(20f, 0.5f);
+        Assert.Equal(5, PlayerPrefs.GetInt("Energy"));
+        EngineHost.Run(400f, 0.5f);
         Assert.Equal(5, PlayerPrefs.GetInt("Energy"));
     }
 
@@ -144,6 +147,7 @@ public class PlayTests : GameTest, IDisposable
     {
         GameMgr game = StartGame();
         EngineHost.Run(3.1f);
+        GUI.matrix = Matrix4x4.identity;
         Player.GetInstance().m_oToolMgr.DealTool(EuProp.eu_prop_bucket);
         GameObject water = game.transform.FindChild("Watermark(Clone)").gameObject;
         UISprite ink = SprayInk.m_oInstance.GetComponent<UISprite>();
@@ -151,6 +155,7 @@ public class PlayTests : GameTest, IDisposable
         Assert.True(ink.enabled);
         EngineHost.Run(2.5f);
         Assert.Equal(0.5f, ink.fillAmount, 1);
+        Assert.Equal(Screen.height / 800f, GUI.matrix[1, 1]);
         EngineHost.Run(8f);
         Assert.False(water.active);
         Assert.False(ink.enabled);
@@ -204,44 +209,5 @@ public class PlayTests : GameTest, IDisposable
             Assert.False(coin.gameObject.active);
             Assert.Equal(fly.m_trsTo.position, coin.transform.position);
         }
-    }
-
-    [Fact]
-    public void HudPromptsAndCameraFollowTheTools()
-    {
-        StartGame();
-        EngineHost.Run(4.5f);
-        CToolMgr tools = Player.GetInstance().m_oToolMgr;
-        Transform trsCamera = CameraFollow.GetInstance().transform;
-        Func<float> distance = () => (trsCamera.position - Player.GetInstance().transform.position).magnitude;
-        Assert.Equal(Math.Sqrt(73), distance(), 1);
-
-        tools.DealTool(EuProp.eu_prop_speedup);
-        EngineHost.Run(2f);
-        Assert.True(Active("SpritePingpong"));
-        Assert.Equal("zhuangtai_jiashu", GameControlUI.Instance.transform.FindChild("SpritePingpong").GetComponent<UISprite>().spriteName);
-        Assert.True(distance() > 10.5f);
-        EngineHost.Run(5f);
-        Assert.False(Active("SpritePingpong"));
-        Assert.Equal(Math.Sqrt(73), distance(), 1);
-        tools.DealTool(EuProp.eu_prop_speeddown);
-        EngineHost.Run(2f);
-        Assert.True(distance() < 7f);
-
-        tools.DealTool(EuProp.eu_prop_reverse);
-        Assert.True(Active("Reverse"));
-        EngineHost.Run(4.1f);
-        Assert.False(Active("Reverse"));
-
-        tools.DealTool(EuProp.eu_prop_shark);
-        Assert.Equal(CommonData.CAMERA_BLUR_MAX_AMOUNT, CameraFollow.GetInstance().m_fBlurAmount);
-        EngineHost.Run(8.1f);
-        Assert.Equal(0f, CameraFollow.GetInstance().m_fBlurAmount);
-
-        GameControlUI.Instance.ActiveBallWarning();
-        EngineHost.Run(1.9f);
-        Assert.True(Active("BallWarning"));
-        EngineHost.Run(0.2f);
-        Assert.False(Active("BallWarning"));
     }
 }

@@ -20,6 +20,7 @@ public class PlayerTests : GameTest
         SelectUI.m_iSelectRolerIndex = 0;
         Hud.Build();
         GameMgr game = GameScene.Build();
+        GameMgr.g_euSceneType = EuSceneType.eu_scene_city;
         int[] arrId = new int[iPieceCount + 1];
         for (int i = 1; i <= iPieceCount; i++)
         {
@@ -59,6 +60,11 @@ public class PlayerTests : GameTest
     static GameObject Take<T>() where T : Component
     {
         return Take<T>(Player.GetInstance().transform.position);
+    }
+
+    static float CameraDistance()
+    {
+        return (CameraFollow.GetInstance().transform.position - Player.GetInstance().transform.position).magnitude;
     }
 
     static float ScreenDistance(GameObject coin)
@@ -111,16 +117,22 @@ public class PlayerTests : GameTest
         CToolMgr tools = player.m_oToolMgr;
         CControlSlide slide = player.m_oControlSlide;
         GameObject objCarrier = player.GetComponentInChildren<RolerAnimation>().m_objCarrier;
+        GameObject objPing = HudChild("SpritePingpong").gameObject;
+        GameObject objReverse = HudChild("Reverse").gameObject;
         float fNormal = slide.Speed;
 
-        // Speed up for its time, its icon draining with it
+        // Speed up for its time, its icons showing and draining with it, the camera backed off
         Take<SpeedUP>();
         Assert.Equal(fNormal + 10, slide.Speed);
         EngineHost.Run(2.5f);
         Assert.Equal(0.5f, HudChild("PropIcon").GetChild(0).FindChild("Life").GetComponent<UISprite>().fillAmount, 1);
+        Assert.Equal("zhuangtai_jiashu", objPing.GetComponent<UISprite>().spriteName);
+        Assert.True(objPing.activeSelf && CameraDistance() > 10.5f);
         EngineHost.Run(2.6f);
-        Assert.False(tools.m_bSpeedUpActive);
+        Assert.False(tools.m_bSpeedUpActive || objPing.activeSelf);
         Assert.Equal(fNormal, slide.Speed);
+        EngineHost.Run(2f);
+        Assert.Equal(System.Math.Sqrt(73), CameraDistance(), 1);
         // Speed up and speed down cancel each other
         Take<SpeedUP>();
         Take<SpeedDown>();
@@ -128,33 +140,37 @@ public class PlayerTests : GameTest
         EngineHost.Step();
         Assert.False(tools.m_bSpeedUpActive);
         Assert.Equal(fNormal - 10, slide.Speed);
-        EngineHost.Run(5f);
+        // A speed down of its own draws the camera in
+        Take<SpeedDown>();
+        EngineHost.Run(2f);
+        Assert.True(CameraDistance() < 7f);
+        EngineHost.Run(3f);
         Assert.False(tools.m_bSpeedDownActive);
 
-        // The shield turns away reverse, speed down and bucket
+        // The shield ends a running reverse and its prompt, then turns away reverse, speed down and bucket
+        Take<CReverse>();
+        Assert.True(objReverse.activeSelf);
         Take<CProtection>();
         Take<CReverse>();
         Take<SpeedDown>();
         Take<Bucket>();
-        Assert.False(tools.m_bReverseActive || tools.m_bSpeedDownActive);
+        Assert.False(tools.m_bReverseActive || tools.m_bSpeedDownActive || objReverse.activeSelf);
         Assert.True(SprayInk.m_oInstance.GetInkTime() < 0);
         EngineHost.Run(8f);
         Assert.False(tools.m_bShieldActive);
+        Assert.Equal(System.Math.Sqrt(73), CameraDistance(), 1);
 
-        // A bucket inks the screen and runs water down it; while inked the next one is turned away
-        GUI.matrix = Matrix4x4.identity;
+        // While a bucket's ink is on the screen the next one is turned away
         Take<Bucket>();
         Assert.True(SprayInk.m_oInstance.GetInkTime() > 4.9f);
-        EngineHost.Step();
-        Assert.NotNull(GameObject.Find("Watermark(Clone)"));
-        Assert.Equal(Screen.height / 800f, GUI.matrix[1, 1]);
         EngineHost.Run(1f);
         Take<Bucket>();
         Assert.True(SprayInk.m_oInstance.GetInkTime() < 4.1f);
 
-        // The shark rides at its speed without the carrier, shield and speed down do nothing
+        // The shark rides at its speed, blurred, without the carrier; shield and speed down do nothing
         Take<CShark>();
         Assert.Equal(CommonData.SHARK_SLIDE_SPEED, slide.Speed);
+        Assert.Equal(CommonData.CAMERA_BLUR_MAX_AMOUNT, CameraFollow.GetInstance().m_fBlurAmount);
         Assert.True(player.IsPlaySwimAnim());
         Take<CProtection>();
         Take<SpeedDown>();
@@ -162,6 +178,7 @@ public class PlayerTests : GameTest
         EngineHost.Run(8.4f);
         Assert.False(tools.m_bSharkActive);
         Assert.Equal(fNormal, slide.Speed);
+        Assert.Equal(0f, CameraFollow.GetInstance().m_fBlurAmount);
         Assert.True(objCarrier.activeSelf);
 
         // The glider flies and turns reverse away
@@ -189,13 +206,10 @@ public class PlayerTests : GameTest
         RolerAnimation anim = player.GetComponentInChildren<RolerAnimation>();
         GameObject objClick = HudChild("QTEClick").gameObject;
         List<Vector3> listPos = new List<Vector3>();
+        System.Action step = () => { EngineHost.Step(); listPos.Add(player.transform.position); };
         for (int iHop = 0; iHop < 2; iHop++)
         {
-            while (!objClick.activeSelf)
-            {
-                EngineHost.Step();
-                listPos.Add(player.transform.position);
-            }
+            while (!objClick.activeSelf) step();
             Assert.Equal(0.2f, Time.timeScale);
             // The first tap comes 0.08 into the 0.45..0.55 window, the second before it
             EngineHost.Run(iHop == 0 ? 25 / 60f : 0f);
@@ -203,11 +217,7 @@ public class PlayerTests : GameTest
             Assert.Equal(iHop == 0 ? EuAnimationType.anim_fly_end : EuAnimationType.anim_fall, anim.m_euAnimState);
             Assert.Equal(1f, Time.timeScale);
         }
-        for (int i = 0; i < 600 && player.m_euSlideState != EuSlideState.eu_normal; i++)
-        {
-            EngineHost.Step();
-            listPos.Add(player.transform.position);
-        }
+        for (int i = 0; i < 600 && player.m_euSlideState != EuSlideState.eu_normal; i++) step();
         foreach (Transform trsPoint in path.transform)
         {
             Assert.Contains(listPos, p => (p - trsPoint.position).magnitude < 1f);

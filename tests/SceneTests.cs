@@ -1,3 +1,4 @@
+using System.IO;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -123,8 +124,7 @@ public class SceneTests : GameTest
         GameObject cast = new GameObject("CoconutCast");
         GameObject[] arrObj = { Child(cast, "CoconutObject"), Child(cast, "CoconutObject") };
         EngineHost.RegisterPrefab("Obstacle/" + (int)CityPipe.elem_coconut_cast, cast);
-        Falling<ObsCoconut>(arrObj[0]);
-        Falling<ObsCoconut>(arrObj[1]);
+        foreach (GameObject obj in arrObj) Falling<ObsCoconut>(obj);
         cast.AddComponent<CoconutCast>();
         CScenePool pool = new CScenePool(Scene.GetObstaclePath());
         ice = PlaceOverPipe(pool, (int)CityPipe.elem_iceTrigger, new Vector3(100f, 0f, 0f));
@@ -161,11 +161,18 @@ public class SceneTests : GameTest
         Assert.Equal(2, arrMarker.Length);
         Assert.Equal(new Vector3(100f, -4.5f, 0f), arrMarker[0].transform.position);
 
-        foreach (GameObject obj in new[] { ice, cast, ballTrigger, door.gameObject, laserTrigger, pathTrigger })
+        // The door is entered twice while it opens: it opens once, with one sound
+        TextWriter oldOut = System.Console.Out;
+        StringWriter log = new StringWriter();
+        System.Console.SetOut(log);
+        foreach (GameObject obj in new[] { ice, cast, ballTrigger, door.gameObject, door.gameObject, laserTrigger, pathTrigger })
         {
             obj.SendMessage("OnTriggerEnter", other);
         }
-        Assert.True(GameObject.Find("BallWarning").activeSelf);
+        System.Console.SetOut(oldOut);
+        Assert.Single(log.ToString().Split('\n'), l => l.Contains("eu_door"));
+        GameObject warning = GameObject.Find("BallWarning");
+        Assert.True(warning.activeSelf);
         Assert.False(iceOrgan.rigidbody.isKinematic);
         Assert.False(ice.activeSelf);
         Assert.True(door.IsPlaying("doorAnim"));
@@ -178,11 +185,14 @@ public class SceneTests : GameTest
 
         EngineHost.Run(0.6f);
         Assert.False(arrCoconut[1].rigidbody.isKinematic);
-        Assert.False(ball.gameObject.activeSelf);
         EngineHost.Run(0.5f);
         Assert.True(arrLeaves.All(a => a.IsPlaying("AnimLeaves") && a["AnimLeaves"].speed == 2f));
         Assert.True(stone.isPlaying);
-        EngineHost.Run(1f);
+        // The ball comes as its warning goes, 2 s after the trigger
+        EngineHost.Run(0.8f);
+        Assert.True(warning.activeSelf && !ball.gameObject.activeSelf);
+        EngineHost.Run(0.2f);
+        Assert.False(warning.activeSelf);
         Assert.True(ball.gameObject.activeSelf);
         Assert.Equal(ballTrigger.transform.forward * 20f, ball.rigidbody.velocity);
 
@@ -222,6 +232,7 @@ public class SceneTests : GameTest
         PipeMgr pipeMgr = game.m_oPipeMgr;
         for (int i = 1; i <= 9; i++)
         {
+            Assert.Equal(iScene, (int)GameMgr.g_euSceneType);
             game.CreateAndRecover(i, pipeMgr.GetCurPipeId(i), i);
             EngineHost.Step();
             EngineHost.Step();
@@ -230,10 +241,12 @@ public class SceneTests : GameTest
         Assert.Equal(iNext, (int)GameMgr.g_euSceneType);
         Assert.Contains(Live("0(Clone)"), o => InScene(o, iNext));
 
-        // Pipe 100 goes back to the scene that made it, and its index can be used again
+        // Pipe 100 goes back to the scene that made it, and its index used again gets its ground back
+        int iGround = Live("Ground1(Clone)").Length;
         sceneMgr.RecoverSceneElement(100);
         Assert.False(normal.activeSelf);
         sceneMgr.GenerateSceneElement(100, 1, pipe);
+        Assert.Equal(iGround, Live("Ground1(Clone)").Length);
     }
 
     [Fact]

@@ -60,28 +60,16 @@ public class TrackTests : GameTest
     }
 
     [Fact]
-    public void EndlessLevelPicksSceneAndChangesSceneEachSection()
+    public void EndlessLevelPicksSceneAndBuildsTheEndlessTrack()
     {
         GameMgr.g_euLevelType = EuLevelType.eu_endless_level;
-        GameMgr game = GameScene.Build();
-        EuSceneType euScene = GameMgr.g_euSceneType;
-        PipeMgr pipeMgr = game.m_oPipeMgr;
+        PipeMgr pipeMgr = GameScene.Build().m_oPipeMgr;
 
-        Assert.InRange((int)euScene, 1, 4);
+        Assert.InRange((int)GameMgr.g_euSceneType, 1, 4);
         Assert.IsType<EndlessModePipeMgr>(pipeMgr);
         int iId = pipeMgr.GetCurPipeId(1);
         Assert.True(iId >= 1 && iId <= 25 && iId != CommonData.DOUBLE_EXIT_PIPE_INDEX);
-
-        // The track goes on past any level; entering pipe 9 brings the next scene
-        for (int i = 1; i <= 9; i++)
-        {
-            Assert.Equal(euScene, GameMgr.g_euSceneType);
-            game.CreateAndRecover(i, pipeMgr.GetCurPipeId(i), i);
-            EngineHost.Step();
-            EngineHost.Step();
-        }
-        Assert.Equal((EuSceneType)((int)euScene % 4 + 1), GameMgr.g_euSceneType);
-        Assert.Equal(new Vector3(0f, 300f, 210f), Piece(pipeMgr, 11).position);
+        Assert.Equal(new Vector3(0f, 300f, 30f), Piece(pipeMgr, 2).position);
     }
 
     [Fact]
@@ -92,6 +80,9 @@ public class TrackTests : GameTest
         PipeMgr pipeMgr = game.m_oPipeMgr;
         int[] arrId = new LevelData(EuSceneType.eu_scene_city).GetPipeNum(0);
         GameObject objPipe1 = Piece(pipeMgr, 1).gameObject;
+        // Coins ride 3 over each laid piece's points; a deleted piece takes its coins back
+        Vector3 vtCoin1 = objPipe1.transform.position + Vector3.up * 3f;
+        Assert.Contains(Live("Coin(Clone)"), o => o.transform.position == vtCoin1);
 
         for (int layer = 1; layer <= 3; layer++)
         {
@@ -105,6 +96,8 @@ public class TrackTests : GameTest
         Assert.Equal(arrId[5], pipeMgr.GetCurPipeId(5));
         Assert.Equal(-1, pipeMgr.GetCurPipeId(1));
         Assert.False(objPipe1.activeSelf);
+        Assert.DoesNotContain(Live("Coin(Clone)"), o => o.transform.position == vtCoin1);
+        Assert.Contains(Live("Coin(Clone)"), o => o.transform.position == Piece(pipeMgr, 5).position + Vector3.up * 3f);
         // Props on layers 3 and 4 only
         Assert.DoesNotContain(Live("Ground" + arrId[2] + "(Clone)"), o => o.transform.position == Piece(pipeMgr, 2).position);
         Assert.Single(Live("Ground" + arrId[4] + "(Clone)"), o => o.transform.position == Piece(pipeMgr, 4).position);
@@ -127,6 +120,11 @@ public class TrackTests : GameTest
         Assert.Equal(5, second.GetPointCount());
         Assert.Equal(new Vector3(0f, -2f, 3.98f), first.GetPoint(0));
         Assert.Equal(new Vector3(0f, -2f, 119.9f), second.GetPoint(4), new Vector3Comparer());
+
+        // A piece whose model has no mesh gets no points
+        GameObject prefab = (GameObject)Resources.Load(CommonData.arrPipePartName[2]);
+        prefab.transform.GetChild(0).GetComponent<MeshFilter>().sharedMesh = null;
+        Assert.Equal(0, new Pipe(CommonData.arrPipePartName[2]).Pop().GetComponentInChildren<ComponentData>().GetPointCount());
     }
 
     [Fact]

@@ -7,6 +7,8 @@ public class UITests : GameTest
 {
     static void Click(string name) { GameObject.Find(name).SendMessage("OnClick"); }
 
+    static string Text(string name) { return GameObject.Find(name).GetComponent<UILabel>().text; }
+
     static void Escape() { EngineHost.PressKey(KeyCode.Escape); EngineHost.Step(); }
 
     static void SettingPrefab()
@@ -45,7 +47,14 @@ public class UITests : GameTest
         // Tutorial done: the other buttons answer.
         CGameDataMgr.Instance.m_oTutorialControl.m_euCurTask = EuTutorialTask.eu_default;
         Application.LoadLevel("StartScene");
-        EngineHost.Run(1.5f);
+        EngineHost.Run(1.6f);
+        // Pressing start holds its ping-pong scale, releasing it plays it again
+        GameObject start = GameObject.Find("BtnStart");
+        TweenScale ping = start.GetComponentsInChildren<TweenScale>()[1];
+        start.SendMessage("OnPress", true);
+        Assert.False(ping.enabled);
+        start.SendMessage("OnPress", false);
+        Assert.True(ping.enabled);
         Click("BtnMoregame");
         Assert.False(GameObject.Find("SpriteHint").GetComponent<UISprite>().enabled);
         Assert.True(CGameDataMgr.Instance.IsCompleteEnterOnceMoreGame());
@@ -54,7 +63,9 @@ public class UITests : GameTest
         Assert.Equal(EuUIType.enum_first_ui, SettingUI.Instance.BackUI);
         Escape();
         Assert.Equal(EuUIType.enum_first_ui, Top);
+        // Escape under the VR hint opens no exit UI
         Click("BtnVRPlay");
+        Escape();
         Assert.Equal(EuUIType.enum_vr_no_support_hint_ui, Top);
         UIMgr.Instance.m_euTopUI = EuUIType.enum_first_ui; // the hint has no screen class to close it
         Escape();
@@ -92,32 +103,6 @@ public class UITests : GameTest
         Assert.True(bGame);
     }
 
-    [Fact]
-    public void LevelSelectOnlineRewardPaysOnlyOnceItsStepHasRun()
-    {
-        UIPrefabs.SelectLevel();
-        UIMgr.Instance.InitUIParent();
-        UIMgr.Instance.ActiveSelectLevelUI();
-        UISprite icon = GameObject.Find("SpriteIcon").GetComponent<UISprite>();
-
-        EngineHost.Run(299f, 0.5f);
-        Click("BtnRewardInLine");
-        Assert.Equal(0, PlayerPrefs.GetInt("CoinCount"));
-        Assert.Null(GameObject.Find("SpriteHint"));
-        EngineHost.Run(2f, 0.5f);
-        Assert.Equal(CommonData.REWARD_INLINE_FULL_NAME, icon.spriteName);
-        Assert.NotNull(GameObject.Find("SpriteHint"));
-        Click("BtnRewardInLine");
-        Assert.Equal(50, PlayerPrefs.GetInt("CoinCount"));
-        Assert.Equal(CommonData.REWARD_INLINE_EMPTY_NAME, icon.spriteName);
-        Assert.Null(GameObject.Find("SpriteHint"));
-
-        // Every step of the day taken: the button is gone.
-        CGameDataMgr.Instance.TodayRewardInlineGainStep = 5;
-        UIMgr.Instance.ActiveSelectLevelUI();
-        Assert.Null(GameObject.Find("BtnRewardInLine"));
-    }
-
     static GameObject MakeSelectUI()
     {
         GameObject go = Tree("SelectUI", "RolerScrollView/Grid/Button1", "RolerScrollView/Grid/Button2", "SceneScrollView/Grid/Button3", "LevelScrollView/Grid/Button5",
@@ -145,8 +130,8 @@ public class UITests : GameTest
         Assert.Equal(1, SelectUI.m_iSelectRolerIndex);
         Assert.Equal(2, SelectUI.m_iSelectSceneIndex);
         Assert.Equal(4, SelectUI.m_iSelectLevelIndex);
-        Assert.Equal("girl", GameObject.Find("txtRoler").GetComponent<UILabel>().text);
-        Assert.Equal("5", GameObject.Find("txtLevelNum").GetComponent<UILabel>().text);
+        Assert.Equal("girl", Text("txtRoler"));
+        Assert.Equal("5", Text("txtLevelNum"));
         Click("BtnStart");
         MakeSelectUI();
         Click("BtnEndless");
@@ -298,7 +283,7 @@ public class UITests : GameTest
         UIMgr.Instance.ActiveSpecialLevelUI(true);
         Assert.Equal(EU_GAME_STATE.enum_game_state_pause, game.m_euGameState);
         Assert.Equal(0f, Time.timeScale);
-        Assert.Equal("CURRENT REWARD YOU GOT", GameObject.Find("LabelRes").GetComponent<UILabel>().text);
+        Assert.Equal("CURRENT REWARD YOU GOT", Text("LabelRes"));
         Assert.Null(GameObject.Find("BtnBack"));
         Click("BtnResume");
         Assert.Equal(EU_GAME_STATE.enum_game_state_before, game.m_euGameState);
@@ -315,9 +300,9 @@ public class UITests : GameTest
         // The run's end: the result, then back to level select.
         SpecialLevel();
         UIMgr.Instance.ActiveEndUI();
-        Assert.Equal("TOTAL REWARD YOU GOT", GameObject.Find("LabelRes").GetComponent<UILabel>().text);
-        Assert.Equal("3 X 2 ", GameObject.Find("LabelCoins").GetComponent<UILabel>().text);
-        Assert.Equal("2", GameObject.Find("LabelGems").GetComponent<UILabel>().text);
+        Assert.Equal("TOTAL REWARD YOU GOT", Text("LabelRes"));
+        Assert.Equal("3 X 2 ", Text("LabelCoins"));
+        Assert.Equal("2", Text("LabelGems"));
         Assert.Null(GameObject.Find("BtnQuit"));
         Click("BtnBack");
         Assert.Equal(2, iShift);

@@ -66,7 +66,19 @@ public class ComponentData : MonoBehaviour
     {
         bool bOther;
         int i = Nearest(point, out bOther);
-        List<Vector3>[] arrPath = bOther ? m_arrOther : m_arrMain;
+        return Direct(bOther ? m_arrOther : m_arrMain, i, out right);
+    }
+
+    /// <summary>
+    /// Track forward and right at the slide cursor, on the path the cursor is on.
+    /// </summary>
+    public Vector3 GetCurDirect(out Vector3 right)
+    {
+        return Direct(m_bOther ? m_arrOther : m_arrMain, m_iCurPoint, out right);
+    }
+
+    private Vector3 Direct(List<Vector3>[] arrPath, int i, out Vector3 right)
+    {
         right = (Point(arrPath[2], i) - Point(arrPath[0], i)).normalized;
         // The last point keeps the direction of the segment before it
         if (i == arrPath[1].Count - 1)

@@ -68,7 +68,7 @@ public class PipeMgr
             right = m_trsfrmStart.right;
             return m_trsfrmStart.forward;
         }
-        return data.GetCurDirect(data.GetPoint(data.m_iCurPoint), out right);
+        return data.GetCurDirect(out right);
     }
 
     /// <summary>

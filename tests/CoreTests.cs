@@ -22,9 +22,7 @@ public class CoreTests : GameTest
 
         PlayerPrefs.SetInt(CommonData.TUTORIAL_STEP, (int)EuTutorialTask.eu_default);
         GameMgr.g_euLevelType = EuLevelType.eu_normal_level;
-        SelectUI.m_iSelectSceneIndex = 0;
-        SelectUI.m_iSelectLevelIndex = 2;
-        SelectLevelUI.g_SelectLevelId = 3;
+        UIMgr.Instance.SetSelectLevelData(2);
         GameScene.Build();
         Player player = Player.GetInstance();
         CalculateTime.GetInstance().ResetBeginTime();

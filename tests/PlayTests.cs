@@ -21,9 +21,7 @@ public class PlayTests : GameTest, IDisposable
         PlayerPrefs.SetInt(CommonData.TUTORIAL_STEP, (int)EuTutorialTask.eu_default);
         CGameDataMgr.g_euPhoneConfig = EuPhoneConfiguration.eu_config_normal;
         GameMgr.g_euLevelType = EuLevelType.eu_normal_level;
-        SelectUI.m_iSelectSceneIndex = 0;
-        SelectUI.m_iSelectLevelIndex = 0;
-        SelectLevelUI.g_SelectLevelId = 2;
+        UIMgr.Instance.SetSelectLevelData(1);
         Hud.Build();
         GameMgr game = GameScene.Build();
         EngineHost.Step();

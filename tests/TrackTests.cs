@@ -25,9 +25,7 @@ public class TrackTests : GameTest
     static void NormalLevel()
     {
         GameMgr.g_euLevelType = EuLevelType.eu_normal_level;
-        SelectUI.m_iSelectSceneIndex = 0;
-        SelectUI.m_iSelectLevelIndex = 0;
-        SelectLevelUI.g_SelectLevelId = 1;
+        UIMgr.Instance.SetSelectLevelData(0);
     }
 
     [Fact]

@@ -268,8 +268,7 @@ public class UITests : GameTest
         PlayerPrefs.SetInt(CommonData.TUTORIAL_STEP, (int)EuTutorialTask.eu_default);
         PlayerPrefs.SetInt("DoubleCoin", 1);
         GameMgr.g_euLevelType = EuLevelType.eu_special_level_coin;
-        SelectUI.m_iSelectSceneIndex = SelectUI.m_iSelectLevelIndex = 0;
-        SelectLevelUI.g_SelectLevelId = 2;
+        UIMgr.Instance.SetSelectLevelData(1);
         GameObject ui = Prefab("UI/SpecialLevelUI", "BtnBack", "BtnQuit", "BtnResume", "LabelRes", "Complete", "LabelCoins", "LabelGems");
         foreach (string s in new[] { "LabelRes", "LabelCoins", "LabelGems" }) Add<UILabel>(ui, s);
         Add<SpecialLevelUI>(ui, null);

@@ -169,8 +169,8 @@ public static class Hud
 }
 
 /// <summary>
-/// The screens on the way from the title to a level: the title, its tutorial finger, level select
-/// and the loading screen.
+/// The screens on the way from the title to a level and back: the title, its tutorial finger, level
+/// select, the loading screen and the end screen.
 /// </summary>
 public static class UIPrefabs
 {
@@ -237,6 +237,16 @@ public static class UIPrefabs
         Add<UISprite>(p, "BtnRewardInLine/SpriteIcon");
         Add<UILabel>(p, "BtnRewardInLine/LabelTime");
         Add<SelectLevelUI>(p, null);
+    }
+
+    /// <summary>
+    /// The end screen: its buttons and, for each goal, its label and the mark shown when met.
+    /// </summary>
+    public static void End()
+    {
+        GameObject p = Prefab("UI/EndUI", "BtnOK", "BtnRate", "LabelTask1", "LabelTask2", "LabelTask3", "Complete1", "Complete2", "Complete3");
+        for (int i = 1; i <= 3; i++) Add<UILabel>(p, "LabelTask" + i);
+        Add<EndUI>(p, null);
     }
 
     /// <summary>

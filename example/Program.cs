@@ -18,6 +18,7 @@ public static class Program
         UIPrefabs.Tutorial();
         UIPrefabs.SelectLevel();
         UIPrefabs.Loading();
+        UIPrefabs.End();
         EngineHost.RegisterScene("StartScene", () => new GameObject("StartSceneGameMgr").AddComponent<StartSceneGameMgr>());
         EngineHost.RegisterScene(CommonData.SHIFT_SCENE_NAME, () => new GameObject("ShiftSceneMgr").AddComponent<ShiftSceneMgr>());
         EngineHost.RegisterScene("GameScene", () => { Hud.Build(); GameScene.Build(); });
@@ -32,6 +33,8 @@ public static class Program
             GameObject.Find(strName).SendMessage("OnClick");
             Frames(4f);
         }
+        // A run started is played to its end, for at most 10 minutes
+        for (int i = 0; i < 600 && m_oGame != null && m_oGame.m_euGameState != EU_GAME_STATE.enum_game_state_end; i++) Frames(1f);
         if (m_oGame != null) GameReport();
     }
 
@@ -78,5 +81,13 @@ public static class Program
         Console.WriteLine("  player at " + Player.GetInstance().transform.position);
         Console.WriteLine("  props: " + string.Join(", ", arrLive.Where(o => o.transform.FindChild("PosEnd0") == null && o.name != "PropIcon(Clone)")
             .GroupBy(o => o.name).Select(g => g.Key + " x" + g.Count())));
+        if (EndUI.Instance == null) return;
+        Player player = Player.GetInstance();
+        Console.WriteLine("  run: " + player.CoinCount + " coins, " + player.m_iDiamondsCount + " diamonds; saved totals: " + PlayerPrefs.GetInt("CoinCount") + " coins, " + PlayerPrefs.GetInt("DiamondCount") + " diamonds");
+        for (int i = 1; i <= 3; i++)
+        {
+            Transform trsEnd = EndUI.Instance.transform;
+            Console.WriteLine("  goal " + i + ": " + trsEnd.FindChild("LabelTask" + i).GetComponent<UILabel>().text + (trsEnd.FindChild("Complete" + i).gameObject.active ? " (met)" : " (not met)"));
+        }
     }
 }

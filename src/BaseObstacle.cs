@@ -2,8 +2,8 @@ using UnityEngine;
 
 /// <summary>
 /// Base of the obstacles. A player under shield, shark or auto fly smashes it: it counts as a
-/// blocked obstacle and is knocked away (m_bCanCollideFly) or hidden at once. A pooled obstacle
-/// comes back where it was built, held still.
+/// blocked obstacle and is knocked away (m_bCanCollideFly) or hidden at once; any other player it
+/// hits loses the life. A pooled obstacle comes back where it was built, held still.
 /// </summary>
 public class BaseObstacle : MonoBehaviour {
 
@@ -52,6 +52,7 @@ public class BaseObstacle : MonoBehaviour {
         Player player = Player.GetInstance();
         CToolMgr toolMgr = player.m_oToolMgr;
         if (!(toolMgr.m_bShieldActive || toolMgr.m_bSharkActive || toolMgr.m_bActiveAutoFly)) {
+            player.Die(EuDieType.eu_collide_obstacle);
             return;
         }
 

@@ -2,6 +2,8 @@ using UnityEngine;
 
 /// <summary>
 /// The end screen of a run: OK returns to level select, rate opens the rating prompt over it.
+/// It shows the played level's three goals, each judged as it opens, and saves a normal run's
+/// coins and diamonds.
 /// </summary>
 public class EndUI : UILogic {
 	private static EndUI m_oInstance;
@@ -21,6 +23,26 @@ public class EndUI : UILogic {
 		m_objOK = transform.FindChild("BtnOK").gameObject;
 		Init(m_objOK, 3400, true);
 		Init(transform.FindChild("BtnRate").gameObject, 3401, true);
+
+		if (GameMgr.g_euLevelType != EuLevelType.eu_endless_level) {
+			ShowLevelTask(new LevelTaskMgr().GetLevelTaskInfo(SelectLevelUI.g_SelectLevelId - 1));
+		}
+		if (GameMgr.g_euLevelType == EuLevelType.eu_normal_level) {
+			Player player = Player.GetInstance();
+			m_oGameData.AddCoinCount(player.CoinCount);
+			m_oGameData.AddDiamondCount(player.m_iDiamondsCount);
+			PlayerPrefs.Save();
+		}
+	}
+
+	// Goal i's text in "LabelTaskN", and "CompleteN" shown when it is met (N = i + 1)
+	void ShowLevelTask(LevelTask task)
+	{
+		string[] arrDescribe = { task.GetTaskDescribe_1(), task.GetTaskDescribe_2(), task.GetTaskDescribe_3() };
+		for (int i = 0; i < arrDescribe.Length; i++) {
+			transform.FindChild("LabelTask" + (i + 1)).GetComponent<UILabel>().text = arrDescribe[i];
+			transform.FindChild("Complete" + (i + 1)).gameObject.SetActiveRecursively(task.IsCompleteTask(i));
+		}
 	}
 
 	void Start()

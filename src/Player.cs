@@ -19,6 +19,7 @@ public class Player : MonoBehaviour
 	public EuSlideState m_euSlideState = EuSlideState.eu_normal;
 	public bool m_bArriveTerminal = false;
 	public bool m_bRevive = false;
+	public EuDieType m_euDieType;
 	public int m_iDiamondsCount = 0;
 	public int m_iUseAccTimes = 0;
 	public int m_iUseMagnetTimes = 0;
@@ -200,6 +201,7 @@ public class Player : MonoBehaviour
 			m_objSplash.transform.position = transform.position;
 			ActiveSplash(true);
 			m_oGameMgr.PlayAudio(EuAudioType.eu_enter_water);
+			m_oGameMgr.m_euGameState = EU_GAME_STATE.enum_game_state_end;
 			UIMgr.Instance.ActiveEndUI();
 			return;
 		}
@@ -298,6 +300,17 @@ public class Player : MonoBehaviour
 		m_vtPathPos = m_oGameMgr.GetNearestPointToRoler(m_iCurPipeIndex);
 		transform.position = m_vtPathPos;
 		NextPoint();
+	}
+
+	// The life ends (an obstacle hit with no shield): the player stops and the run ends at the end screen
+	public void Die(EuDieType euDieType)
+	{
+		if (m_oGameMgr.m_euGameState != EU_GAME_STATE.enum_game_state_running)
+			return;
+		m_euDieType = euDieType;
+		rigidbody.velocity = Vector3.zero;
+		m_oGameMgr.m_euGameState = EU_GAME_STATE.enum_game_state_end;
+		UIMgr.Instance.ActiveEndUI();
 	}
 
 	public void SetQTEState(EuSlideState state)

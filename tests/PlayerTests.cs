@@ -281,6 +281,74 @@ public class PlayerTests : GameTest
         Assert.Equal(69.9f, player.transform.position.z, 1);
         Assert.NotNull(GameObject.Find("Splash(Clone)"));
         Assert.Equal(EuUIType.enum_end_ui, UIMgr.Instance.m_euTopUI);
+        Assert.Equal(EU_GAME_STATE.enum_game_state_end, GameMgr.Instance.m_euGameState);
+    }
+
+    // BuildRun's track, ended as a normal run of level 2 (goals: arrive, within 2 minutes, 100 coins)
+    static Player StartLevelRun(int iPieceCount)
+    {
+        UIPrefabs.End();
+        Player player = StartRun(iPieceCount);
+        GameMgr.g_euLevelType = EuLevelType.eu_normal_level;
+        return player;
+    }
+
+    static bool Met(int iTask)
+    {
+        return EndUI.Instance.transform.FindChild("Complete" + iTask).gameObject.activeSelf;
+    }
+
+    [Fact]
+    public void ObstacleHitIsBlockedUnderAShieldAndEndsTheLifeWithout()
+    {
+        Player player = StartLevelRun(120);
+        GameObject rock = new GameObject("Rock", typeof(ObsCoconut));
+        Take<CProtection>();
+        rock.SendMessage("OnTriggerEnter", Body);
+        Assert.Equal(1, player.m_iBlockObstacleCount);
+        Assert.False(rock.activeSelf);
+        EngineHost.Run(8f);
+        Assert.False(player.m_oToolMgr.m_bShieldActive);
+        Assert.Equal(EU_GAME_STATE.enum_game_state_running, GameMgr.Instance.m_euGameState);
+        Assert.True(player.transform.position.z > 100f);
+
+        rock.SetActiveRecursively(true);
+        rock.SendMessage("OnTriggerEnter", Body);
+        Vector3 vtPos = player.transform.position;
+        EngineHost.Run(1f);
+        Assert.Equal(EU_GAME_STATE.enum_game_state_end, GameMgr.Instance.m_euGameState);
+        Assert.Equal(EuDieType.eu_collide_obstacle, player.m_euDieType);
+        Assert.Equal(vtPos, player.transform.position);
+        Assert.Equal(EuUIType.enum_end_ui, UIMgr.Instance.m_euTopUI);
+        Assert.False(Met(1));
+    }
+
+    [Fact]
+    public void EndScreenListsTheLevelsGoalsMetOrNotAsPlayed()
+    {
+        StartLevelRun(3);
+        EngineHost.Run(5f);
+        Transform trsEnd = EndUI.Instance.transform;
+        Assert.Equal("[27CEF0]Arrive the swimming pool[-]", trsEnd.FindChild("LabelTask1").GetComponent<UILabel>().text);
+        Assert.Equal("[27CEF0]Finish level in [-][ff8000]02:00[-]", trsEnd.FindChild("LabelTask2").GetComponent<UILabel>().text);
+        Assert.Equal("[27CEF0]Achieve [-][ff8000]100 coins[-]", trsEnd.FindChild("LabelTask3").GetComponent<UILabel>().text);
+        Assert.True(Met(1) && Met(2));
+        Assert.False(Met(3));
+    }
+
+    [Fact]
+    public void NormalRunAddsItsCoinsAndDiamondsToTheSavedTotalsOnce()
+    {
+        PlayerPrefs.SetInt("CoinCount", 10);
+        StartLevelRun(3);
+        Take<CCoin>();
+        Take<CCoin>(Player.GetInstance().transform.position + Vector3.forward);
+        Take<CDiamond>();
+        EngineHost.Run(5f);
+        Assert.Equal(EuUIType.enum_end_ui, UIMgr.Instance.m_euTopUI);
+        EngineHost.Run(5f);
+        Assert.Equal(12, PlayerPrefs.GetInt("CoinCount"));
+        Assert.Equal(1, PlayerPrefs.GetInt("DiamondCount"));
     }
 
     [Fact]

@@ -184,11 +184,14 @@ public class UITests : GameTest
     public void RatePromptOverTheEndScreenClosesAndHandsBack()
     {
         UIPrefabs.Tutorial();
-        Add<EndUI>(Prefab("UI/EndUI", "BtnOK", "BtnRate"), null);
+        End();
         GameObject rate = Prefab("UI/RateUI", "BtnYes", "BtnNo");
         Add<TweenScale>(rate, null).duration = 0.2f;
         Add<RateUI>(rate, null);
         GameMgr.g_euLevelType = EuLevelType.eu_normal_level;
+        UIMgr.Instance.SetSelectLevelData(0);
+        Hud.Build();
+        GameScene.Build();
         UIMgr.Instance.InitUIParent();
         UIMgr.Instance.ActiveEndUI();
 

@@ -21,6 +21,6 @@ public class LaserTrigger : MonoBehaviour {
     }
 
     void OnDisable() {
-        m_oLaserMove.Reset();
+        m_oLaserMove.ActiveLaser(false, m_bTo, this);
     }
 }

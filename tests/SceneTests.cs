@@ -199,7 +199,10 @@ public class SceneTests : GameTest
         // Recovered, the obstacles hand their markers back; the laser goes off
         pool.Push(ice, (int)CityPipe.elem_iceTrigger);
         pool.Push(cast, (int)CityPipe.elem_coconut_cast);
+        System.Console.SetOut(log = new StringWriter());
         laserTrigger.SetActive(false);
+        System.Console.SetOut(oldOut);
+        Assert.Contains("Game audio stop: " + EuAudioType.eu_mask, log.ToString());
         Assert.Empty(Live("RevealDanger(Clone)"));
         Assert.False(line.activeSelf);
         // Used again, the cast comes back with its coconuts held in place

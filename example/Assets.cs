@@ -59,6 +59,7 @@ public static class GameScene
         RegisterPieces();
         PlayerPrefab.Register();
         WarnBoardPrefab.Register();
+        ArtPrefabs.Build();
         return new GameObject("GameMgr").AddComponent<GameMgr>();
     }
 }
@@ -103,6 +104,45 @@ public static class PlayerPrefab
         anim.m_objLeftFoot = roler.transform.FindChild("LeftFoot").gameObject;
         anim.m_objRightFoot = roler.transform.FindChild("RightFoot").gameObject;
         player.AddComponent<Player>();
+    }
+}
+
+/// <summary>
+/// The scene's PrefabMgr with blank ornaments and carriers; the first-level carriers it trims have
+/// the children it looks into.
+/// </summary>
+public static class ArtPrefabs
+{
+    static GameObject Blank(string name, params string[] children)
+    {
+        GameObject go = UIPrefabs.Tree(name, children);
+        EngineHost.RegisterPrefab("Art/" + name, go);
+        return go;
+    }
+
+    public static PrefabMgr Build()
+    {
+        PrefabMgr mgr = new GameObject("PrefabMgr").AddComponent<PrefabMgr>();
+        mgr.m_ornamentWing = Blank("Wing");
+        mgr.m_ornamentSharkFin = Blank("SharkFin");
+        mgr.m_ornamentFeets = Blank("Feets");
+        mgr.m_ornamentGoldBag = Blank("GoldBag");
+        mgr.m_ornamentCape = Blank("Cape");
+        mgr.m_ornamentHat = Blank("Hat");
+        mgr.m_hatLeftTassel = Blank("HatLeftTassel");
+        mgr.m_hatRightTassel = Blank("HatRightTassel");
+        mgr.m_ornamentHair = Blank("Hair");
+        mgr.m_CarrierSwimRing = Blank("SwimRing");
+        mgr.m_CarrierSwinRing2 = Blank("SwimRing2");
+        mgr.m_CarrierSurfboard = Blank("Surfboard");
+        mgr.m_CarrierSurfboard2 = Blank("Surfboard2");
+        mgr.m_CarrierIron = Blank("Iron", "iron3_mesh");
+        mgr.m_CarrierIron.transform.FindChild("iron3_mesh").gameObject.AddComponent<MeshRenderer>();
+        mgr.m_CarrierFish = Blank("Fish", "joint23/crown_mesh", "joint23/joint25/joint26/joint27/ring1_mesh", "joint23/joint25/joint26/joint27/joint28/ring2_mesh");
+        mgr.m_CarrierFish.transform.FindChild("joint23").gameObject.AddComponent<MeshRenderer>();
+        mgr.m_CarrierShell = Blank("Shell", "shell_a_mesh/pearl1_mesh", "shell_a_mesh/pearl2_mesh");
+        mgr.m_CarrierRaft = Blank("raft", "raft1_mesh");
+        return mgr;
     }
 }
 

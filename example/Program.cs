@@ -69,13 +69,16 @@ public static class Program
         }
     }
 
-    // What GameMgr set up: the state, the live track pieces (each has an exit), the player, the props
+    // What GameMgr set up: the state, the live track pieces (each has an exit), the player (its speed and
+    // carrier), the props
     static void GameReport()
     {
         GameObject[] arrLive = Object.FindObjectsOfType(typeof(GameObject)).Cast<GameObject>().Where(o => o.name.EndsWith("(Clone)")).ToArray();
         Console.WriteLine("  game: " + m_oGame.m_euGameState + ", " + GameMgr.g_euSceneType + " level " + SelectLevelUI.g_SelectLevelId);
         Console.WriteLine("  track pieces live: " + string.Join(" ", arrLive.Where(o => o.transform.FindChild("PosEnd0") != null).Select(o => o.name)));
-        Console.WriteLine("  player at " + Player.GetInstance().transform.position);
+        GameObject objCarrier = Player.GetInstance().GetComponentInChildren<RolerAnimation>().m_objCarrier;
+        Console.WriteLine("  player at " + Player.GetInstance().transform.position + ", speed " + Player.GetInstance().m_oControlSlide.Speed.ToString("F1")
+            + ", carrier " + (objCarrier == null ? "none" : objCarrier.name));
         Console.WriteLine("  props: " + string.Join(", ", arrLive.Where(o => o.transform.FindChild("PosEnd0") == null && o.name != "PropIcon(Clone)")
             .GroupBy(o => o.name).Select(g => g.Key + " x" + g.Count())));
     }

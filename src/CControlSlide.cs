@@ -22,7 +22,7 @@ public class CControlSlide
 
 	public float Speed
 	{
-		get { return m_oState == null ? m_fAutoSpeed : m_oState.GetSpeed(Player.GetInstance().m_oToolMgr); }
+		get { return m_oState == null ? m_fAutoSpeed : m_oState.GetSpeed(); }
 	}
 
 	// Back to the selected roler's tuning
@@ -41,6 +41,12 @@ public class CControlSlide
 		m_oState = null;
 		m_fAutoSpeed = speed;
 		m_fSideOffset = 0;
+	}
+
+	public void UpdateSpeed(float tilt)
+	{
+		if (m_oState != null)
+			m_oState.UpdateSpeed(Player.GetInstance().m_oToolMgr, tilt);
 	}
 
 	public void UpdateSide(float tilt)

@@ -68,6 +68,21 @@ public class GameControlUI : UILogic
 		m_oPropProgressMgr.Update();
 	}
 
+	// The tools' flags each frame, after the tools are ticked: a tool that ends hides the shared
+	// pulse, which then shows whichever of speed up, speed down and double coin still runs.
+	void LateUpdate()
+	{
+		if (m_spritePingpong.gameObject.active)
+			return;
+		CToolMgr oToolMgr = Player.GetInstance().m_oToolMgr;
+		if (oToolMgr.m_bSpeedUpActive)
+			ActiveSpeedUpIcon();
+		else if (oToolMgr.m_bSpeedDownActive)
+			ActiveSpeedDownIcon();
+		else if (oToolMgr.m_bDoubleCoinActive)
+			ActiveDoubleCoinIcon();
+	}
+
 	public override void OnBtnClick(BaseButton obj)
 	{
 		Player.GetInstance().QTEClick();

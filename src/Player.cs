@@ -97,14 +97,21 @@ public class Player : MonoBehaviour
 	void Start()
 	{
 		m_oRolerAnim.SetUsingRotateAnim();
-		// The worn ornament: category 1..7 of the selection, its variant by the ornament's level
-		int iCategory = SelectUI.m_iSelectDecorationIndex;
-		if (iCategory != 0)
-		{
-			EuOrnament euOrnament = (EuOrnament)((iCategory - 1) * 3 + CGameDataMgr.Instance.GetOrnamentLevel(iCategory - 1));
-			GameObject objOrnament = Instantiate(Resources.Load("Ornament/" + euOrnament, typeof(GameObject))) as GameObject;
+		// The picked ornament and carrier from the scene's PrefabMgr; index 0 gives none. Nothing
+		// here upgrades a carrier, so it is of the first level.
+		GameObject objOrnament = PrefabMgr.GetInstance().GetOrnament(SelectUI.m_iSelectDecorationIndex);
+		if (objOrnament != null)
 			m_oRolerAnim.AddOrnamentToRoler(objOrnament, Vector3.zero, 1f, Vector3.zero);
+		GameObject objCarrier = PrefabMgr.GetInstance().GetCarrier(SelectUI.m_iSelectCarrierIndex, 1);
+		Transform trsPlace = m_oRolerAnim.m_objCarrier.transform;
+		if (objCarrier != null)
+		{
+			objCarrier.transform.parent = trsPlace.parent;
+			objCarrier.transform.localPosition = trsPlace.localPosition;
+			objCarrier.transform.localRotation = trsPlace.localRotation;
 		}
+		Destroy(trsPlace.gameObject);
+		m_oRolerAnim.m_objCarrier = objCarrier;
 	}
 
 	private GameObject FindChildObject(string name)
@@ -153,12 +160,15 @@ public class Player : MonoBehaviour
 		if (m_bArriveTerminal)
 			return;
 		float fTilt = m_oToolMgr.m_bReverseActive ? -Input.acceleration.x : Input.acceleration.x;
+		m_oControlSlide.UpdateSpeed(fTilt);
 		m_oControlSlide.UpdateSide(fTilt);
-		bool bNoVehicle = !m_oRolerAnim.m_objCarrier.active;
+		bool bNoVehicle = m_oRolerAnim.m_objCarrier == null || !m_oRolerAnim.m_objCarrier.active;
 		if (Mathf.Abs(fTilt) > LEAN_TILT)
 		{
-			m_bLeanLeft = fTilt < 0;
-			m_oRolerAnim.PlayRotateAnim(m_bLeanLeft, bNoVehicle);
+			m_oRolerAnim.PlayRotateAnim(fTilt < 0, bNoVehicle);
+			// A side refused while the other side's lean is locked leaves the lean as it was
+			if (m_oRolerAnim.m_euAnimState == EuAnimationType.anim_to_left || m_oRolerAnim.m_euAnimState == EuAnimationType.anim_to_right)
+				m_bLeanLeft = m_oRolerAnim.m_euAnimState == EuAnimationType.anim_to_left;
 		}
 		else
 			m_oRolerAnim.PlayRotateBackAnim(m_bLeanLeft, bNoVehicle);
@@ -360,7 +370,8 @@ public class Player : MonoBehaviour
 
 	public void SetCarrierState(bool bShow)
 	{
-		m_oRolerAnim.m_objCarrier.SetActiveRecursively(bShow);
+		if (m_oRolerAnim.m_objCarrier != null)
+			m_oRolerAnim.m_objCarrier.SetActiveRecursively(bShow);
 	}
 
 	// Invoked 0.3 s after a shark or glide ends, unless another has begun

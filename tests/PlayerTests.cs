@@ -18,6 +18,7 @@ public class PlayerTests : GameTest
         CGameDataMgr.g_euPhoneConfig = EuPhoneConfiguration.eu_config_smallphone;
         SelectLevelUI.g_SelectLevelId = 2;
         SelectUI.m_iSelectRolerIndex = 0;
+        SelectUI.m_iSelectCarrierIndex = 1;
         Hud.Build();
         GameMgr game = GameScene.Build();
         GameMgr.g_euSceneType = EuSceneType.eu_scene_city;
@@ -119,27 +120,28 @@ public class PlayerTests : GameTest
         GameObject objCarrier = player.GetComponentInChildren<RolerAnimation>().m_objCarrier;
         GameObject objPing = HudChild("SpritePingpong").gameObject;
         GameObject objReverse = HudChild("Reverse").gameObject;
-        float fNormal = slide.Speed;
+        float fMax = DataAdjust.iMaxSpeed;
 
         // Speed up for its time, its icons showing and draining with it, the camera backed off
         Take<SpeedUP>();
-        Assert.Equal(fNormal + 10, slide.Speed);
         EngineHost.Run(2.5f);
+        Assert.Equal(fMax + 10, slide.Speed);
         Assert.Equal(0.5f, HudChild("PropIcon").GetChild(0).FindChild("Life").GetComponent<UISprite>().fillAmount, 1);
         Assert.Equal("zhuangtai_jiashu", objPing.GetComponent<UISprite>().spriteName);
         Assert.True(objPing.activeSelf && CameraDistance() > 10.5f);
         EngineHost.Run(2.6f);
         Assert.False(tools.m_bSpeedUpActive || objPing.activeSelf);
-        Assert.Equal(fNormal, slide.Speed);
+        Assert.Equal(fMax, slide.Speed);
         EngineHost.Run(2f);
         Assert.Equal(System.Math.Sqrt(73), CameraDistance(), 1);
-        // Speed up and speed down cancel each other
+        // Speed up and speed down cancel each other; the speed down's pulse stays
         Take<SpeedUP>();
         Take<SpeedDown>();
-        Assert.Equal(fNormal, slide.Speed);
         EngineHost.Step();
         Assert.False(tools.m_bSpeedUpActive);
-        Assert.Equal(fNormal - 10, slide.Speed);
+        Assert.Equal(fMax - 10, slide.Speed);
+        Assert.True(objPing.activeSelf);
+        Assert.Equal("zhuangtai_guike", objPing.GetComponent<UISprite>().spriteName);
         // A speed down of its own draws the camera in
         Take<SpeedDown>();
         EngineHost.Run(2f);
@@ -177,7 +179,7 @@ public class PlayerTests : GameTest
         Assert.False(tools.m_bShieldActive || tools.m_bSpeedDownActive || objCarrier.activeSelf);
         EngineHost.Run(8.4f);
         Assert.False(tools.m_bSharkActive);
-        Assert.Equal(fNormal, slide.Speed);
+        Assert.InRange(slide.Speed, DataAdjust.iMinSpeed, fMax);
         Assert.Equal(0f, CameraFollow.GetInstance().m_fBlurAmount);
         Assert.True(objCarrier.activeSelf);
 
@@ -188,7 +190,52 @@ public class PlayerTests : GameTest
         Assert.False(tools.m_bReverseActive);
         EngineHost.Run(8.1f);
         Assert.False(tools.m_bActiveAutoFly);
-        Assert.Equal(fNormal, slide.Speed);
+        Assert.InRange(slide.Speed, DataAdjust.iMinSpeed, fMax);
+    }
+
+    [Fact]
+    public void SlideSpeedAndSteeringFollowTheRolersTuning()
+    {
+        // The boy's tuning, riding no carrier
+        Player player = BuildRun(120);
+        SelectUI.m_iSelectCarrierIndex = 0;
+        EngineHost.Run(3.1f);
+        CControlSlide slide = player.m_oControlSlide;
+        Assert.Null(player.GetComponentInChildren<RolerAnimation>().m_objCarrier);
+        // From the min speed the init acceleration up to the normal speed, the run acceleration on to the max
+        float fSpeed = slide.Speed;
+        Assert.InRange(fSpeed, DataAdjust.iMinSpeed, DataAdjust.iNormalSpeed - 2);
+        EngineHost.Run(0.1f);
+        Assert.Equal(fSpeed + DataAdjust.iInitAcceleration * 0.1f, slide.Speed, 0.01);
+        EngineHost.Run(1f);
+        fSpeed = slide.Speed;
+        EngineHost.Run(0.1f);
+        Assert.Equal(fSpeed + DataAdjust.iRunAcceleration * 0.1f, slide.Speed, 0.01);
+        EngineHost.Run(1f);
+        Assert.Equal(DataAdjust.iMaxSpeed, slide.Speed);
+
+        // The tilt held: the rotate force goes from its min to its max with the time factor, the down acceleration slows
+        Tilt(0.2f, 0f);
+        Assert.Equal(0.2f * Mathf.Lerp(DataAdjust.fRotateMinForce, DataAdjust.fRotateMaxForce, DataAdjust.fRotateTimeFactor / 60f) / 60f, slide.m_fSideOffset, 1e-4);
+        EngineHost.Run(0.5f);
+        float fSide = slide.m_fSideOffset;
+        fSpeed = slide.Speed;
+        EngineHost.Step();
+        Assert.Equal(0.2f * DataAdjust.fRotateMaxForce / 60f, slide.m_fSideOffset - fSide, 1e-4);
+        Assert.Equal(fSpeed + DataAdjust.iDownAcceleration / 60f, slide.Speed, 1e-3);
+
+        // A max of 25 set on the tuning screen bounds the slide; speed up and down move the bounds by their buffs
+        DataAdjust.iMaxSpeed = 25;
+        Tilt(0f, 0f);
+        Assert.Equal(25f, slide.Speed);
+        Take<SpeedUP>();
+        EngineHost.Run(1f);
+        Assert.Equal(25f + CommonData.SPEED_UP_BUFF_MAX_SPEED, slide.Speed);
+        Take<SpeedDown>();
+        EngineHost.Step();
+        Assert.Equal(25f + CommonData.SPEED_DOWN_BUFF_MAX_SPEED, slide.Speed);
+        EngineHost.Run(5.5f);
+        Assert.Equal(25f, slide.Speed);
     }
 
     [Fact]
@@ -232,20 +279,20 @@ public class PlayerTests : GameTest
     }
 
     [Fact]
-    public void RolerLeansAndLeansBackOnBothSidesAndWearsOrnamentOnBones()
+    public void RolerWearsThePicksAndLeansBackOnTheSideItLeaned()
     {
-        // Frog feet at level 1: one foot on each foot bone
+        // PrefabMgr's frog feet, one foot on each foot bone, and its surfboard in the prefab carrier's place
         SelectUI.m_iSelectDecorationIndex = (int)EuOrnamentCategory.eu_frog_feets;
-        GameObject feet = new GameObject("Feet");
-        GameScene.Child(feet, "frog", Vector3.zero);
-        EngineHost.RegisterPrefab("Ornament/" + EuOrnament.eu_feets_2, feet);
         Player player = BuildRun();
-        CGameDataMgr.Instance.SetOrnamentLevel(2, 1);
+        SelectUI.m_iSelectCarrierIndex = 2;
         EngineHost.Run(3.1f);
         SelectUI.m_iSelectDecorationIndex = 0;
         RolerAnimation anim = player.GetComponentInChildren<RolerAnimation>();
-        Assert.Equal("Feet(Clone)", anim.m_objLeftFoot.transform.GetChild(0).name);
+        Assert.Equal("Feets(Clone)", anim.m_objLeftFoot.transform.GetChild(0).name);
         Assert.Equal("frog", anim.m_objRightFoot.transform.GetChild(0).name);
+        Assert.Equal("Surfboard(Clone)", anim.m_objCarrier.name);
+        Assert.Same(anim.transform, anim.m_objCarrier.transform.parent);
+        Assert.Null(anim.transform.FindChild("Carrier"));
         Assert.Equal(EuAnimationType.anim_idle, anim.m_euAnimState);
 
         // A slight tilt with no lean taken plays no lean back
@@ -262,6 +309,14 @@ public class PlayerTests : GameTest
             Tilt(0f, 0.4f);
             Assert.True(anim.animation.IsPlaying("thirdRunIdle"));
         }
+        // Left, then straight to the right, refused while the left is locked: level leans back left
+        Tilt(-0.5f, 0.3f);
+        Tilt(0.5f, 0.1f);
+        Tilt(0f, 0f);
+        Assert.Equal(EuAnimationType.anim_back_left, anim.m_euAnimState);
+        Tilt(0f, 0.4f);
+        Tilt(0.5f, 0f);
+        Assert.Equal(EuAnimationType.anim_to_right, anim.m_euAnimState);
     }
 
     [Fact]
@@ -269,7 +324,7 @@ public class PlayerTests : GameTest
     {
         Player player = StartRun();
         PipeMgr pipeMgr = GameMgr.Instance.m_oPipeMgr;
-        EngineHost.Run(2.8f);
+        EngineHost.Run(2.1f);
         // On layer 2's points, 3 high; entering it took layer 0 away
         Assert.InRange(player.transform.position.z, 30f, 50f);
         Assert.Equal(new Vector3(0f, 3f, player.transform.position.z), player.transform.position);

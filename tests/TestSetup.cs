@@ -13,6 +13,8 @@ public abstract class GameTest
     protected GameTest()
     {
         EngineHost.Reset();
+        // The roler's tuning loads afresh
+        DataAdjust.InitBaseData(-1);
         foreach (Type t in typeof(GameMgr).Assembly.GetTypes())
         {
             foreach (FieldInfo f in t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))

@@ -15,13 +15,13 @@ public class PlayTests : GameTest, IDisposable
     }
 
     // A normal level with the HUD: the first Step opens the countdown.
-    GameMgr StartGame()
+    GameMgr StartGame(int iLevelIndex = 1)
     {
         Console.SetOut(m_log);
         PlayerPrefs.SetInt(CommonData.TUTORIAL_STEP, (int)EuTutorialTask.eu_default);
         CGameDataMgr.g_euPhoneConfig = EuPhoneConfiguration.eu_config_normal;
         GameMgr.g_euLevelType = EuLevelType.eu_normal_level;
-        UIMgr.Instance.SetSelectLevelData(1);
+        UIMgr.Instance.SetSelectLevelData(iLevelIndex);
         Hud.Build();
         GameMgr game = GameScene.Build();
         EngineHost.Step();
@@ -127,7 +127,8 @@ public class PlayTests : GameTest, IDisposable
     [Fact]
     public void ShieldBlinksTheRolerAndStopsWithIt()
     {
-        StartGame();
+        // A long level, so the run outlasts the shield
+        StartGame(9);
         EngineHost.Run(3.1f);
         Player player = Player.GetInstance();
         Material mat = player.transform.FindChild("Roler").renderer.material;

@@ -6,8 +6,9 @@ using UnityEngine;
 public static class GameScene
 {
     /// <summary>
-    /// Every piece: exit 20 on along +z; pieces read by vertex walk (ids 1, 7, 17, 25) get five
-    /// middle points 3.98 apart, 2 below the root. The start point's exit is 10 on.
+    /// Every piece: exit 20 on along +z from its entry point, which is 10 back of the root; pieces
+    /// read by vertex walk (ids 1, 7, 17, 25) get five middle points 3.98 apart, 2 below the entry.
+    /// The start point's exit is 10 on.
     /// </summary>
     public static void RegisterPieces()
     {
@@ -24,12 +25,13 @@ public static class GameScene
     {
         string strName = CommonData.arrPipePartName[id].Substring(5);
         GameObject root = new GameObject(strName);
-        GameObject model = Child(root, strName, Vector3.zero);
+        Vector3 vtEntry = new Vector3(0f, 0f, -10f);
+        GameObject model = Child(root, strName, vtEntry);
         model.transform.localEulerAngles = new Vector3(0f, 180f, 0f);
-        Child(root, "PosMid0", Vector3.zero);
+        Child(root, "PosMid0", vtEntry);
         for (int i = 0; i < arrExit.Length; i++)
         {
-            Child(root, "PosEnd" + i, arrExit[i]);
+            Child(root, "PosEnd" + i, vtEntry + arrExit[i]);
         }
         EngineHost.RegisterPrefab(CommonData.arrPipePartName[id], root);
         Vector3[] arrVert = new Vector3[1608];

@@ -74,7 +74,8 @@ public static class Program
     {
         GameObject[] arrLive = Object.FindObjectsOfType(typeof(GameObject)).Cast<GameObject>().Where(o => o.name.EndsWith("(Clone)")).ToArray();
         Console.WriteLine("  game: " + m_oGame.m_euGameState + ", " + GameMgr.g_euSceneType + " level " + SelectLevelUI.g_SelectLevelId);
-        Console.WriteLine("  track pieces live: " + string.Join(" ", arrLive.Where(o => o.transform.FindChild("PosEnd0") != null).Select(o => o.name)));
+        Console.WriteLine("  track pieces live: " + string.Join(", ", arrLive.Where(o => o.transform.FindChild("PosEnd0") != null)
+            .Select(o => o.name + " at " + o.transform.position + " entry " + (o.transform.FindChild("PosMid0") ?? o.transform).position + " exit " + o.transform.FindChild("PosEnd0").position)));
         Console.WriteLine("  player at " + Player.GetInstance().transform.position);
         Console.WriteLine("  props: " + string.Join(", ", arrLive.Where(o => o.transform.FindChild("PosEnd0") == null && o.name != "PropIcon(Clone)")
             .GroupBy(o => o.name).Select(g => g.Key + " x" + g.Count())));

@@ -26,6 +26,14 @@ public class CityScene : Scene
         }
     }
 
+    /// <summary>
+    /// The city's layout is flat, as ConvertSceneData writes it for the city.
+    /// </summary>
+    public override void LoadFileData(string filePath)
+    {
+        LayFileData(filePath);
+    }
+
     public void ShiftBuildingSet()
     {
         m_iBuildingSet = (m_iBuildingSet + 1) % 3;

@@ -14,4 +14,12 @@ public class GlacierScene : Scene
         InitGround(EuSceneType.eu_scene_glacier_jokul);
         m_oObstacleMgr = new EndlessModeObstacleMgr(EuSceneType.eu_scene_glacier_jokul);
     }
+
+    /// <summary>
+    /// The glacier's layout is flat, as ConvertSceneData writes it for the glacier.
+    /// </summary>
+    public override void LoadFileData(string filePath)
+    {
+        LayFileData(filePath);
+    }
 }

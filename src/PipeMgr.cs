@@ -99,6 +99,9 @@ public class PipeMgr
         }
     }
 
+    /// <summary>
+    /// Null where the piece carries no track: no ComponentData, or a model that gave no points.
+    /// </summary>
     public ComponentData GetCurComponentData(int index)
     {
         GameObject objPipe;
@@ -106,7 +109,8 @@ public class PipeMgr
         {
             return null;
         }
-        return objPipe.GetComponentInChildren<ComponentData>();
+        ComponentData data = objPipe.GetComponentInChildren<ComponentData>();
+        return data != null && data.GetPointCount() > 0 ? data : null;
     }
 
     /// <summary>
@@ -156,8 +160,15 @@ public class PipeMgr
             m_arrPool[id] = new Pipe(CommonData.arrPipePartName[id]);
         }
         GameObject objPipe = m_arrPool[id].Pop();
-        objPipe.transform.position = node.m_trsfrmNext.position;
-        objPipe.transform.rotation = node.m_trsfrmNext.rotation;
+        // The piece's entry point goes on the exit before it, facing along it; the start point,
+        // with no entry point, enters at its root
+        Transform trsfrmEntry = objPipe.transform.FindChild(CommonData.PIPE_ENTRY_POINT_NAME);
+        if (trsfrmEntry == null)
+        {
+            trsfrmEntry = objPipe.transform;
+        }
+        objPipe.transform.rotation = node.m_trsfrmNext.rotation * Quaternion.Inverse(trsfrmEntry.rotation) * objPipe.transform.rotation;
+        objPipe.transform.position += node.m_trsfrmNext.position - trsfrmEntry.position;
         m_dictPipe.Add(index, objPipe);
         if (!m_dictPipeIndexOfLayerData.ContainsKey(node.m_iLayer))
         {

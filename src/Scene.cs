@@ -64,16 +64,57 @@ public class Scene
     }
 
     /// <summary>
-    /// The props placed by hand, from the level's layout: Scene/{folder}/{element name}.
+    /// The props placed by hand, from the level's layout: Scene/{folder}/{element name}, laid per
+    /// pipe from records grouped by pipe.
     /// </summary>
     public virtual void LoadFileData(string filePath)
+    {
+        m_oSceneFileDataEelmMgr = new ScenePoolMgr(GetSceneElemPath(), filePath);
+    }
+
+    /// <summary>
+    /// A layout as ConvertSceneData writes it for the city and the glacier, records of element,
+    /// world position, rotation and scale: all of it is laid as the level is set up.
+    /// </summary>
+    protected void LayFileData(string filePath)
+    {
+        if (CGameDataMgr.g_euPhoneConfig == EuPhoneConfiguration.eu_config_smallphone)
+        {
+            return;
+        }
+        TextAsset textAsset = Resources.Load(filePath) as TextAsset;
+        if (textAsset == null)
+        {
+            Debug.Log("invalid path" + filePath);
+            return;
+        }
+        CScenePool oPool = new CScenePool(GetSceneElemPath());
+        Transform trsRoot = new GameObject(filePath).transform;
+        string[] arrRecord = textAsset.text.Split('|');
+        // The piece after the last '|' is no record
+        for (int i = 0; i < arrRecord.Length - 1; i++)
+        {
+            string[] data = arrRecord[i].Split(',');
+            GameObject obj = oPool.Pop(ConvertType.ToInt(data[0]));
+            if (obj == null)
+            {
+                continue;
+            }
+            obj.transform.position = new Vector3(ConvertType.ToFloat(data[1]), ConvertType.ToFloat(data[2]), ConvertType.ToFloat(data[3]));
+            obj.transform.eulerAngles = new Vector3(ConvertType.ToFloat(data[4]), ConvertType.ToFloat(data[5]), ConvertType.ToFloat(data[6]));
+            obj.transform.localScale = new Vector3(ConvertType.ToFloat(data[7]), ConvertType.ToFloat(data[8]), ConvertType.ToFloat(data[9]));
+            obj.transform.parent = trsRoot;
+        }
+    }
+
+    private string[] GetSceneElemPath()
     {
         string[] strElemName = SceneMgr.GetSceneElem(m_euSceneType);
         for (int i = 0; i < strElemName.Length; i++)
         {
             strElemName[i] = string.Format("Scene/{0}/{1}", GetSceneFolder(m_euSceneType), strElemName[i]);
         }
-        m_oSceneFileDataEelmMgr = new ScenePoolMgr(strElemName, filePath);
+        return strElemName;
     }
 
     /// <summary>
@@ -183,9 +224,13 @@ public class Scene
         m_dgCreateSceneElemByFlag(GetCreateSceneElemFlagInLevelMode(pipeIndex), pipeIndex, pipeId, pipe);
     }
 
+    // The city and the glacier lay their layout whole, with no per-pipe manager
     protected void CreateManualElem(int pipeIndex)
     {
-        m_oSceneFileDataEelmMgr.CreateElem(pipeIndex);
+        if (m_oSceneFileDataEelmMgr != null)
+        {
+            m_oSceneFileDataEelmMgr.CreateElem(pipeIndex);
+        }
     }
 
     protected GameObject CreateItem(int elemIndex, Vector3 pos, Vector3 forward, ElemInPipe elemInPipe)

@@ -2,12 +2,14 @@ using UnityEngine;
 using System.Collections.Generic;
 
 /// <summary>
-/// Pickups of the track: each piece gets a row of coins and, by the level, one prop bubble.
-/// They are laid with the piece and taken back when the piece goes.
+/// Pickups of the track: each piece gets a row of coins and, by the level, one prop bubble; in
+/// endless runs also a debris. They are laid with the piece and taken back when the piece goes.
 /// </summary>
 public class ToolProductor
 {
     private static ToolProductor m_oInstance;
+    // The debris pool comes after the props' pools
+    private static readonly int g_iDebrisPool = CommonData.m_strPropPath.Length;
 
     private CPropFactory[] m_arrPool;
     // Prop per pipe index, an index of CommonData.m_strPropPath; 0 (the coin) means none
@@ -28,11 +30,12 @@ public class ToolProductor
 
     private ToolProductor()
     {
-        m_arrPool = new CPropFactory[CommonData.m_strPropPath.Length];
-        for (int i = 0; i < m_arrPool.Length; i++)
+        m_arrPool = new CPropFactory[g_iDebrisPool + 1];
+        for (int i = 0; i < g_iDebrisPool; i++)
         {
             m_arrPool[i] = new CPropFactory(CommonData.m_strPropPath[i]);
         }
+        m_arrPool[g_iDebrisPool] = new CPropFactory("Tool/Debris");
     }
 
     public static void Destroy()
@@ -48,12 +51,13 @@ public class ToolProductor
     {
         for (int i = 0; i < pipeNum.Length; i++)
         {
-            m_listTool.Add(Random.Range(0, Mathf.Min(level, m_arrPool.Length)));
+            m_listTool.Add(Random.Range(0, Mathf.Min(level, g_iDebrisPool)));
         }
     }
 
     /// <summary>
-    /// Coins on every fourth middle point, the prop halfway along the piece.
+    /// Coins on every fourth middle point, the prop halfway along the piece, the endless runs'
+    /// debris at its first point.
     /// </summary>
     public void CreateTool(int pipeIndex, ComponentData data)
     {
@@ -66,6 +70,10 @@ public class ToolProductor
         if (m_listTool[pipeIndex] > 0)
         {
             listTool.Add(Place(m_listTool[pipeIndex], data.GetPoint(iCount / 2)));
+        }
+        if (GameMgr.g_euLevelType == EuLevelType.eu_endless_level)
+        {
+            listTool.Add(Place(g_iDebrisPool, data.GetPoint(0)));
         }
         m_dictUsingTool.Add(pipeIndex, listTool);
     }

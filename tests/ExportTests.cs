@@ -63,6 +63,31 @@ public class ExportTests : GameTest
     }
 
     [Fact]
+    public void CityAndGlacierExportsAreLaidWhenTheirLevelIsSetUp()
+    {
+        CGameDataMgr.g_euPhoneConfig = EuPhoneConfiguration.eu_config_normal;
+        GameMgr.g_euLevelType = EuLevelType.eu_normal_level;
+        string[,] arrLayout = { { "1", "lou_1" }, { "4", "polarBear" } };
+        for (int i = 0; i < arrLayout.GetLength(0); i++)
+        {
+            GameObject root = new GameObject("Data/SceneData/" + arrLayout[i, 0] + "_99");
+            Transform trsElem = Child(root.transform, arrLayout[i, 1], new Vector3(1.5f, 2, -3));
+            trsElem.eulerAngles = new Vector3(0, 90, 0);
+            trsElem.localScale = new Vector3(2, 2, 2);
+            string text = RunInTemp(() => root.AddComponent<SaveSceneData>(), "Assets/Resources/Data/SceneData/" + arrLayout[i, 0] + "_99.txt");
+            string file = Path.Combine(AppContext.BaseDirectory, "Resources", "Data", "SceneData", arrLayout[i, 0] + "_99.txt");
+            WriteFile.StoreData(file, text);
+            try { new SceneMgr(int.Parse(arrLayout[i, 0]), 99, new int[] { 0 }); }
+            finally { File.Delete(file); }
+
+            Transform trsLoaded = Object.FindObjectsOfType(typeof(Transform)).Cast<Transform>().Single(t => t.name == arrLayout[i, 1] + "(Clone)");
+            Assert.Equal(new Vector3(1.5f, 2, -3), trsLoaded.position);
+            Assert.True(Mathf.Abs(trsLoaded.eulerAngles.y - 90) < 0.01f);
+            Assert.Equal(new Vector3(2, 2, 2), trsLoaded.localScale);
+        }
+    }
+
+    [Fact]
     public void ToolExportWritesOneRecordPerToolWithItsMaterialIndex()
     {
         GameObject root = new GameObject("7");

@@ -16,9 +16,10 @@ public class TrackTests : GameTest
         return Object.FindObjectsOfType(typeof(GameObject)).Cast<GameObject>().Where(o => o.name == name).ToList();
     }
 
+    // A laid piece's model, which sits at its entry point
     static Transform Piece(PipeMgr pipeMgr, int index)
     {
-        return pipeMgr.GetCurComponentData(index).transform.parent;
+        return pipeMgr.GetCurComponentData(index).transform;
     }
 
     // Level 1 of the city
@@ -116,13 +117,76 @@ public class TrackTests : GameTest
 
         Assert.Equal(5, first.GetPointCount());
         Assert.Equal(5, second.GetPointCount());
-        Assert.Equal(new Vector3(0f, -2f, 3.98f), first.GetPoint(0));
-        Assert.Equal(new Vector3(0f, -2f, 119.9f), second.GetPoint(4), new Vector3Comparer());
+        Assert.Equal(new Vector3(0f, -2f, -6.02f), first.GetPoint(0), new Vector3Comparer());
+        Assert.Equal(new Vector3(0f, -2f, 109.9f), second.GetPoint(4), new Vector3Comparer());
 
         // A piece whose model has no mesh gets no points
         GameObject prefab = (GameObject)Resources.Load(CommonData.arrPipePartName[2]);
         prefab.transform.GetChild(0).GetComponent<MeshFilter>().sharedMesh = null;
         Assert.Equal(0, new Pipe(CommonData.arrPipePartName[2]).Pop().GetComponentInChildren<ComponentData>().GetPointCount());
+    }
+
+    [Fact]
+    public void PiecesAreLaidEntryOnTheExitBeforeFacingAlongIt()
+    {
+        GameScene.RegisterPieces();
+        // A piece turning right, then one whose entry is off its root and turned
+        ((GameObject)Resources.Load(CommonData.arrPipePartName[1])).transform.FindChild("PosEnd0").localEulerAngles = new Vector3(0f, 90f, 0f);
+        Transform trsEntry = ((GameObject)Resources.Load(CommonData.arrPipePartName[7])).transform.FindChild("PosMid0");
+        trsEntry.localPosition = new Vector3(3f, 1f, -10f);
+        trsEntry.localEulerAngles = new Vector3(0f, -90f, 0f);
+        int[] arrId = { 0, 1, 7, 1 };
+        ToolProductor.Instance.AllocationTool(arrId, 1);
+        PipeMgr pipeMgr = new PipeMgr(0, arrId, EuSceneType.eu_scene_city);
+        pipeMgr.CreateNextPipe(1);
+
+        Assert.Equal(new Vector3(0f, 0f, 10f), Piece(pipeMgr, 1).parent.FindChild("PosMid0").position, new Vector3Comparer());
+        for (int i = 2; i <= 3; i++)
+        {
+            Transform trsExit = Piece(pipeMgr, i - 1).parent.FindChild("PosEnd0");
+            Transform trsIn = Piece(pipeMgr, i).parent.FindChild("PosMid0");
+            Assert.Equal(trsExit.position, trsIn.position, new Vector3Comparer());
+            Assert.Equal(trsExit.forward, trsIn.forward, new Vector3Comparer());
+        }
+        Assert.Equal(Vector3.right, Piece(pipeMgr, 2).parent.FindChild("PosMid0").forward, new Vector3Comparer());
+    }
+
+    [Fact]
+    public void LevelWithAMeshlessPieceRunsToItsEnd()
+    {
+        NormalLevel();
+        UIPrefabs.Tutorial();
+        Hud.Build();
+        GameScene.Build();
+        // Layer 6's piece, laid as the run goes on, has a model with no mesh
+        int[] arrId = new LevelData(EuSceneType.eu_scene_city).GetPipeNum(0);
+        ((GameObject)Resources.Load(CommonData.arrPipePartName[arrId[6]])).transform.GetChild(0).GetComponent<MeshFilter>().sharedMesh = null;
+
+        EngineHost.Run(30f);
+        Assert.True(Player.GetInstance().m_bArriveTerminal);
+        Assert.Equal(EuUIType.enum_end_ui, UIMgr.Instance.m_euTopUI);
+        // A normal run lays no debris
+        Assert.Empty(Live("Debris(Clone)"));
+    }
+
+    [Fact]
+    public void EndlessRunLaysDebrisThePlayerPicks()
+    {
+        GameMgr.g_euLevelType = EuLevelType.eu_endless_level;
+        GameObject objDebris = new GameObject("Debris");
+        EngineHost.RegisterPrefab("Tool/Debris", objDebris);
+        objDebris.AddComponent<Debris>();
+        Hud.Build();
+        PipeMgr pipeMgr = GameScene.Build().m_oPipeMgr;
+
+        // One on the first point of each piece laid, the start point has none
+        List<GameObject> listDebris = Live("Debris(Clone)");
+        Assert.Equal(2, listDebris.Count);
+        Assert.Contains(listDebris, o => o.transform.position == pipeMgr.GetCurComponentData(2).GetPoint(0) + Vector3.up * 3f);
+        listDebris[0].SendMessage("OnTriggerEnter", Player.GetInstance().collider);
+        Assert.False(listDebris[0].activeSelf);
+        Assert.Equal(1, CGameDataMgr.Instance.DebrisCount);
+        Assert.StartsWith("1/", GameControlUI.Instance.transform.FindChild("Debris/LabelProgress").GetComponent<UILabel>().text);
     }
 
     [Fact]

@@ -78,7 +78,8 @@ public static class Program
     {
         GameObject[] arrLive = Object.FindObjectsOfType(typeof(GameObject)).Cast<GameObject>().Where(o => o.name.EndsWith("(Clone)")).ToArray();
         Console.WriteLine("  game: " + m_oGame.m_euGameState + ", " + GameMgr.g_euSceneType + " level " + SelectLevelUI.g_SelectLevelId);
-        Console.WriteLine("  track pieces live: " + string.Join(" ", arrLive.Where(o => o.transform.FindChild("PosEnd0") != null).Select(o => o.name)));
+        Console.WriteLine("  track pieces live: " + string.Join(", ", arrLive.Where(o => o.transform.FindChild("PosEnd0") != null)
+            .Select(o => o.name + " at " + o.transform.position + " entry " + (o.transform.FindChild("PosMid0") ?? o.transform).position + " exit " + o.transform.FindChild("PosEnd0").position)));
         GameObject objCarrier = Player.GetInstance().GetComponentInChildren<RolerAnimation>().m_objCarrier;
         Console.WriteLine("  player at " + Player.GetInstance().transform.position + ", speed " + Player.GetInstance().m_oControlSlide.Speed.ToString("F1")
             + ", carrier " + (objCarrier == null ? "none" : objCarrier.name));

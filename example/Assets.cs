@@ -169,8 +169,8 @@ public static class Hud
 }
 
 /// <summary>
-/// The screens on the way from the title to a level: the title, its tutorial finger, level select
-/// and the loading screen.
+/// The screens on the way from the title to a level: the title (with its exit dialog and VR hint),
+/// its tutorial finger, level select and the loading screen.
 /// </summary>
 public static class UIPrefabs
 {
@@ -214,6 +214,8 @@ public static class UIPrefabs
         GameObject noBtn = Prefab("UI/FirstUINoBtn", "Container/TextureWaterDown", "Container/TextureTitle", "Container/TextureTitleTail");
         Add<TweenPosition>(noBtn, "Container/TextureTitle");
         Add<TweenPosition>(noBtn, "Container/TextureTitleTail");
+        Add<ExitUI>(Prefab("UI/ExitUI", "BtnOK", "BtnCancel"), null);
+        Add<VRNoSupportHintUI>(Prefab("UI/VRNoSupportHintUI", "BtnOK"), null);
     }
 
     public static void Tutorial()

@@ -174,7 +174,8 @@ public class FirstUI : UILogic {
 		Vector3 v3 = objStart.transform.localPosition;
 		TutorialUI.Instance.ActiveFinger( v3, objStart.transform as Transform );
 
-		if ( EuTutorialStepTask.None == m_oGameData.m_oTutorialControl.m_euTutorialNextStep ) {
+		// The title's step is taken only while the tutorial is at it; later steps belong to other screens.
+		if ( EuTutorialStepTask.None == m_oGameData.m_oTutorialControl.m_euTutorialNextStep && EuTutorialTask.eu_first_ui_start == m_oGameData.m_oTutorialControl.m_euCurTask ) {
 			m_oGameData.m_oTutorialControl.EnableToNextStepTask( );
 		}
 	}
@@ -252,6 +253,8 @@ public class FirstUI : UILogic {
 				}
 			
 				//---关闭首页UI，打开选关UI
+				// A start pressed before the finger shows leaves no finger to come over level select.
+				CancelInvoke( "ShowTutorial" );
 				oUIMgr.InactiveFirstUI( );
 				oUIMgr.ActiveSelectLevelUI( );
 

@@ -19,6 +19,10 @@ public class StartSceneGameMgr : MonoBehaviour {
 			oUIMgr.ActiveSelectLevelUI();
 		} else {
 			oUIMgr.ActiveFirstUI();
+			// On a tutorial run the overlay comes with the title, so start can hide its finger at any time.
+			if (!CGameDataMgr.Instance.IsFinishTutorial()) {
+				oUIMgr.ActiveTutorialUI();
+			}
 		}
 
 		UISceneAudio.Instance.PlayAudio(EuAudioType.eu_main_background);

@@ -170,6 +170,8 @@ namespace UnityEngine
     {
         public static string loadedLevelName { get; internal set; }
         public static void LoadLevel(string name) { EngineHost.LoadLevel(name); }
+        // The host ends its frame loop once this is set.
+        public static void Quit() { EngineHost.QuitCalled = true; }
         public static AsyncOperation LoadLevelAsync(string name)
         {
             AsyncOperation op = new AsyncOperation { m_strLevel = name };

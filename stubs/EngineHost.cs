@@ -20,13 +20,14 @@ namespace UnityEngine
         static Dictionary<string, Action> s_dictScenes = new Dictionary<string, Action>();
         static string s_strPendingLevel;
         static bool s_bInFrame;
+        public static bool QuitCalled { get; internal set; }
 
         public static void Reset()
         {
             s_listObjects.Clear(); s_listCoroutines.Clear(); s_listInvokes.Clear();
             s_listPendingDestroy.Clear(); s_listTimedDestroy.Clear(); s_listAsync.Clear();
             s_dictAssets.Clear(); s_dictScenes.Clear();
-            s_strPendingLevel = null; s_bInFrame = false;
+            s_strPendingLevel = null; s_bInFrame = false; QuitCalled = false;
             Time.time = Time.deltaTime = Time.unscaledDeltaTime = Time.realtimeSinceStartup = 0f;
             Time.timeScale = 1f; Time.frameCount = 0;
             Input.s_setKeys.Clear();

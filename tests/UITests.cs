@@ -63,13 +63,67 @@ public class UITests : GameTest
         Assert.Equal(EuUIType.enum_first_ui, SettingUI.Instance.BackUI);
         Escape();
         Assert.Equal(EuUIType.enum_first_ui, Top);
-        // Escape under the VR hint opens no exit UI
-        Click("BtnVRPlay");
-        Escape();
-        Assert.Equal(EuUIType.enum_vr_no_support_hint_ui, Top);
-        UIMgr.Instance.m_euTopUI = EuUIType.enum_first_ui; // the hint has no screen class to close it
+    }
+
+    static void LoadTitle()
+    {
+        UIPrefabs.Title();
+        UIPrefabs.Tutorial();
+        UIPrefabs.SelectLevel();
+        EngineHost.RegisterScene("StartScene", () => new GameObject("StartSceneGameMgr").AddComponent<StartSceneGameMgr>());
+        StartSceneGameMgr.g_euShowUIType = EuUIType.enum_first_ui;
+        Application.LoadLevel("StartScene");
+    }
+
+    [Fact]
+    public void ExitDialogAndVRHintCloseBackToTheTitleAndTheDialogQuits()
+    {
+        CGameDataMgr.Instance.m_oTutorialControl.m_euCurTask = EuTutorialTask.eu_default;
+        LoadTitle();
+        EngineHost.Run(1.6f);
         Escape();
         Assert.Equal(EuUIType.enum_exit_ui, Top);
+        Escape();
+        Assert.Equal(EuUIType.enum_first_ui, Top);
+        Escape();
+        Click("BtnCancel");
+        Assert.Equal(EuUIType.enum_first_ui, Top);
+        // Escape under the hint closes it and opens no exit dialog
+        Click("BtnVRPlay");
+        EngineHost.Step();
+        Escape();
+        Assert.Equal(EuUIType.enum_first_ui, Top);
+        Click("BtnVRPlay");
+        Click("BtnOK");
+        Assert.Equal(EuUIType.enum_first_ui, Top);
+        Assert.False(EngineHost.QuitCalled);
+        Escape();
+        Click("BtnOK");
+        Assert.True(EngineHost.QuitCalled);
+    }
+
+    [Fact]
+    public void FirstRunStartBeforeTheFingerOpensLevelSelect()
+    {
+        LoadTitle();
+        EngineHost.Run(1.5f);
+        Click("BtnStart");
+        Assert.Equal(EuUIType.enum_select_level, Top);
+        EngineHost.Run(0.5f);
+        Assert.Null(GameObject.Find("Finger"));
+    }
+
+    [Fact]
+    public void LaterLaunchStartLeavesTheSavedTutorialStep()
+    {
+        PlayerPrefs.SetInt(CommonData.TUTORIAL_STEP, (int)EuTutorialTask.eu_select_level_ui_first_level_point);
+        LoadTitle();
+        EngineHost.Run(2f);
+        Assert.NotNull(GameObject.Find("Finger"));
+        Click("BtnStart");
+        Assert.Equal(EuUIType.enum_select_level, Top);
+        Assert.Null(GameObject.Find("Finger"));
+        Assert.Equal((int)EuTutorialTask.eu_select_level_ui_first_level_point, PlayerPrefs.GetInt(CommonData.TUTORIAL_STEP));
     }
 
     [Fact]

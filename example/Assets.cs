@@ -251,3 +251,37 @@ public static class UIPrefabs
         Add<LoadingUI>(p, null);
     }
 }
+
+/// <summary>
+/// The debug picker's scene: SelectUI with its five lists (items "Roler_1".., "Carry_1"..,
+/// "Decor_1".., "Level_1".., "Scene_1"..) and the tuning screen DataAdjust, hidden, each holding
+/// the other.
+/// </summary>
+public static class PickerScene
+{
+    public static void Build()
+    {
+        GameObject select = UIPrefabs.Tree("SelectUI", "txtCarrier", "txtDecorate", "txtRoler", "txtLevelNum", "txtScene", "BtnStart", "BtnEndless");
+        foreach (string s in new[] { "txtCarrier", "txtDecorate", "txtRoler", "txtLevelNum", "txtScene" }) UIPrefabs.Add<UILabel>(select, s);
+        List("RolerScrollView", "Roler_", 5, select);
+        List("CarrierScrollView", "Carry_", 7, select);
+        List("DecorateScrollView", "Decor_", 7, select);
+        List("LevelScrollView", "Level_", 10, select);
+        List("SceneScrollView", "Scene_", 4, select);
+        string[] arrLabel = { "LabelName", "LabelMinSpeed", "LabelNormalSpeed", "LabelMaxSpeed", "LabelTimeFactor",
+            "LabelMinRotateAce", "LabelMaxRotateAce", "LabelRunAce", "LabelInitAce", "LabelDownForce" };
+        GameObject adjust = UIPrefabs.Tree("DataAdjust", "BtnStart", "BtnAdd", "BtnSub", "BtnBack");
+        foreach (string s in arrLabel) GameScene.Child(adjust, s, Vector3.zero).AddComponent<UILabel>();
+        adjust.SetActiveRecursively(false);
+        adjust.AddComponent<DataAdjust>().objSelectUI = select;
+        select.AddComponent<SelectUI>().m_objDataAdjustUI = adjust;
+    }
+
+    static void List(string name, string item, int count, GameObject parent)
+    {
+        GameObject view = GameScene.Child(parent, name, Vector3.zero);
+        view.AddComponent<UIScrollView>();
+        GameObject grid = GameScene.Child(view, "Grid", Vector3.zero);
+        for (int i = 1; i <= count; i++) GameScene.Child(grid, item + i, Vector3.zero).AddComponent<UIDragScrollView>();
+    }
+}

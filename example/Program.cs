@@ -1,5 +1,7 @@
 using System;
+using System.Globalization;
 using System.Linq;
+using System.Reflection;
 using UnityEngine;
 using Object = UnityEngine.Object;
 
@@ -11,6 +13,7 @@ public static class Program
 {
     static string m_strStatus;
     static GameMgr m_oGame;
+    static int m_iStep;
 
     public static void Main(string[] args)
     {
@@ -22,16 +25,27 @@ public static class Program
         EngineHost.RegisterScene(CommonData.SHIFT_SCENE_NAME, () => new GameObject("ShiftSceneMgr").AddComponent<ShiftSceneMgr>());
         EngineHost.RegisterScene("GameScene", () => { Hud.Build(); GameScene.Build(); });
 
-        Console.WriteLine("> load StartScene");
-        Application.LoadLevel("StartScene");
-        // On a first run the tutorial finger comes at 1.9 s; start is pressed after it
-        Frames(2.5f);
-        foreach (string strName in args)
+        // The debug picker's scene is loaded instead of the start scene when the first argument names it
+        EngineHost.RegisterScene("SelectScene", PickerScene.Build);
+        string strScene = args.Length > 0 && args[0] == "SelectScene" ? "SelectScene" : "StartScene";
+        Console.WriteLine("> load " + strScene);
+        Application.LoadLevel(strScene);
+        // On a first run the tutorial finger comes at 1.9 s; start is pressed after it unless a number
+        // (seconds) sets the wait before the next argument. Escape presses the back key; Relaunch
+        // starts the game again on its saved data; TutorialDone saves the tutorial as done and relaunches.
+        float fWait = 2.5f;
+        foreach (string strName in args.Skip(strScene == "StartScene" ? 0 : 1))
         {
-            Console.WriteLine("> click " + strName);
-            GameObject.Find(strName).SendMessage("OnClick");
-            Frames(4f);
+            float fArg;
+            if (float.TryParse(strName, NumberStyles.Float, CultureInfo.InvariantCulture, out fArg)) { fWait = fArg; continue; }
+            Frames(fWait);
+            fWait = 4f;
+            if (strName == "Escape") { Console.WriteLine("> press Escape"); EngineHost.PressKey(KeyCode.Escape); }
+            else if (strName == "Relaunch") Relaunch();
+            else if (strName == "TutorialDone") { PlayerPrefs.SetInt(CommonData.TUTORIAL_STEP, (int)EuTutorialTask.eu_default); Relaunch(); }
+            else { Console.WriteLine("> click " + strName); GameObject.Find(strName).SendMessage("OnClick"); }
         }
+        Frames(fWait);
         if (m_oGame != null) GameReport();
     }
 
@@ -40,7 +54,10 @@ public static class Program
     {
         for (float t = 0f; t < seconds; t += 1f / 60f)
         {
+            if (EngineHost.QuitCalled) { Console.WriteLine("> the game quit"); Environment.Exit(0); }
             EngineHost.Step();
+            int iStep = PlayerPrefs.GetInt(CommonData.TUTORIAL_STEP);
+            if (iStep != m_iStep) { Console.WriteLine("  saved tutorial step: " + (EuTutorialTask)iStep); m_iStep = iStep; }
             string strStatus = "scene " + Application.loadedLevelName + ", top UI " + UIMgr.Instance.m_euTopUI;
             if (Application.loadedLevelName == CommonData.SHIFT_SCENE_NAME)
             {
@@ -67,6 +84,21 @@ public static class Program
                 GameReport();
             }
         }
+    }
+
+    // A second launch: the game's singletons start afresh, its saved data (PlayerPrefs) stays
+    static void Relaunch()
+    {
+        m_iStep = PlayerPrefs.GetInt(CommonData.TUTORIAL_STEP);
+        Console.WriteLine("> relaunch, saved tutorial step: " + (EuTutorialTask)m_iStep);
+        foreach (Type t in typeof(GameMgr).Assembly.GetTypes())
+        {
+            foreach (FieldInfo f in t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
+            {
+                if (f.FieldType == t && !f.IsLiteral && !f.IsInitOnly && !t.ContainsGenericParameters) f.SetValue(null, null);
+            }
+        }
+        Application.LoadLevel("StartScene");
     }
 
     // What GameMgr set up: the state, the live track pieces (each has an exit), the player, the props

@@ -111,6 +111,8 @@ public class SelectUI : UILogic {
         if (obj.iSign == 100)
         {
             GameMgr.g_euLevelType = EuLevelType.eu_normal_level;
+            // The level id the game reads goes with the picked scene and level
+            UIMgr.Instance.SetSelectLevelData(m_iSelectSceneIndex * 10 + m_iSelectLevelIndex);
             gameObject.SetActiveRecursively(false);
             Application.LoadLevel("GameScene");
         }

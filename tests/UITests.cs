@@ -187,6 +187,7 @@ public class UITests : GameTest
         Assert.Equal("girl", Text("txtRoler"));
         Assert.Equal("5", Text("txtLevelNum"));
         Click("BtnStart");
+        Assert.Equal(25, SelectLevelUI.g_SelectLevelId);
         MakeSelectUI();
         Click("BtnEndless");
         Assert.Equal(new[] { EuLevelType.eu_normal_level, EuLevelType.eu_endless_level }, listLoads);

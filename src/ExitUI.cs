@@ -16,7 +16,7 @@ public class ExitUI : UILogic {
 	void Update()
 	{
 		if (InputAndroidEscape()) {
-			OnBack();
+			CloseToBackUI();
 		}
 	}
 
@@ -28,14 +28,8 @@ public class ExitUI : UILogic {
 				Application.Quit();
 				break;
 			case 3501:
-				OnBack();
+				CloseToBackUI();
 				break;
 		}
-	}
-
-	void OnBack()
-	{
-		InactiveUI(gameObject);
-		UIMgr.Instance.m_euTopUI = BackUI;
 	}
 }

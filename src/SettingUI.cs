@@ -22,7 +22,7 @@ public class SettingUI : UILogic {
 	void Update()
 	{
 		if (InputAndroidEscape()) {
-			OnBack();
+			CloseToBackUI();
 		}
 	}
 
@@ -39,14 +39,8 @@ public class SettingUI : UILogic {
 				UIMgr.Instance.ActiveCreditsUI();
 				break;
 			case 2701:
-				OnBack();
+				CloseToBackUI();
 				break;
 		}
-	}
-
-	void OnBack()
-	{
-		InactiveUI(gameObject);
-		UIMgr.Instance.m_euTopUI = BackUI;
 	}
 }

@@ -47,6 +47,15 @@ public class UILogic : MonoBehaviour {
 		go.SetActiveRecursively(false);
 	}
 
+	/// <summary>
+	/// Closes this screen and hands the top to BackUI.
+	/// </summary>
+	protected void CloseToBackUI()
+	{
+		InactiveUI(gameObject);
+		UIMgr.Instance.m_euTopUI = BackUI;
+	}
+
 	public void PlayAudio(EuAudioType euAudio)
 	{
 		UISceneAudio.Instance.PlayAudio(euAudio);

@@ -15,7 +15,7 @@ public class VRNoSupportHintUI : UILogic {
 	void Update()
 	{
 		if (InputAndroidEscape()) {
-			OnBack();
+			CloseToBackUI();
 		}
 	}
 
@@ -23,13 +23,7 @@ public class VRNoSupportHintUI : UILogic {
 	{
 		PlayAudio(EuAudioType.eu_button);
 		if (obj.iSign == 3600) {
-			OnBack();
+			CloseToBackUI();
 		}
-	}
-
-	void OnBack()
-	{
-		InactiveUI(gameObject);
-		UIMgr.Instance.m_euTopUI = BackUI;
 	}
 }

@@ -94,6 +94,13 @@ public static class Program
     {
         m_iStep = PlayerPrefs.GetInt(CommonData.TUTORIAL_STEP);
         Console.WriteLine("> relaunch, saved tutorial step: " + (EuTutorialTask)m_iStep);
+        ClearSingletons();
+        Application.LoadLevel("StartScene");
+    }
+
+    // Every singleton of the game (a static field of its own class) back to null, as in a new process
+    public static void ClearSingletons()
+    {
         foreach (Type t in typeof(GameMgr).Assembly.GetTypes())
         {
             foreach (FieldInfo f in t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
@@ -101,7 +108,6 @@ public static class Program
                 if (f.FieldType == t && !f.IsLiteral && !f.IsInitOnly && !t.ContainsGenericParameters) f.SetValue(null, null);
             }
         }
-        Application.LoadLevel("StartScene");
     }
 
     // What GameMgr set up: the state, the live track pieces (each has an exit), the player (its speed and

@@ -1,5 +1,3 @@
-using System;
-using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -15,15 +13,6 @@ public abstract class GameTest
         EngineHost.Reset();
         // The roler's tuning loads afresh
         DataAdjust.InitBaseData(-1);
-        foreach (Type t in typeof(GameMgr).Assembly.GetTypes())
-        {
-            foreach (FieldInfo f in t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
-            {
-                if (f.FieldType == t && !f.IsLiteral && !f.IsInitOnly && !t.ContainsGenericParameters)
-                {
-                    f.SetValue(null, null);
-                }
-            }
-        }
+        Program.ClearSingletons();
     }
 }

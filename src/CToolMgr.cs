@@ -143,9 +143,10 @@ public class CToolMgr
 	//----------------------tool object with the functions---------------------
 	private void DealToolSpeedDown()
 	{
-		// Speed up and speed down cancel each other by setting the other timer below zero. Its
-		// Disable then runs in the next UpdateToolTime.
+		// Speed up and speed down cancel each other: the other one ends here, before this one
+		// starts, so its Disable does not undo this one in the next UpdateToolTime.
 		fSpeedUpTime = -1;
+		DisableSpeedUp();
 		m_oPlayer.SpeedDown();
 		m_objSpeedDown.SetActiveRecursively(true);
 		fSpeedDownTime = CommonData.TOOL_TIME_SPEEDDOWN;
@@ -162,6 +163,7 @@ public class CToolMgr
 			return;
 		
 		fSpeedDownTime = -1;
+		DisableSpeedDown();
 		fSpeedUpTime = CommonData.TOOL_TIME_SPEEDUP;
 		m_oPlayer.SpeedUp();
 		PlayAudio(EuAudioType.eu_acc);

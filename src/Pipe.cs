@@ -826,9 +826,9 @@ public class Pipe:CPropFactory {
                 float _z = arrVert[21].z;
 
 
-                // Builds 11 points. _yTemp is used as z. For i from 0 to 5: x = 0, 10, …, 50 and z
-                // = start z + i * 32.6. For i from 6 to 10: x = 40 down to 0 and z = (i - 5) *
-                // 32.6, so i = 6 gives 32.6 and i = 10 gives 163.
+                // Builds 11 points. _yTemp is used as z: start z + i * 32.6 for every i, so the
+                // track runs on along the curve. For i from 0 to 5, x = 0, 10, …, 50; for i from 6
+                // to 10, x = 40 down to 0.
                 for (int i = 0; i < 11;i++ )
                 {
                     float _x = 0;
@@ -841,7 +841,7 @@ public class Pipe:CPropFactory {
                     else
                     {
                         _x = 100 - i * 10;
-                        _yTemp = (i-5)*32.6f;
+                        _yTemp = _z + i * 32.6f;
                     }
 
                     Vector3 _vec = new Vector3(_x, _y, _yTemp);
@@ -871,7 +871,7 @@ public class Pipe:CPropFactory {
                     else
                     {
                         _x = 100 - i * 10;
-                        _yTemp = (i - 5) * 32.6f;
+                        _yTemp = _z + i * 32.6f;
                     }
 
                     Vector3 _vec = new Vector3(_x, _y, _yTemp);

@@ -919,9 +919,9 @@ public class TestPipeData : MonoBehaviour {
                 {
                     float fX = 0;
                     float fZ = fStartZ;
-                    // For i from 0 to 5, x is i*10 and z is start z + i*32.6, so i = 5 gives x 50
-                    // and z start+163. For i from 6 to 10, x is 100 - i*10 (40 down to 0) and z is
-                    // (i-5)*32.6 with no start offset, so i = 6 gives z 32.6.
+                    // z is start z + i*32.6 for every i, as the game's Pipe reads it. For i from 0
+                    // to 5, x is i*10, so i = 5 gives x 50 and z start+163. For i from 6 to 10, x
+                    // is 100 - i*10 (40 down to 0), so i = 6 gives z start+195.6.
                     if (i <= 5)
                     {
                         fX = i * 10;
@@ -930,7 +930,7 @@ public class TestPipeData : MonoBehaviour {
                     else
                     {
                         fX = 100 - i * 10;
-                        fZ = (i - 5) * 32.6f;
+                        fZ = fStartZ + i * 32.6f;
                     }
                     Vector3 curTmpVec3 = new Vector3(fX, fY, fZ);
 
@@ -958,7 +958,7 @@ public class TestPipeData : MonoBehaviour {
                     else
                     {
                         fX = 100 - i * 10;
-                        fZ = (i - 5) * 32.6f;
+                        fZ = fStartZ + i * 32.6f;
                     }
                     Vector3 curTmpVec3 = new Vector3(fX, fY, fZ);
 

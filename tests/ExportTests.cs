@@ -130,5 +130,12 @@ public class ExportTests : GameTest
         Assert.True(Vector3.Distance(new Vector3(105, 0, -7.96f), piece.transform.FindChild("right_1").position) < 0.001f);
         Assert.Equal(16, all.transform.childCount);
         Assert.Equal(new Vector3(5, 0, 0), all.transform.FindChild("cube 15").position);
+
+        // The curving piece's marks run on along z past its widest point
+        GameObject curve = new GameObject("NewComponent22");
+        curve.AddComponent<MeshFilter>().sharedMesh = new Mesh { vertices = new Vector3[22] };
+        curve.AddComponent<TestPipeData>();
+        EngineHost.Step();
+        Assert.True(curve.transform.FindChild("mid_6").position.z > curve.transform.FindChild("mid_5").position.z);
     }
 }

@@ -134,7 +134,8 @@ public class PlayerTests : GameTest
         Assert.Equal(fMax, slide.Speed);
         EngineHost.Run(2f);
         Assert.Equal(System.Math.Sqrt(73), CameraDistance(), 1);
-        // Speed up and speed down cancel each other; the speed down's pulse stays
+        // Speed up and speed down cancel each other; the speed down's pulse stays, and it draws
+        // the camera in
         Take<SpeedUP>();
         Take<SpeedDown>();
         EngineHost.Step();
@@ -142,12 +143,15 @@ public class PlayerTests : GameTest
         Assert.Equal(fMax - 10, slide.Speed);
         Assert.True(objPing.activeSelf);
         Assert.Equal("zhuangtai_guike", objPing.GetComponent<UISprite>().spriteName);
-        // A speed down of its own draws the camera in
-        Take<SpeedDown>();
         EngineHost.Run(2f);
         Assert.True(CameraDistance() < 7f);
-        EngineHost.Run(3f);
+        // A speed up over the speed down backs the camera off for its own time
+        Take<SpeedUP>();
+        EngineHost.Run(2f);
         Assert.False(tools.m_bSpeedDownActive);
+        Assert.True(tools.m_bSpeedUpActive && CameraDistance() > 10.5f);
+        EngineHost.Run(3.5f);
+        Assert.False(tools.m_bSpeedUpActive);
 
         // The shield ends a running reverse and its prompt, then turns away reverse, speed down and bucket
         Take<CReverse>();

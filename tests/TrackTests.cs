@@ -124,6 +124,14 @@ public class TrackTests : GameTest
         GameObject prefab = (GameObject)Resources.Load(CommonData.arrPipePartName[2]);
         prefab.transform.GetChild(0).GetComponent<MeshFilter>().sharedMesh = null;
         Assert.Equal(0, new Pipe(CommonData.arrPipePartName[2]).Pop().GetComponentInChildren<ComponentData>().GetPointCount());
+
+        // The curving piece's 11 points run on along it, none turning back
+        ComponentData curve = new Pipe("Pipe/NewComponent22").Pop().GetComponentInChildren<ComponentData>();
+        Assert.Equal(11, curve.GetPointCount());
+        for (int i = 1; i < 11; i++)
+        {
+            Assert.True(curve.GetPoint(i).z < curve.GetPoint(i - 1).z);
+        }
     }
 
     [Fact]

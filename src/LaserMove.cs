@@ -119,8 +119,10 @@ public class LaserMove : MonoBehaviour {
                     // from the left hit to the right one.
                     m_trsTriggerLine.position = (hit2.point + hit1.point) * 0.5f;
                     m_trsTriggerLine.right = (hit2.point - hit1.point).normalized;
-                    // Facing is opposite to the player's forward, so the line faces the player.
-                    m_trsTriggerLine.forward = -Player.GetInstance().m_trsfrmRoler.forward;
+                    // Facing is opposite to the player's forward, so the line faces the player; the
+                    // up is taken from the right set above, so the facing keeps it.
+                    Vector3 vtFacing = -Player.GetInstance().m_trsfrmRoler.forward;
+                    m_trsTriggerLine.rotation = Quaternion.LookRotation(vtFacing, Vector3.Cross(vtFacing, m_trsTriggerLine.right));
                 }
             } else {// 玩家相对另外一侧
                 // Mirrors the branch above: here the left slot aims at the trigger and the right
@@ -141,7 +143,8 @@ public class LaserMove : MonoBehaviour {
 
                     m_trsTriggerLine.position = (hit2.point + hit1.point) * 0.5f;
                     m_trsTriggerLine.right = (hit2.point - hit1.point).normalized;
-                    m_trsTriggerLine.forward = -Player.GetInstance().m_trsfrmRoler.forward;
+                    Vector3 vtFacing = -Player.GetInstance().m_trsfrmRoler.forward;
+                    m_trsTriggerLine.rotation = Quaternion.LookRotation(vtFacing, Vector3.Cross(vtFacing, m_trsTriggerLine.right));
                 }
             }
 

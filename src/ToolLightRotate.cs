@@ -22,13 +22,13 @@ public class ToolLightRotate : MonoBehaviour
 	// Token: 0x06000178 RID: 376 RVA: 0x00009E54 File Offset: 0x00008054
 	private void Update()
 	{
-		// The roll is overwritten by the forward assignment next, which faces the glow toward the
-		// main camera.
+		// The roll is kept by the facing below, which turns the glow toward the main camera about
+		// the rolled up.
 		base.transform.RotateAroundLocal(Vector3.forward, Time.deltaTime);
 		Vector3 position = Camera.mainCamera.transform.position;
 		// If the camera sits exactly at the glow, normalized yields zero and the facing is
 		// undefined.
-		base.transform.forward = (position - base.transform.position).normalized;
+		base.transform.rotation = Quaternion.LookRotation((position - base.transform.position).normalized, base.transform.up);
 		if (this.bToForward)
 		{
 			this.fPercent += Time.deltaTime;

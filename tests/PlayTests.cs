@@ -175,6 +175,8 @@ public class PlayTests : GameTest, IDisposable
         Assert.Equal(3f, light.localScale.x, 2);
         Assert.Equal(2f, glider.localScale.x, 2);
         Assert.Equal(-1f, light.forward.z, 3);
+        // Facing the camera, the glow keeps the roll of a radian a second
+        Assert.InRange(Vector3.Angle(light.up, Vector3.up), 50f, 65f);
         EngineHost.Run(0.5f);
         Assert.Equal(2f, light.localScale.x, 1);
         Assert.Equal(1.5f, glider.localScale.x, 1);

@@ -140,7 +140,10 @@ public class SceneTests : GameTest
         GameObject laser = new GameObject("Laser");
         Transform slotRight = Child(laser, "WeaponSlotRight").transform;
         slotRight.position = new Vector3(5f, 10f, 0f);
-        Child(laser, "WeaponSlotLeft");
+        Child(laser, "WeaponSlotLeft").transform.position = new Vector3(-5f, 10f, 0f);
+        GameObject laserPipe = new GameObject("Body");
+        laserPipe.layer = 9;
+        laserPipe.AddComponent<BoxCollider>().size = new Vector3(20f, 1f, 20f);
         GameObject line = Child(laser, "TriggerLine");
         Child(line, "l1");
         Child(line, "r1");
@@ -181,6 +184,9 @@ public class SceneTests : GameTest
         Assert.True(arrCoconut[1].rigidbody.isKinematic);
         EngineHost.Step();
         Assert.True((Vector3.Normalize(laserTrigger.transform.position - slotRight.position) - slotRight.forward).magnitude < 1e-4f);
+        // Both rays on the pipe: the line lies from the left hit to the right one, facing the player
+        Assert.True((line.transform.right - Vector3.right).magnitude < 1e-4f);
+        Assert.True((line.transform.forward + Player.GetInstance().m_trsfrmRoler.forward).magnitude < 1e-4f);
         Assert.True(line.activeSelf);
 
         EngineHost.Run(0.6f);

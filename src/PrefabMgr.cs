@@ -187,12 +187,13 @@ public class PrefabMgr : MonoBehaviour
         GameObject go = GameObject.Instantiate(m_CarrierIron) as GameObject;
         // FindChild returns null if the prefab lacks this child, which would throw below.
         Transform iron = go.transform.FindChild("iron3_mesh");
+        UseOwnMaterial(go, iron);
         if (level != 3)
         {
             if (level <= 1)
             {
-                // sharedMaterial changes the material asset itself, so every iron instance,
-                // existing or new, shows the last texture set here.
+                // sharedMaterial is this carrier's own copy, so the texture shows on each of its
+                // parts that share it, and on no other iron carrier.
                 iron.renderer.sharedMaterial.mainTexture = m_textureIron1;
             }
             else
@@ -215,6 +216,7 @@ public class PrefabMgr : MonoBehaviour
     {
         GameObject go = GameObject.Instantiate(m_CarrierFish) as GameObject;
         Transform fish = go.transform.FindChild("joint23");
+        UseOwnMaterial(go, fish);
         // Only exactly level 3 keeps the crown and rings; level 4 or higher is trimmed like level
         // 2.
         if (level != 3)
@@ -224,7 +226,7 @@ public class PrefabMgr : MonoBehaviour
             GameObject.Destroy(crown.gameObject);
             if (level <= 1)
             {
-                // Shared material: the texture change applies to all fish carriers at once.
+                // The carrier's own copy of the material: other fish carriers keep their texture.
                 fish.renderer.sharedMaterial.mainTexture = m_textureFish1;
             }
             else
@@ -245,6 +247,23 @@ public class PrefabMgr : MonoBehaviour
             fish.renderer.sharedMaterial.mainTexture = m_textureFish2;
         }
         return go;
+    }
+
+    /// <summary>
+    /// Gives the instance its own copy of the part's material, on each of its parts that shares
+    /// it, so a texture set on it changes no other instance.
+    /// </summary>
+    void UseOwnMaterial(GameObject go, Transform part)
+    {
+        Material matAsset = part.renderer.sharedMaterial;
+        Material matOwn = new Material(matAsset);
+        foreach (Renderer render in go.GetComponentsInChildren<Renderer>())
+        {
+            if (render.sharedMaterial == matAsset)
+            {
+                render.sharedMaterial = matOwn;
+            }
+        }
     }
 
     GameObject GetShellByLevel(int level)

@@ -321,6 +321,21 @@ public class PlayerTests : GameTest
         Tilt(0f, 0.4f);
         Tilt(0.5f, 0f);
         Assert.Equal(EuAnimationType.anim_to_right, anim.m_euAnimState);
+
+        // Iron and fish carriers made at another level leave the first one's look: the iron's body
+        // shares the third-level mesh's material
+        PrefabMgr art = PrefabMgr.GetInstance();
+        art.m_textureIron1 = art.m_textureFish1 = new Texture2D(1, 1);
+        art.m_textureIron2 = art.m_textureFish2 = new Texture2D(1, 1);
+        Material matIron = art.m_CarrierIron.transform.FindChild("iron3_mesh").renderer.sharedMaterial;
+        GameScene.Child(art.m_CarrierIron, "iron_mesh", Vector3.zero).AddComponent<MeshRenderer>().sharedMaterial = matIron;
+        art.m_CarrierFish.transform.FindChild("joint23").renderer.sharedMaterial = new Material((Shader)null);
+        GameObject iron1 = art.GetCarrier(3, 1);
+        GameObject fish1 = art.GetCarrier(6, 1);
+        art.GetCarrier(3, 3);
+        art.GetCarrier(6, 3);
+        Assert.Same(art.m_textureIron1, iron1.transform.FindChild("iron_mesh").renderer.sharedMaterial.mainTexture);
+        Assert.Same(art.m_textureFish1, fish1.transform.FindChild("joint23").renderer.sharedMaterial.mainTexture);
     }
 
     [Fact]

@@ -43,7 +43,8 @@ public class CoinAnim : MonoBehaviour {
             float deltaTime = Time.realtimeSinceStartup - m_fBeginStartTime;
             m_fBeginStartTime = Time.realtimeSinceStartup;
             m_fDelayTime -= deltaTime;
-            // The sprite stays hidden until the random start delay of 0.01 to 0.25 s has run out.
+            // The sprite stays hidden until the start delay (the caller's, or a random 0.01 to
+            // 0.25 s) has run out.
             if (m_fDelayTime > 0.0f)
                 return;
 
@@ -91,7 +92,7 @@ public class CoinAnim : MonoBehaviour {
         m_fCurPlayTime = 0.0f;
         m_fBeginStartTime = Time.realtimeSinceStartup;
         m_bPlayAnim = true;
-        m_fDelayTime = Random.Range(0.01f, 0.25f);
+        m_fDelayTime = delayTime;
         m_fDuration = duration;
         // The coin is credited and the sound is played after 80% of the delay plus the duration;
         // for example, a delay of 0.5 and a duration of 1 gives 1.2 s.

@@ -217,13 +217,16 @@ public class FirstUI : UILogic {
 	}
 	
 	/// <summary>
-	/// Pressing start stops the ping-pong scale, and releasing it in OnBtnLeave restarts it.
+	/// Pressing start stops the ping-pong scale, and releasing it in OnBtnLeave restarts it; a
+	/// press before the ping-pong is added has none to stop.
 	/// </summary>
 	public override void OnBtnTouch( BaseButton obj )
 	{
 		switch ( obj.iSign ) {
 			case 790:
-				m_oStartScale.enabled = false;
+				if ( null != m_oStartScale ) {
+					m_oStartScale.enabled = false;
+				}
 				break;
 		}
 	}
@@ -307,8 +310,10 @@ public class FirstUI : UILogic {
 	{
 		switch ( obj.iSign ) {
 			case 790:
-				m_oStartScale.enabled = true;
-				m_oStartScale.PlayForward( );
+				if ( null != m_oStartScale ) {
+					m_oStartScale.enabled = true;
+					m_oStartScale.PlayForward( );
+				}
 				break;
 		}
 	}

@@ -43,10 +43,10 @@ public class IceTrigger : MonoBehaviour {
     }
 
     public void RecoverReveal() {
-        // The field is not cleared, so a second call pushes the same marker back into the pool
-        // again.
+        // The field is cleared, so a second call does not push the same marker into the pool again.
         if (objRevealDanger != null) {
             RevealDangerMgr.Instance.Push(objRevealDanger);
+            objRevealDanger = null;
         }
     }
 

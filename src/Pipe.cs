@@ -70,6 +70,10 @@ public class Pipe:CPropFactory {
             }
 
             _meshFilter = _transform.gameObject.GetComponent<MeshFilter>();
+            if (_meshFilter == null)
+            {
+                return;
+            }
         }
         // Reading sharedMesh avoids Unity making a per-instance mesh copy just to read positions.
         Mesh _mesh = _meshFilter.sharedMesh;
@@ -975,7 +979,7 @@ public class Pipe:CPropFactory {
                 {
                     _transformTemp = _objModel.transform.FindChild(_objModel.transform.name);
                 }
-                _data = _transformTemp.gameObject.GetComponent<ComponentData>();
+                _data = _transformTemp == null ? null : _transformTemp.gameObject.GetComponent<ComponentData>();
 
                 if (_data == null)
                 {

@@ -86,7 +86,8 @@ public class RewardInLine
 				int remain = (int)(arrStepTime [m_iCurStepIndex] - passTime);
 				if (remain <= 0) {
 						//调整
-						
+						// A step that ran out before this poll shows 00:00, not a negative time.
+						remain = 0;
                         m_objRewardInLineHint.SetActiveRecursively(true);
 						// Saving the full step time means a restart finds the step already
 						// complete.

@@ -115,7 +115,10 @@ public class ScenePoolMgr {
 		//Iterate through all data in this pipe
 		List<Elem> usingObjectList = new List<Elem>();
 		
-		GameObject pipeContainer = new GameObject();
+		// One container a pipe index, reused when the index comes again, so a long run makes no
+		// more containers than it has indexes.
+		Transform trsContainer = objSceneRoot.transform.FindChild(pipeIndex.ToString());
+		GameObject pipeContainer = null != trsContainer ? trsContainer.gameObject : new GameObject();
 		pipeContainer.name = pipeIndex.ToString();
 		pipeContainer.transform.parent = objSceneRoot.transform;
 		
@@ -200,7 +203,10 @@ public class ScenePoolMgr {
 		//Iterate through all data in this pipe
 		List<Elem> usingObjectList = new List<Elem>();
 		
-		GameObject pipeContainer = new GameObject();
+		// One container a pipe index, reused when the index comes again, so a long run makes no
+		// more containers than it has indexes.
+		Transform trsContainer = objSceneRoot.transform.FindChild(pipeIndex.ToString());
+		GameObject pipeContainer = null != trsContainer ? trsContainer.gameObject : new GameObject();
 		pipeContainer.name = pipeIndex.ToString();
 		pipeContainer.transform.parent = objSceneRoot.transform;
 		
@@ -374,7 +380,10 @@ public class ScenePoolMgr {
 		//Iterate through all data in this pipe
 		List<Elem> usingObjectList = new List<Elem>();
 		
-		GameObject pipeContainer = new GameObject();
+		// One container a pipe index, reused when the index comes again, so a long run makes no
+		// more containers than it has indexes.
+		Transform trsContainer = objSceneRoot.transform.FindChild(pipeIndex.ToString());
+		GameObject pipeContainer = null != trsContainer ? trsContainer.gameObject : new GameObject();
 		pipeContainer.name = pipeIndex.ToString();
 		pipeContainer.transform.parent = objSceneRoot.transform;
 		// This records whether a moving barrier was placed, for the result check below.

@@ -38,12 +38,12 @@ public class ScreenWaterFollow : MonoBehaviour
     }
     public void OnGUI()
     {
-        // The GUI matrix is set only on the first OnGUI call, and never in VR mode.
+        // The engine resets the GUI matrix for each OnGUI call, so it is set on every call, and
+        // never in VR mode.
         if (bSetGUIMatrix)
         {
             if (!ShiftSceneMgr.g_bVRMode)
                 GUI.matrix = Matrix4x4.TRS(Vector3.zero, Quaternion.identity, new Vector3(scaleX, scaleY, 1f));
-            bSetGUIMatrix = false;
         }
         GUI.DrawTexture(new Rect(xPos, yPos, wid, hei), splatTextures, ScaleMode.ScaleToFit, true, 0f);
     }

@@ -54,6 +54,15 @@ public class ScenePoolMgr {
 	}
 	
 	/// <summary>
+	/// The container of a pipe index, reused when the index comes again, so a long run makes no
+	/// more containers than it has indexes.
+	/// </summary>
+	private GameObject GetPipeContainer(int pipeIndex) {
+		Transform trsContainer = objSceneRoot.transform.FindChild(pipeIndex.ToString());
+		return null != trsContainer ? trsContainer.gameObject : new GameObject();
+	}
+	
+	/// <summary>
 	/// File data to serialize and stored in a dictionary
 	/// </summary>
 	/// <param name="filePath">File Path</param>
@@ -115,10 +124,7 @@ public class ScenePoolMgr {
 		//Iterate through all data in this pipe
 		List<Elem> usingObjectList = new List<Elem>();
 		
-		// One container a pipe index, reused when the index comes again, so a long run makes no
-		// more containers than it has indexes.
-		Transform trsContainer = objSceneRoot.transform.FindChild(pipeIndex.ToString());
-		GameObject pipeContainer = null != trsContainer ? trsContainer.gameObject : new GameObject();
+		GameObject pipeContainer = GetPipeContainer(pipeIndex);
 		pipeContainer.name = pipeIndex.ToString();
 		pipeContainer.transform.parent = objSceneRoot.transform;
 		
@@ -203,10 +209,7 @@ public class ScenePoolMgr {
 		//Iterate through all data in this pipe
 		List<Elem> usingObjectList = new List<Elem>();
 		
-		// One container a pipe index, reused when the index comes again, so a long run makes no
-		// more containers than it has indexes.
-		Transform trsContainer = objSceneRoot.transform.FindChild(pipeIndex.ToString());
-		GameObject pipeContainer = null != trsContainer ? trsContainer.gameObject : new GameObject();
+		GameObject pipeContainer = GetPipeContainer(pipeIndex);
 		pipeContainer.name = pipeIndex.ToString();
 		pipeContainer.transform.parent = objSceneRoot.transform;
 		
@@ -380,10 +383,7 @@ public class ScenePoolMgr {
 		//Iterate through all data in this pipe
 		List<Elem> usingObjectList = new List<Elem>();
 		
-		// One container a pipe index, reused when the index comes again, so a long run makes no
-		// more containers than it has indexes.
-		Transform trsContainer = objSceneRoot.transform.FindChild(pipeIndex.ToString());
-		GameObject pipeContainer = null != trsContainer ? trsContainer.gameObject : new GameObject();
+		GameObject pipeContainer = GetPipeContainer(pipeIndex);
 		pipeContainer.name = pipeIndex.ToString();
 		pipeContainer.transform.parent = objSceneRoot.transform;
 		// This records whether a moving barrier was placed, for the result check below.

@@ -1,10 +1,8 @@
 using System;
 using UnityEngine;
 
-// Token: 0x0200000B RID: 11
 public class CBaseTool : MonoBehaviour
 {
-	// Token: 0x0600005B RID: 91 RVA: 0x0000636C File Offset: 0x0000456C
 	protected void DealProp(EuProp prop, int layer)
 	{
 		// Only colliders on layer 14 trigger the effect; hits from any other layer are ignored
@@ -33,7 +31,6 @@ public class CBaseTool : MonoBehaviour
 		}
 	}
 
-	// Token: 0x0600005F RID: 95 RVA: 0x000064BC File Offset: 0x000046BC
 	public void DisappearByShieldProp()
 	{
 		this.bFly = true;
@@ -55,13 +52,11 @@ public class CBaseTool : MonoBehaviour
 		base.Invoke("InactiveMyself", 0.6f);
 	}
 
-	// Token: 0x06000060 RID: 96 RVA: 0x000065DD File Offset: 0x000047DD
 	private void Decrease()
 	{
 		this.EndPos.y = this.EndPos.y - 8f;
 	}
 
-	// Token: 0x06000061 RID: 97 RVA: 0x000065FA File Offset: 0x000047FA
 	public void InactiveMyself()
 	{
 		base.gameObject.SetActiveRecursively(false);
@@ -69,13 +64,11 @@ public class CBaseTool : MonoBehaviour
 	}
 
 
-	// Token: 0x06000063 RID: 99 RVA: 0x00006641 File Offset: 0x00004841
 	public void Update()
 	{
 		this.CollideFly();
 	}
 
-	// Token: 0x06000064 RID: 100 RVA: 0x00006649 File Offset: 0x00004849
 	private void CollideFly()
 	{
 		if (!this.bFly)
@@ -87,27 +80,22 @@ public class CBaseTool : MonoBehaviour
 		base.transform.position = Vector3.Lerp(base.transform.position, this.EndPos, 6f * Time.deltaTime);
 	}
 
-	// Token: 0x06000067 RID: 103 RVA: 0x00006684 File Offset: 0x00004884
 	private void OnBecameVisible()
 	{
 		// Update runs only while a camera sees the item, so off-screen items skip the fly step.
 		base.enabled = true;
 	}
 
-	// Token: 0x06000068 RID: 104 RVA: 0x0000668D File Offset: 0x0000488D
 	private void OnBecameInvisible()
 	{
 		base.enabled = false;
 	}
 
-	// Token: 0x0400003E RID: 62
 	public EuProp m_euProp;
 
 
 
-	// Token: 0x0400003F RID: 63
 	protected bool bFly;
 
-	// Token: 0x04000040 RID: 64
 	private Vector3 EndPos;
 }

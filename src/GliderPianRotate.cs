@@ -1,10 +1,8 @@
 using System;
 using UnityEngine;
 
-// Token: 0x02000033 RID: 51
 public class GliderPianRotate : MonoBehaviour
 {
-	// Token: 0x060000DF RID: 223 RVA: 0x0000778C File Offset: 0x0000598C
 	private void Awake()
 	{
 		this.vtFromScale = base.transform.localScale;
@@ -19,7 +17,6 @@ public class GliderPianRotate : MonoBehaviour
 		}
 	}
 
-	// Token: 0x060000E1 RID: 225 RVA: 0x000077F0 File Offset: 0x000059F0
 	private void Update()
 	{
 		if (this.bToForward)
@@ -46,15 +43,11 @@ public class GliderPianRotate : MonoBehaviour
 		base.transform.localScale = this.vtFromScale * (1f - this.fPercent) + this.vtToScale * this.fPercent;
 	}
 
-	// Token: 0x0400011A RID: 282
 	private Vector3 vtFromScale;
 
-	// Token: 0x0400011B RID: 283
 	private Vector3 vtToScale;
 
-	// Token: 0x0400011C RID: 284
 	private float fPercent;
 
-	// Token: 0x0400011D RID: 285
 	private bool bToForward;
 }

@@ -1,10 +1,8 @@
 using System;
 using UnityEngine;
 
-// Token: 0x02000057 RID: 87
 public class ToolLightRotate : MonoBehaviour
 {
-	// Token: 0x06000176 RID: 374 RVA: 0x00009DF0 File Offset: 0x00007FF0
 	private void Awake()
 	{
 		this.vtFromScale = base.transform.localScale;
@@ -19,7 +17,6 @@ public class ToolLightRotate : MonoBehaviour
 		}
 	}
 
-	// Token: 0x06000178 RID: 376 RVA: 0x00009E54 File Offset: 0x00008054
 	private void Update()
 	{
 		// The roll is kept by the facing below, which turns the glow toward the main camera about
@@ -51,15 +48,11 @@ public class ToolLightRotate : MonoBehaviour
 		base.transform.localScale = this.vtFromScale * (1f - this.fPercent) + this.vtToScale * this.fPercent;
 	}
 
-	// Token: 0x0400016F RID: 367
 	private Vector3 vtFromScale;
 
-	// Token: 0x04000170 RID: 368
 	private Vector3 vtToScale;
 
-	// Token: 0x04000171 RID: 369
 	private float fPercent;
 
-	// Token: 0x04000172 RID: 370
 	private bool bToForward;
 }

@@ -91,7 +91,7 @@ public class CCoin : MonoBehaviour
 
 	void OnTriggerEnter(Collider other)
 	{
-		if (other.gameObject.layer == 14 || other.name.Equals("VRTrigger"))
+		if (other.gameObject.layer == 14 || other.name.Equals(CommonData.VR_TRIGGER_NAME))
 		{
 			if (!bBeginLerp)
 			{

@@ -52,7 +52,7 @@ public class CToolMgr
 		m_oGameMgr = GameMgr.Instance;
 		// Actions are indexed by (int)EuProp, so every prop value passed in must be below 12.
 		// Props with no action stay null and are skipped.
-		m_iActionCount = 12;
+		m_iActionCount = (int)EuProp.eu_prop_default;
 		m_arrToolAction = new ActionDelegate[m_iActionCount];
 		
 		SetAction(EuProp.eu_prop_magnet, DealToolMagnet);
@@ -209,7 +209,7 @@ public class CToolMgr
 		// shark timer and the shield timer are set afterwards so they survive.
 		ClearToolTime();
 		m_oPlayer.ActiveShark();
-		fSharkTime = 8;
+		fSharkTime = CommonData.TOOL_TIME_SHARK;
 		m_bActiveAutoSlide = true;
 		m_objShark.SetActiveRecursively(true);
 		m_bSharkActive = true;
@@ -220,7 +220,7 @@ public class CToolMgr
 		/**
 		 * the shark and shield are the same effect
 		 */
-		fShieldTime = 8;
+		fShieldTime = CommonData.TOOL_TIME_SHARK;
 		m_oPlayer.SetCurPlayAnim(EuAnimationType.anim_swim);
 		
 		m_oCameraFollow.m_bExistShark = true;
@@ -254,7 +254,7 @@ public class CToolMgr
 	
 	public void DealToolDoubleCoin()
 	{
-		fDoubleCoinUsingTime = 5.0f;
+		fDoubleCoinUsingTime = CommonData.TOOL_TIME_DOUBLECOIN;
 		m_bDoubleCoinActive = true;
 		PlayAudio(EuAudioType.eu_buff);
 		GameControlUI.Instance.ActiveDoubleCoinIcon();

@@ -11,10 +11,10 @@ class CarrierPanel : SelectPanel
     {
         m_objPanel = Object.Instantiate(Resources.Load("UI/PanelCarriersInShop" , typeof(GameObject))) as GameObject;   
 
-        m_arrSprite = new Transform[6];
+        m_arrSprite = new Transform[CommonData.m_iCarrierCount];
         int curCarrierIndex = GetLastSelectItem();
 
-        Init(6);
+        Init(CommonData.m_iCarrierCount);
         //初始化旗子
         Transform[] transformCarrier = m_objPanel.transform.GetComponentsInChildren<Transform>();
         GameObject carrierWidget = m_objPanel.transform.FindChild("GridCarrier").gameObject;

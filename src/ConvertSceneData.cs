@@ -118,7 +118,7 @@ public class ConvertSceneData : ConvertData{
 		{
 			// Start, end and pool markers are not obstacles and are left out.
 			switch(tran.name) {
-				case "EndLine":
+				case CommonData.END_LINE_NAME:
 				case "EndPool(Clone)":
 				case "StartPlatform":
 					continue;

@@ -38,22 +38,22 @@ public class EndlessObstacleDada
 				// 2, 3, and columns 7 to 9 all map to scene 4.
 				for (int j = 1; j <= 9; j++)
 				{
-					int euSceneType = 1;
+					int euSceneType = (int)EuSceneType.eu_scene_city;
 					if (j <= 2)
 					{
-						euSceneType = 1;
+						euSceneType = (int)EuSceneType.eu_scene_city;
 					}
 					else if (j >= 3 && j <= 4)
 					{
-						euSceneType = 2;
+						euSceneType = (int)EuSceneType.eu_scene_forest;
 					}
 					else if (j >= 5 && j <= 6)
 					{
-						euSceneType = 3;
+						euSceneType = (int)EuSceneType.eu_scene_desert;
 					}
 					else
 					{
-						euSceneType = 4;
+						euSceneType = (int)EuSceneType.eu_scene_glacier_jokul;
 					}
 
 					// Insertion order matters: PipeObstacleData.GetListItem picks lists by

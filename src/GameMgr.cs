@@ -477,7 +477,7 @@ public class GameMgr : MonoBehaviour {
 		ComponentData tComponentData = m_oPipeMgr.GetCurComponentData(pipeIndex);
 		int tPipeId = m_oPipeMgr.GetCurPipeId(pipeIndex);
 		// Pipe ids -1 and 99 get no scene props.
-		if (tPipeId == -1 || tPipeId == 99)
+		if (tPipeId == -1 || tPipeId == CommonData.INVALID_PIPE_ID)
 			return;
 
 		if( m_oSceneMgr != null )

@@ -21,7 +21,7 @@ public class LevelTaskMgr
 		txtRes = null;
 		
 		// Fixed capacity; a file with more than 40 data lines throws.
-		m_arrLevelTask = new LevelTask[40];
+		m_arrLevelTask = new LevelTask[CommonData.MAX_LEVEL_ID];
 		
 		string[] strArr = strText.Split('\n');
 		// The last split entry is skipped on the assumption that the file ends with a newline.

@@ -8,9 +8,9 @@ public class OrnamentPanel : SelectPanel {
 	{
 		m_objPanel = Object.Instantiate(Resources.Load("UI/PanelOrnamentInShop", typeof(GameObject))) as GameObject;
 		
-		m_arrSprite = new Transform[7];
+		m_arrSprite = new Transform[CommonData.m_iOrnamentCount];
 		Transform[] childTrans = m_objPanel.transform.GetComponentsInChildren<Transform>();
-		Init(7);
+		Init(CommonData.m_iOrnamentCount);
 		int iSelectItem = GetLastSelectItem();
 		
 		GameObject objCenteredGrid = m_objPanel.transform.FindChild("GridOrnament").gameObject;

@@ -58,7 +58,7 @@ public class PropProgressMgr
 				}
 				break;
 			case EuProp.eu_prop_doublecoin:
-				percent = m_oToolMgr.fDoubleCoinUsingTime / 5.0f;
+				percent = m_oToolMgr.fDoubleCoinUsingTime / CommonData.TOOL_TIME_DOUBLECOIN;
 				break;
 			case EuProp.eu_prop_reverse:
 				percent = m_oToolMgr.fReverseTime / CommonData.TOOL_TIME_REVERSE_CONTROL;
@@ -66,7 +66,7 @@ public class PropProgressMgr
 			case EuProp.eu_prop_shark:
 				if(m_oToolMgr.m_bSharkActive)
 				{
-					percent = m_oToolMgr.fSharkTime / 8.0f;
+					percent = m_oToolMgr.fSharkTime / CommonData.TOOL_TIME_SHARK;
 				}
 				break;
 			case EuProp.eu_prop_shield:

@@ -546,7 +546,7 @@ public class RolerAnimation : MonoBehaviour
 	}
 	
 	void OnEnable() {
-		if (Application.loadedLevelName.Equals ("StartScene")) {
+		if (Application.loadedLevelName.Equals (CommonData.START_SCENE_NAME)) {
 
 				this.animation.Play ("idle");
 		}
@@ -554,7 +554,7 @@ public class RolerAnimation : MonoBehaviour
 	}
 
 	void OnDisable() {
-		if (Application.loadedLevelName.Equals ("StartScene")) {
+		if (Application.loadedLevelName.Equals (CommonData.START_SCENE_NAME)) {
 			this.animation.Stop ("idle");
 		}
 	}

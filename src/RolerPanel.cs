@@ -6,14 +6,14 @@ class RolerPanel : SelectPanel
         : base(0.8f, 0.6f)
     {
         // Seven slots match Init(7) and the item names item1 to item7.
-        m_arrSprite = new Transform[7];
+        m_arrSprite = new Transform[CommonData.m_iRolerCount];
 
         m_objPanel = Object.Instantiate(Resources.Load("UI/PanelRolersInShop", typeof(GameObject))) as GameObject;
 
         // Children are collected before components are added; the loop then matches them by name.
         Transform[] arrTrs = m_objPanel.transform.GetComponentsInChildren<Transform>();
 
-        Init(7);
+        Init(CommonData.m_iRolerCount);
 
         int iLastSelectItem = GetLastSelectItem();
 

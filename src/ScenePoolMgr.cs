@@ -332,7 +332,7 @@ public class ScenePoolMgr {
 		}
 		
 		// The pipe's parent must have a child named PosMid0, or placing the board fails.
-		Transform trsMid = trsPipe.parent.FindChild("PosMid0");
+		Transform trsMid = trsPipe.parent.FindChild(CommonData.PIPE_ENTRY_POINT_NAME);
 		GameObject objWarnBoard = m_oScenePool.Pop(warningBoardIndex);
 		// Boards are tracked with the pipe's objects so that recovery sees them.
 		usingObjectList.Add(new Elem(warningBoardIndex, objWarnBoard));

@@ -114,13 +114,13 @@ public class SelectUI : UILogic {
             // The level id the game reads goes with the picked scene and level
             UIMgr.Instance.SetSelectLevelData(m_iSelectSceneIndex * 10 + m_iSelectLevelIndex);
             gameObject.SetActiveRecursively(false);
-            Application.LoadLevel("GameScene");
+            Application.LoadLevel(CommonData.GAME_SCENE_NAME);
         }
         else if (obj.iSign == 101)
         {
             GameMgr.g_euLevelType = EuLevelType.eu_endless_level;
             gameObject.SetActiveRecursively(false);
-            Application.LoadLevel("GameScene");
+            Application.LoadLevel(CommonData.GAME_SCENE_NAME);
         }
         //换人物
         else if (obj.iSign >= 1000 && obj.iSign < 1010)

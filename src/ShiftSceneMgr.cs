@@ -31,23 +31,23 @@ public class ShiftSceneMgr : MonoBehaviour {
 
 		switch (g_euToSceneType) {
 		case EuToSceneType.eu_start_scene:
-			m_strLoadSceneName = "StartScene";
+			m_strLoadSceneName = CommonData.START_SCENE_NAME;
 			break;
 		case EuToSceneType.eu_game_scene:
 
 			if (VideoAdRewardMgr.Instance != null)
 				VideoAdRewardMgr.Instance.EnableFreeRevive ();
 
-			m_strLoadSceneName = "GameScene";
+			m_strLoadSceneName = CommonData.GAME_SCENE_NAME;
 			break;
 
 		case EuToSceneType.eu_vr_scene:
-			m_strLoadSceneName = "VRGameScene";
+			m_strLoadSceneName = CommonData.VR_GAME_SCENE_NAME;
 			break;
 
 		// Unknown targets fall back to the game scene.
 		default:
-			m_strLoadSceneName = "GameScene";
+			m_strLoadSceneName = CommonData.GAME_SCENE_NAME;
 			break;
 		}
 

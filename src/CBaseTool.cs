@@ -40,7 +40,7 @@ public class CBaseTool : MonoBehaviour
 		int num = ((UnityEngine.Random.Range(1, 11) % 2 != 1) ? -1 : 1);
 		// Target is 10 units along the player's travel direction plus 3 units sideways, then
 		// raised 4 units.
-		this.EndPos = base.transform.position + (transform.rigidbody.velocity.normalized * 10f + (float)num * transform.right * 3f);
+		this.EndPos = base.transform.position + (transform.rigidbody.velocity.normalized * 10f + num * transform.right * 3f);
 		this.EndPos.y = this.EndPos.y + 4f;
 		Vector3 rotate = base.transform.eulerAngles;
         // Flipping x by 180 degrees turns the item upside down as it flies off.

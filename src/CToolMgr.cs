@@ -535,8 +535,7 @@ public class CToolMgr
 		if (m_objGlider != null)
 		{
 			m_objGlider.SetActiveRecursively(true);
-			string strBeginAnim = "GliderBeginAnim";
-			m_objGlider.animation.Play(strBeginAnim);
+			m_objGlider.animation.Play("GliderBeginAnim");
 		}
 		// The shield timer matches the glide length and only drives the blinking. Immunity comes
 		// from m_bActiveAutoFly.

@@ -209,7 +209,7 @@ public class CommonData
 
 
     // 管道主体所在层的遮罩
-    public static LayerMask layerMaskPipeBody = (LayerMask)(1 << 9);
+    public static LayerMask layerMaskPipeBody = 1 << 9;
 
 
     public static int GetVRModeLevelID(int curStep)

@@ -66,8 +66,7 @@ public abstract class ConvertData{
 		int b = (int) ((d - a) * 1000);
 		int c = (int) ((d - a) * 10000) % 10;
 		c = (c < 5) ? 0 : 1; 
-		float e = a + (b + c) / 1000.0f;
-		return e;
+		return a + (b + c) / 1000.0f;
 	}
 	
 	public abstract string GetFilePath(string fileName);

@@ -53,7 +53,6 @@ public class ConvertToolData : ConvertData {
 	/// </param>
 	public override string GetFilePath(string fileName)
 	{
-		string path = string.Format("./Assets/Resources/Data/ToolData/{0}.txt", fileName);
-		return path;
+		return string.Format("./Assets/Resources/Data/ToolData/{0}.txt", fileName);
 	}
 }

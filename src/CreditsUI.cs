@@ -7,11 +7,8 @@ public class CreditsUI : UILogic {
         m_euUIType = EuUIType.enum_credits_ui;
         m_oTweenScale = transform.GetComponent<TweenScale>();
 
-        GameObject btnOk = transform.FindChild("BtnOK").gameObject;
-
-
         // 2800 is the button sign that OnBtnClick checks for.
-        Init(btnOk, 2800, true);
+        Init(transform.FindChild("BtnOK").gameObject, 2800, true);
 	}
 
 	// Use this for initialization

@@ -171,8 +171,7 @@ public class FirstUI : UILogic {
 			UIMgr.Instance.ActiveTutorialUI( );
 		}
 		
-		Vector3 v3 = objStart.transform.localPosition;
-		TutorialUI.Instance.ActiveFinger( v3, objStart.transform as Transform );
+		TutorialUI.Instance.ActiveFinger( objStart.transform.localPosition, objStart.transform );
 
 		// The title's step is taken only while the tutorial is at it; later steps belong to other screens.
 		if ( EuTutorialStepTask.None == m_oGameData.m_oTutorialControl.m_euTutorialNextStep && EuTutorialTask.eu_first_ui_start == m_oGameData.m_oTutorialControl.m_euCurTask ) {

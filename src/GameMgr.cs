@@ -260,9 +260,7 @@ public class GameMgr : MonoBehaviour {
         m_bExecuteReset = false;
         if (onReset != null)
         {
-            List<Common.ActionDelegate> onResetCopy = null;
-            
-            onResetCopy = onReset;
+            List<Common.ActionDelegate> onResetCopy = onReset;
             // onReset is swapped for a fresh list holding the non-null delegates. Delegates added
             // by a callback during this pass go into the fresh list and run on the next reset, not
             // this one.

@@ -8,7 +8,7 @@ public class LeavesAnimTrigger : MonoBehaviour {
 	
 	void Awake() {
 		// Walks direct children; only four named leaf objects are kept, others are ignored.
-		foreach(Transform tran in this.transform.GetComponent<Transform>()) {
+		foreach(Transform tran in this.transform) {
 			switch(tran.name) {
 			case "leaves1": 	objLeaves1 = tran.gameObject; 		break;
 			case "leaves3": 	objLeaves3 = tran.gameObject; 		break;

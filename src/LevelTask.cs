@@ -45,20 +45,17 @@ public class LevelTask
 	
 	public string GetTaskDescribe_1()
 	{
-		string str = GetTaskDescribe(m_euTaskOne, m_iParamOne);
-		return str;
+		return GetTaskDescribe(m_euTaskOne, m_iParamOne);
 	}
 	
 	public string GetTaskDescribe_2()
 	{
-		string str = GetTaskDescribe(m_euTaskTwo, m_iParamTwo);
-		return str;
+		return GetTaskDescribe(m_euTaskTwo, m_iParamTwo);
 	}
 	
 	public string GetTaskDescribe_3()
 	{
-		string str = GetTaskDescribe(m_euTaskThree, m_iParamThree);
-		return str;
+		return GetTaskDescribe(m_euTaskThree, m_iParamThree);
 	}
 	
 	/// <summary>

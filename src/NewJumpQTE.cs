@@ -58,9 +58,6 @@ public class NewJumpQTE : CQTE {
 				m_fBezierTime = m_fBezierTime > 1 ? 1 : m_fBezierTime;
 				
 				m_trsfrmRoler.position = m_oBezier.GetPointAtTime (m_fBezierTime);
-				Vector3 temp = m_oBezier.GetEndPoint ();
-				temp.y = m_trsfrmRoler.position.y;
-				temp = temp - m_trsfrmRoler.position;
 				m_trsfrmRoler.forward = Vector3.Lerp(m_trsfrmRoler.forward ,m_oPlayer.m_oControlSlide.StandForward,Time.deltaTime);
 
 				//点击操作。

@@ -20,7 +20,6 @@ public class PropProgressMgr
 		
 		// Power-up enum values start at 1, so icon i stands for power-up i + 1; the sprite names
 		// must follow the same order.
-		uint weight = 0x00000001;
 		string[] strArray = {"zhuangtai_jiashu", "zhuangtai_guike", "zhuangtai_chitie", "zhuangtai_X2", "zhuangtai_ganrao",
 			"zhuangtai_shayu", "zhuangtai_wudi", "zhuangtai_hang_glider"};
 		for(int i = 0; i < PropCount; ++i)
@@ -28,7 +27,7 @@ public class PropProgressMgr
 			GameObject idItem = Object.Instantiate(original) as GameObject;
 			UIMgr.SetToChildObject(idItem.transform, parent);
 			
-			EuProp prop = (EuProp)(weight + i);
+			EuProp prop = (EuProp)(i + 1);
 			m_arrShowProp[i] = prop;
 			m_arrPropState[i] = new PropState(idItem, strArray[i], prop);
 			m_arrPropState[i].Active(false);

@@ -228,8 +228,7 @@ public class RolerAnimation : MonoBehaviour
 
 		//其他动画都直接切换
 		if (!unPlayName.Equals (arrAnimName [(int)EuAnimationType.anim_swim])) {
-			float crossTime = 0.2f;
-			this.animation.CrossFade (curPlayAnim , crossTime);
+			this.animation.CrossFade (curPlayAnim , 0.2f);
 		} else {
 			//游泳的过程中，首先需要得到时间然后再进行播放
 			this.animation.Play(curPlayAnim);

@@ -48,8 +48,7 @@ public class SubTutorial {
 		// value with no name.
 		if(bSetNextFlag)
 		{
-			int iTemp = (int)m_euNextGuide;
-			m_euNextGuide = (EuTutorialTask)(++iTemp);
+			m_euNextGuide++;
 			bSetNextFlag = false;
 		}
 	}

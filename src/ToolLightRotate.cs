@@ -22,10 +22,9 @@ public class ToolLightRotate : MonoBehaviour
 		// The roll is kept by the facing below, which turns the glow toward the main camera about
 		// the rolled up.
 		base.transform.RotateAroundLocal(Vector3.forward, Time.deltaTime);
-		Vector3 position = Camera.mainCamera.transform.position;
 		// If the camera sits exactly at the glow, normalized yields zero and the facing is
 		// undefined.
-		base.transform.rotation = Quaternion.LookRotation((position - base.transform.position).normalized, base.transform.up);
+		base.transform.rotation = Quaternion.LookRotation((Camera.mainCamera.transform.position - base.transform.position).normalized, base.transform.up);
 		if (this.bToForward)
 		{
 			this.fPercent += Time.deltaTime;

@@ -188,7 +188,7 @@ public class CGameDataMgr
 	/// <summary>
 	/// Seconds already run of the current online reward step.
 	/// </summary>
-	public float RemainTimeStep
+	public float PassTimeStep
 	{
 		get
 		{

@@ -438,7 +438,7 @@ public class CToolMgr
 			m_bActiveAutoSlide = false;
 			m_oPlayer.ResetIlluminationShark();
 			// set shield for 5 second to eye
-			ReviveShieldIn3Seconds();
+			ActiveReviveShield();
 		}
     }
     // Disable the reverse effect
@@ -517,7 +517,7 @@ public class CToolMgr
 	        SprayInk.m_oInstance.DisableScreenInk();
 		Player.GetInstance().DisableScreenSpray();
     }
-	public void ReviveShieldIn3Seconds()
+	public void ActiveReviveShield()
 	{
 		// Gives 5 s of blinking, counted down in UpdateToolTime.
 		fReviveShieleTime = 5f;
@@ -572,7 +572,7 @@ public class CToolMgr
 			m_oCameraFollow.m_bExistGlider = false;
 			m_bActiveAutoFly = false;
 			m_bInitAutoFlyData = false;
-	        ReviveShieldIn3Seconds();
+	        ActiveReviveShield();
 	    }
 	}
 	public bool IsCouldUseTool()

@@ -101,8 +101,8 @@ class CarrierPanel : SelectPanel
     {
         UIRolerMgr rolerMgr = UIRolerMgr.Instance;
         // itemId arrives 1-based here, so subtracting one gives the 0-based carrier index.
-        int deltaCarrierIndex = itemId - 1;
-        rolerMgr.CurSelectCarrier = deltaCarrierIndex;
+        int carrierIndex = itemId - 1;
+        rolerMgr.CurSelectCarrier = carrierIndex;
         // The particle is stopped before the new carrier is shown and restarted after, so the
         // effect plays on the new model.
         rolerMgr.StopDisplayParticle();

@@ -17,10 +17,10 @@ public class DebrisRewardMgr
     {
         // GetComponentInChildren returns the widget's own Transform first, so the foreach goes
         // only through its direct children.
-        Transform transformArray = objWidget.GetComponentInChildren<Transform>();
+        Transform trsWidget = objWidget.GetComponentInChildren<Transform>();
 
 
-        foreach (Transform item in transformArray)
+        foreach (Transform item in trsWidget)
         {
             switch (item.name)
             {

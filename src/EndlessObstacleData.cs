@@ -21,10 +21,10 @@ public class EndlessObstacleDada
 
     private void Init()
     {
-        TextAsset text = Resources.Load("Data/EndlessObstacleData") as TextAsset;
-        string note = text.text;
-        text = null;
-        string[] strs = note.Split('\n');
+        TextAsset textAsset = Resources.Load("Data/EndlessObstacleData") as TextAsset;
+        string dataStr = textAsset.text;
+        textAsset = null;
+        string[] strs = dataStr.Split('\n');
 
         // Reads one line per pipe section except the last name in CommonData.arrPipePartName; an
         // empty line still adds an empty entry so pipe ids stay aligned with list positions.
@@ -38,27 +38,27 @@ public class EndlessObstacleDada
 				// 2, 3, and columns 7 to 9 all map to scene 4.
 				for (int j = 1; j <= 9; j++)
 				{
-					int euSceneType = (int)EuSceneType.eu_scene_city;
+					int sceneId = (int)EuSceneType.eu_scene_city;
 					if (j <= 2)
 					{
-						euSceneType = (int)EuSceneType.eu_scene_city;
+						sceneId = (int)EuSceneType.eu_scene_city;
 					}
 					else if (j >= 3 && j <= 4)
 					{
-						euSceneType = (int)EuSceneType.eu_scene_forest;
+						sceneId = (int)EuSceneType.eu_scene_forest;
 					}
 					else if (j >= 5 && j <= 6)
 					{
-						euSceneType = (int)EuSceneType.eu_scene_desert;
+						sceneId = (int)EuSceneType.eu_scene_desert;
 					}
 					else
 					{
-						euSceneType = (int)EuSceneType.eu_scene_glacier_jokul;
+						sceneId = (int)EuSceneType.eu_scene_glacier_jokul;
 					}
 
 					// Insertion order matters: PipeObstacleData.GetListItem picks lists by
 					// position, so column j lands at index j - 1.
-					List<DataItem> listData = GetStepData(euSceneType, step[j]);
+					List<DataItem> listData = GetStepData(sceneId, step[j]);
 					pipeData.Add(listData);
 				}
 			}
@@ -90,9 +90,9 @@ public class EndlessObstacleDada
     public DataItem GetObstacle(int pipeId, EuSceneType euSceneType, EuEndlessHard euHard)
     {
         // Pipe ids are 1-based; id 0 or one beyond the loaded lines throws.
-        PipeObstacleData list = m_listData[pipeId - 1];
+        PipeObstacleData pipeData = m_listData[pipeId - 1];
 
-        List<DataItem> itemList = list.GetListItem(euSceneType, euHard);
+        List<DataItem> itemList = pipeData.GetListItem(euSceneType, euHard);
 		
 		// A blank column or a blank pipe line leaves no list, so the caller gets null instead of
 		// an item.
@@ -114,11 +114,11 @@ public class EndlessObstacleDada
 public class PipeObstacleData
 {
 
-    private List<List<DataItem>> m_DataMgr;
+    private List<List<DataItem>> m_listData;
 
     public PipeObstacleData()
     {
-        m_DataMgr = new List<List<DataItem>>();
+        m_listData = new List<List<DataItem>>();
 
     }
     /// <summary>
@@ -127,7 +127,7 @@ public class PipeObstacleData
     /// <param name="list"></param>
     public void Add(List<DataItem> list)
     {
-        m_DataMgr.Add(list);
+        m_listData.Add(list);
     }
 
     public List<DataItem> GetListItem(EuSceneType sceneType, EuEndlessHard euHard)
@@ -181,7 +181,7 @@ public class PipeObstacleData
         }
 
 		// An empty pipe line added no lists, so it has no obstacle.
-		return m_DataMgr.Count == 0 ? null : m_DataMgr[type];
+		return m_listData.Count == 0 ? null : m_listData[type];
     }
     
 }

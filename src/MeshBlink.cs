@@ -9,7 +9,7 @@ public class MeshBlink {
 									/// 材质着色器
 									/// </summary>
 	
-	private string m_strShaderName;		/// <summary>
+	private string m_strPropertyName;		/// <summary>
 										/// 属性名称
 										/// </summary>
 		
@@ -25,10 +25,10 @@ public class MeshBlink {
 	
 	
 	
-	public MeshBlink(Renderer render, string shaderName, float min, float max)
+	public MeshBlink(Renderer render, string propertyName, float min, float max)
 	{
 		this.m_oRender = render;
-		this.m_strShaderName = shaderName;
+		this.m_strPropertyName = propertyName;
 		this.m_fMinValue = min;
 		this.m_fMaxValue = max;
 		// Units per second, so a 0 to 1 range takes half a second each way.
@@ -57,7 +57,7 @@ public class MeshBlink {
 			}
 		}
 		// Renderer.material makes a per-renderer material instance on first access.
-		m_oRender.material.SetFloat(m_strShaderName, m_fCurValue);
+		m_oRender.material.SetFloat(m_strPropertyName, m_fCurValue);
 	}
 	
 	/// <summary>
@@ -67,6 +67,6 @@ public class MeshBlink {
 	{
 		m_fCurValue = defaultValue;
 		m_bIncrease = true;
-		m_oRender.material.SetFloat(m_strShaderName, defaultValue);
+		m_oRender.material.SetFloat(m_strPropertyName, defaultValue);
 	}
 }

@@ -108,8 +108,8 @@ public class Pipe:CPropFactory {
                 // The start z itself is never added. With a start z of 0 and an end z of -20,
                 // points fall at -3.98, -7.96, -11.94, -15.92 and -19.9.
                 Vector3 _leftVector = arrVert[7];
-                float _yOffset = 3.98f;
-                _leftVector.z -= _yOffset;
+                float _zOffset = 3.98f;
+                _leftVector.z -= _zOffset;
                 while (_leftVector.z > arrVert[6].z)
                 {
                     m_listLeftPos.Add(_leftVector);
@@ -118,22 +118,22 @@ public class Pipe:CPropFactory {
                     m_listMidPos.Add(new Vector3(arrVert[11].x, arrVert[11].y, _leftVector.z));
                     m_listRightPos.Add(new Vector3(arrVert[15].x, arrVert[15].y, _leftVector.z));
 
-                    _leftVector.z -= _yOffset;
+                    _leftVector.z -= _zOffset;
                 }
                 
             }
             else
             {
                 Vector3 _leftVector = arrVert[3];
-                float _yOffset = 3.98f;
-                _leftVector.z -= _yOffset;
+                float _zOffset = 3.98f;
+                _leftVector.z -= _zOffset;
                 while (_leftVector.z > arrVert[18].z)
                 {
                     m_listLeftPos.Add(_leftVector);
                     m_listMidPos.Add(new Vector3(arrVert[5].x, arrVert[5].y, _leftVector.z));
                     m_listRightPos.Add(new Vector3(arrVert[7].x, arrVert[7].y, _leftVector.z));
 
-                    _leftVector.z -= _yOffset;
+                    _leftVector.z -= _zOffset;
                 }
             }
         }
@@ -272,8 +272,8 @@ public class Pipe:CPropFactory {
             {
                 // Identical to the NewComponent0 sampling.
                 Vector3 _leftVector = arrVert[7];
-                float _yOffset = 3.98f;
-                _leftVector.z -= _yOffset;
+                float _zOffset = 3.98f;
+                _leftVector.z -= _zOffset;
                 while (_leftVector.z > arrVert[6].z)
                 {
                     
@@ -281,20 +281,20 @@ public class Pipe:CPropFactory {
                     m_listMidPos.Add(new Vector3(arrVert[11].x, arrVert[11].y, _leftVector.z));
                     m_listRightPos.Add(new Vector3(arrVert[15].x, arrVert[15].y, _leftVector.z));
 
-                    _leftVector.z -= _yOffset;
+                    _leftVector.z -= _zOffset;
                 }
 
             }
             else { 
                 Vector3 _leftVector = arrVert[3];
-                float _yOffset = 3.98f;
-                _leftVector.z -= _yOffset;
+                float _zOffset = 3.98f;
+                _leftVector.z -= _zOffset;
                 while (_leftVector.z > arrVert[18].z)
                 {
                     m_listLeftPos.Add(_leftVector);
                     m_listMidPos.Add(new Vector3(arrVert[5].x, arrVert[5].y, _leftVector.z));
                     m_listRightPos.Add(new Vector3(arrVert[7].x, arrVert[7].y, _leftVector.z));
-                    _leftVector.z -= _yOffset;
+                    _leftVector.z -= _zOffset;
                 }
             }
         }
@@ -773,8 +773,8 @@ public class Pipe:CPropFactory {
             if (isUnity4_7)
             {
                 Vector3 _leftVector = arrVert[7];
-                float _yOffset = 3.98f;
-                _leftVector.z -= _yOffset;
+                float _zOffset = 3.98f;
+                _leftVector.z -= _zOffset;
                 // Same sampling, but it stops at vertex 14's z.
                 while (_leftVector.z > arrVert[14].z)
                 {
@@ -783,7 +783,7 @@ public class Pipe:CPropFactory {
                     m_listMidPos.Add(new Vector3(arrVert[11].x, arrVert[11].y, _leftVector.z));
                     m_listRightPos.Add(new Vector3(arrVert[15].x, arrVert[15].y, _leftVector.z));
 
-                    _leftVector.z -= _yOffset;
+                    _leftVector.z -= _zOffset;
                 }
 
                 // After the loop, _leftVector holds the first z at or below the end, and only its
@@ -801,14 +801,14 @@ public class Pipe:CPropFactory {
             }
             else { 
                 Vector3 _leftVector = arrVert[3];
-                float _yOffset = 3.98f;
-                _leftVector.z -= _yOffset;
+                float _zOffset = 3.98f;
+                _leftVector.z -= _zOffset;
                 while (_leftVector.z > arrVert[14].z)
                 {
                     m_listLeftPos.Add(_leftVector);
                     m_listMidPos.Add(new Vector3(arrVert[5].x, arrVert[5].y, _leftVector.z));
                     m_listRightPos.Add(new Vector3(arrVert[7].x, arrVert[7].y, _leftVector.z));
-                    _leftVector.z -= _yOffset;
+                    _leftVector.z -= _zOffset;
                 }
 
                 if (m_strPipeName.Equals("NewComponent23"))
@@ -830,25 +830,25 @@ public class Pipe:CPropFactory {
                 float _z = arrVert[21].z;
 
 
-                // Builds 11 points. _yTemp is used as z: start z + i * 32.6 for every i, so the
+                // Builds 11 points. _zTemp is used as z: start z + i * 32.6 for every i, so the
                 // track runs on along the curve. For i from 0 to 5, x = 0, 10, …, 50; for i from 6
                 // to 10, x = 40 down to 0.
                 for (int i = 0; i < 11;i++ )
                 {
                     float _x = 0;
-                    float _yTemp = _z;
+                    float _zTemp = _z;
                     if (i <= 5)
                     {
                         _x = i * 10;
-                        _yTemp = _z + i * 32.6f;
+                        _zTemp = _z + i * 32.6f;
                     }
                     else
                     {
                         _x = 100 - i * 10;
-                        _yTemp = _z + i * 32.6f;
+                        _zTemp = _z + i * 32.6f;
                     }
 
-                    Vector3 _vec = new Vector3(_x, _y, _yTemp);
+                    Vector3 _vec = new Vector3(_x, _y, _zTemp);
  
 
                     // Only the middle list gets the computed x; the side lists take x from fixed
@@ -866,19 +866,19 @@ public class Pipe:CPropFactory {
                 for (int i = 0; i < 11; i++)
                 {
                     float _x = 0;
-                    float _yTemp = _z;
+                    float _zTemp = _z;
                     if (i <= 5)
                     {
                         _x = i * 10;
-                        _yTemp = _z + i * 32.6f;
+                        _zTemp = _z + i * 32.6f;
                     }
                     else
                     {
                         _x = 100 - i * 10;
-                        _yTemp = _z + i * 32.6f;
+                        _zTemp = _z + i * 32.6f;
                     }
 
-                    Vector3 _vec = new Vector3(_x, _y, _yTemp);
+                    Vector3 _vec = new Vector3(_x, _y, _zTemp);
 
 
                     m_listLeftPos.Add(new Vector3(arrVert[6].x, _vec.y, _vec.z));

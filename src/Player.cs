@@ -305,7 +305,7 @@ public class Player : MonoBehaviour
 			m_oControlSlide.StandRight = transform.right;
 			return;
 		}
-		m_oToolMgr.ReviveShieldIn3Seconds();
+		m_oToolMgr.ActiveReviveShield();
 		m_oGameMgr.ResetCurPipeSlidePointIndex(m_iCurPipeIndex, m_iCurLayer);
 		m_vtPathPos = m_oGameMgr.GetNearestPointToRoler(m_iCurPipeIndex);
 		transform.position = m_vtPathPos;

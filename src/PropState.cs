@@ -56,13 +56,13 @@ public class PropState
 		m_spriteBackground.enabled = bActive;
 	}
 	
-	public void UpdateProgress(float delta)
+	public void UpdateProgress(float percent)
 	{
-		delta = Mathf.Clamp01(delta);
-		m_spriteLife.fillAmount = delta;
+		percent = Mathf.Clamp01(percent);
+		m_spriteLife.fillAmount = percent;
 		// The icon appears only when a timer is almost full, so a fresh activation is needed to
 		// show it.
-		if(delta > 0.99f && m_euPropState == EuPropUIState.eu_inactive)
+		if(percent > 0.99f && m_euPropState == EuPropUIState.eu_inactive)
 		{
 			Active(true);
 			m_euPropState = EuPropUIState.eu_show;
@@ -70,7 +70,7 @@ public class PropState
 		}
 		// Slide-out starts only from the fully shown state; an icon still sliding in finishes that
 		// first.
-		if(delta < 0.01f && m_euPropState == EuPropUIState.eu_active)
+		if(percent < 0.01f && m_euPropState == EuPropUIState.eu_active)
 		{
 			m_euPropState = EuPropUIState.eu_back;
 			m_fPercent = 1.0f;

@@ -12,8 +12,8 @@ public class RateUI : UILogic {
         m_euBackUI = EuUIType.enum_end_ui;
         // GetComponentInChildren<Transform> returns this object's own transform, so the loop walks
         // only direct children; buttons nested deeper are not registered.
-        Transform arrChild = transform.GetComponentInChildren<Transform>();
-        foreach (Transform child in arrChild) {
+        Transform trsRoot = transform.GetComponentInChildren<Transform>();
+        foreach (Transform child in trsRoot) {
             GameObject goChild = child.gameObject;
             switch (child.name) {
                 case "BtnYes": Init(goChild, 3304, true); break;

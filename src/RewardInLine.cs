@@ -16,7 +16,7 @@ public class RewardInLine
 				m_oGameData = gameData;
 				// Backdating the start by the saved elapsed time resumes a partly run step, e.g.
 				// 120 saved seconds leave 180 of 300.
-				m_fBeginTime = Time.time - m_oGameData.RemainTimeStep;
+				m_fBeginTime = Time.time - m_oGameData.PassTimeStep;
 				m_iCurStepIndex = m_oGameData.TodayRewardInlineGainStep;
 				m_bGain = false;
                 CheckIsShowRewardIcon();
@@ -54,7 +54,7 @@ public class RewardInLine
 				m_fBeginTime = Time.time;
 				// Clearing the saved elapsed time makes the next step count its full interval from
 				// now.
-				m_oGameData.RemainTimeStep = 0;
+				m_oGameData.PassTimeStep = 0;
 				m_oGameData.AddCoinCount (arrStepReward [m_iCurStepIndex]);
 				PlayerPrefs.Save ();
 				m_iCurStepIndex ++;
@@ -81,7 +81,7 @@ public class RewardInLine
 
 				float passTime = Time.time - m_fBeginTime;
 				// Elapsed time is stored on every call so a restart resumes the current step.
-				m_oGameData.RemainTimeStep = passTime;
+				m_oGameData.PassTimeStep = passTime;
 
 				int remain = (int)(arrStepTime [m_iCurStepIndex] - passTime);
 				if (remain <= 0) {
@@ -91,8 +91,8 @@ public class RewardInLine
                         m_objRewardInLineHint.SetActiveRecursively(true);
 						// Saving the full step time means a restart finds the step already
 						// complete.
-						m_oGameData.RemainTimeStep = arrStepTime [m_iCurStepIndex];
-						SetRemainTime ();
+						m_oGameData.PassTimeStep = arrStepTime [m_iCurStepIndex];
+						SetGainReady ();
 						SelectLevelUI.Instance.SetRewardInlineIcon ();
 				}
 
@@ -108,7 +108,7 @@ public class RewardInLine
 				return string.Format ("{0}{1}:{2}{3}", min / 10, min % 10, s / 10, s % 10);
 		}
 
-		public void SetRemainTime ()
+		public void SetGainReady ()
 		{
 			
 				m_bGain = true;

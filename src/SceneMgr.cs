@@ -11,7 +11,7 @@ public class SceneMgr {
 	/// Only the EuSceneType constructor creates this dictionary and the array below; after the
 	/// level constructor both stay null.
 	/// </summary>
-	private Dictionary<int, Scene> m_dictEndlessSceneMgr;
+	private Dictionary<int, Scene> m_dictEndlessScene;
 	private Scene[] m_arrScene;
 
 	/// <param name="arrCaveData">完成纪念 成就才会使用到</param>
@@ -21,7 +21,7 @@ public class SceneMgr {
 
 	public SceneMgr(EuSceneType sceneType) {
 		this.m_arrScene = new Scene[4];
-		this.m_dictEndlessSceneMgr = new Dictionary<int, Scene> ();
+		this.m_dictEndlessScene = new Dictionary<int, Scene> ();
 		// EuSceneType values start at 1 while the array is 0-based, so the value minus one is the
 		// index; it must land in 0..3.
 		ChangeScene ((int)sceneType - 1);
@@ -127,7 +127,7 @@ public class SceneMgr {
 
 			// Remembers which scene made the element for this pipe, so recovery goes to that scene
 			// even after m_oScene changes. Recovery removes it again.
-			this.m_dictEndlessSceneMgr.Add(pipeIndex, m_arrScene [sceneIndex]);
+			this.m_dictEndlessScene.Add(pipeIndex, m_arrScene [sceneIndex]);
 		}
 
 		m_oScene.GenerateSceneElement(pipeIndex, pipeId, cpData);
@@ -136,9 +136,9 @@ public class SceneMgr {
 	public void RecoverSceneElement(int pipeIndex) {
 		if (GameMgr.g_euLevelType == EuLevelType.eu_endless_level) {
 
-			if (m_dictEndlessSceneMgr.ContainsKey (pipeIndex)) {
-				m_dictEndlessSceneMgr [pipeIndex].RecoverSceneElement (pipeIndex);
-				m_dictEndlessSceneMgr.Remove (pipeIndex);
+			if (m_dictEndlessScene.ContainsKey (pipeIndex)) {
+				m_dictEndlessScene [pipeIndex].RecoverSceneElement (pipeIndex);
+				m_dictEndlessScene.Remove (pipeIndex);
 			}
 		} else {
 			m_oScene.RecoverSceneElement (pipeIndex);

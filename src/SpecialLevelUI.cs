@@ -29,7 +29,7 @@ public class SpecialLevelUI : UILogic {
         m_oPlayer = Player.GetInstance();
         m_oGameData = CGameDataMgr.Instance;
 
-        UILabel label1 = null;
+        UILabel labelRes = null;
         UILabel labelCoins = null;
         UILabel labelGems = null;
         GameObject btnBack = null;
@@ -41,32 +41,32 @@ public class SpecialLevelUI : UILogic {
         // GetComponentInChildren returns this object's own Transform, so the loop visits only
         // direct children. Each expected element must be a direct child with that exact name,
         // because the labels are used below without null checks.
-        Transform m_grandChild = transform.GetComponentInChildren<Transform>();
-        foreach (Transform child in m_grandChild)
+        Transform trsRoot = transform.GetComponentInChildren<Transform>();
+        foreach (Transform child in trsRoot)
         {
-            GameObject kGameObject = child.gameObject;
+            GameObject go = child.gameObject;
             switch (child.name)
             {
                 case "BtnBack":
-                    Init(kGameObject, 3100, true);
-                    btnBack = kGameObject;
+                    Init(go, 3100, true);
+                    btnBack = go;
                     break;
                 case "BtnQuit":
-                    Init(kGameObject, 3101, true);
-                    btnQuit = kGameObject;
+                    Init(go, 3101, true);
+                    btnQuit = go;
                     break;
                 case "BtnResume":
-                    Init(kGameObject, 3102, true);
-                    btnResume = kGameObject;
+                    Init(go, 3102, true);
+                    btnResume = go;
                     break;
                 case "LabelRes":
-                    label1 = child.GetComponent<UILabel>();
+                    labelRes = child.GetComponent<UILabel>();
                     break;
                 case "SpriteIcon":
                     spriteIcon = child.GetComponent<UISprite>();
                     break;
                 case "Complete":
-                    goComplete = kGameObject;
+                    goComplete = go;
                     break;
 
                 case "LabelCoins":
@@ -94,7 +94,7 @@ public class SpecialLevelUI : UILogic {
         // and the Complete marker are hidden.
         if (m_bShowPauseBtn == false)
         {
-            label1.text = "TOTAL REWARD YOU GOT";
+            labelRes.text = "TOTAL REWARD YOU GOT";
             InactiveUI(btnQuit);
             InactiveUI(btnResume);
 
@@ -106,7 +106,7 @@ public class SpecialLevelUI : UILogic {
         {
             InactiveUI(goComplete);
 
-            label1.text = "CURRENT REWARD YOU GOT";
+            labelRes.text = "CURRENT REWARD YOU GOT";
             m_oPauseControl = new PauseControl();
 
             InactiveUI(btnBack);
@@ -161,7 +161,7 @@ public class SpecialLevelUI : UILogic {
                     StartSceneGameMgr.g_euShowUIType = EuUIType.enum_select_level;
                     ShiftSceneMgr.g_euToSceneType = EuToSceneType.eu_start_scene;
                     // Earnings are saved before the scene load leaves this screen.
-                    SaveEnterTimes();
+                    SaveEarnings();
 
                     Platform.HideFeatureView();
                     Application.LoadLevel(CommonData.SHIFT_SCENE_NAME);
@@ -174,7 +174,7 @@ public class SpecialLevelUI : UILogic {
                     // control.
                     if (m_oPauseControl != null)
                     {
-                        SaveEnterTimes();
+                        SaveEarnings();
                         Platform.HideFeatureView();
                         m_oPauseControl.DealQuit();
                     }
@@ -188,7 +188,7 @@ public class SpecialLevelUI : UILogic {
         }
 	}
 
-    private void SaveEnterTimes()
+    private void SaveEarnings()
     {
         // Saved coins double when the flag is set. For example, 150 collected coins show as "150 X
         // 2 " and save as 300.

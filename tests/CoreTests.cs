@@ -74,7 +74,7 @@ public class CoreTests : GameTest
         GameObject hint = btn.transform.FindChild("SpriteHint").gameObject;
         EngineHost.Run(100f, 1f);
         Assert.Equal("03:20", time.text);
-        Assert.Equal(100f, new CGameDataMgr().RemainTimeStep);
+        Assert.Equal(100f, new CGameDataMgr().PassTimeStep);
         Assert.False(hint.activeSelf);
         // Before its step has run a click pays nothing
         btn.SendMessage("OnClick");
@@ -93,7 +93,7 @@ public class CoreTests : GameTest
 
         CGameDataMgr data = new CGameDataMgr();
         Assert.Equal(1, data.TodayRewardInlineGainStep);
-        Assert.Equal(60f, data.RemainTimeStep);
+        Assert.Equal(60f, data.PassTimeStep);
         // Every step of the day taken: the button is gone; a new day starts again
         data.TodayRewardInlineGainStep = 5;
         UIMgr.Instance.ActiveSelectLevelUI();
@@ -101,7 +101,7 @@ public class CoreTests : GameTest
         PlayerPrefs.SetString("RewardInlineDay", "20000101");
         data = new CGameDataMgr();
         Assert.Equal(0, data.TodayRewardInlineGainStep);
-        Assert.Equal(0f, data.RemainTimeStep);
+        Assert.Equal(0f, data.PassTimeStep);
     }
 
     [Fact]

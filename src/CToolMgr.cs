@@ -38,7 +38,7 @@ public class CToolMgr
 	public bool m_bActiveAutoFly = false;
 	public bool m_bInitAutoFlyData = false;
 	// the revive shield time
-	public float fReviveShieleTime;
+	public float fReviveShieldTime;
 	bool m_bActiveReviveShield = false;
 	
 	
@@ -271,10 +271,10 @@ public class CToolMgr
 	    fReverseTime -= Time.deltaTime;
 	    fSharkTime -= Time.deltaTime;
 		fShieldTime -= Time.deltaTime;
-		fReviveShieleTime -= Time.deltaTime;
+		fReviveShieldTime -= Time.deltaTime;
 		fAutoFlyTime -= Time.deltaTime;
 		// update the revive shield and the shield effect to make the roler blink all the time
-		if (fReviveShieleTime < 0)
+		if (fReviveShieldTime < 0)
 		{
 			// The blink is reset only once, on the first frame after the revive shield runs out.
 			if (m_bActiveReviveShield)
@@ -494,7 +494,7 @@ public class CToolMgr
 	    fSharkTime = -1;
 	    fReverseTime = -1;
 		fShieldTime = -1;
-		fReviveShieleTime = -1;
+		fReviveShieldTime = -1;
 		fAutoFlyTime = -1;
 		// Flags are not touched here. Running effects end in the next UpdateToolTime, when their
 		// timers are below zero.
@@ -520,7 +520,7 @@ public class CToolMgr
 	public void ActiveReviveShield()
 	{
 		// Gives 5 s of blinking, counted down in UpdateToolTime.
-		fReviveShieleTime = 5f;
+		fReviveShieldTime = 5f;
 		m_bActiveReviveShield = true;
 	}
 	

@@ -8,8 +8,8 @@ public class CityScene : Scene
 {
     private int m_iBuildingSet;
 
-    public CityScene(int scenceTypeId, int scenceLevelId, int[] arrCaveData)
-        : base(scenceTypeId, scenceLevelId, arrCaveData)
+    public CityScene(int sceneTypeId, int sceneLevelId, int[] arrCaveData)
+        : base(sceneTypeId, sceneLevelId, arrCaveData)
     {
         InitGround(EuSceneType.eu_scene_city);
     }

@@ -31,10 +31,10 @@ public class CoconutCast : BaseObstacle {
     public void SetDangerReveal() {
         // Delayed by 1 second before the marker is placed, presumably so the obstacle has been
         // positioned first.
-        Invoke("DealySetPos", 1f);
+        Invoke("DelaySetPos", 1f);
     }
 
-    private void DealySetPos() {
+    private void DelaySetPos() {
         // No danger marker on small phones.
         if (CGameDataMgr.g_euPhoneConfig == EuPhoneConfiguration.eu_config_smallphone) {
             return;

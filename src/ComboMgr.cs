@@ -67,11 +67,11 @@ public class ComboMgr
         if (m_iCurComboIndex != top)
         {
             //上一个tween动画
-            m_arrComboState[m_iCurComboIndex].ActiveCombe(false);
+            m_arrComboState[m_iCurComboIndex].ActiveCombo(false);
 
             m_iCurComboIndex = top;
             //下一个tween动画
-            m_arrComboState[m_iCurComboIndex].ActiveCombe(true);
+            m_arrComboState[m_iCurComboIndex].ActiveCombo(true);
 
 
             //播放语音
@@ -79,8 +79,8 @@ public class ComboMgr
             GameMgr.Instance.PlayAudio(type);
 
         }
-        // Called again even when the tier has not changed; ActiveCombe ignores repeat calls.
-        m_arrComboState[m_iCurComboIndex].ActiveCombe(true);
+        // Called again even when the tier has not changed; ActiveCombo ignores repeat calls.
+        m_arrComboState[m_iCurComboIndex].ActiveCombo(true);
 
         m_oTweenScale.PlayForward();
 
@@ -109,7 +109,7 @@ public class ComboMgr
     }
     public void ActiveCurCombo(bool bActive)
     {
-        m_arrComboState[m_iCurComboIndex].ActiveCombe(bActive);
+        m_arrComboState[m_iCurComboIndex].ActiveCombo(bActive);
     }
     public void ResetComboState()
     {
@@ -117,7 +117,7 @@ public class ComboMgr
         m_iCurComboIndex = 0;
         for (int i = 0; i < m_arrComboState.Length; i++)
         {
-            m_arrComboState[i].ActiveCombe(false);
+            m_arrComboState[i].ActiveCombo(false);
         }
     }
 }
@@ -158,7 +158,7 @@ public class Combo
     {
         m_tweenScale.PlayReverse();
     }
-    public void ActiveCombe(bool bActive)
+    public void ActiveCombo(bool bActive)
     {
         // Returns early when nothing changes, so the hierarchy is not toggled again every hit.
         if (m_bActive == bActive)

@@ -31,7 +31,7 @@ public class ConvertSceneData : ConvertData{
 				str = GetEgyptSceneData(parent);
 				break;
 			default:
-				str = GatGlacierSceneData(parent);
+				str = GetGlacierSceneData(parent);
 				break;
 		}
 		return str;
@@ -75,7 +75,7 @@ public class ConvertSceneData : ConvertData{
 		return GetForestSceneData (parent);
 	}
 
-	private string GatGlacierSceneData(Transform parent)
+	private string GetGlacierSceneData(Transform parent)
 	{
 		// Glacier shares the city format.
 		return GetCitySceneData (parent);

@@ -20,7 +20,7 @@ public class DataAdjust : UILogic {
 	/// <summary>
 	/// Starts at -1 so the first InitBaseData call always loads defaults, whatever index is passed.
 	/// </summary>
-	static int iLastSelectRoerIndex = -1;
+	static int iLastSelectRolerIndex = -1;
 	static void InitValue(int minSpeed, int normalSpeed, int maxSpeed, float timeFactor, float rotateMinForce, float rotateMaxForce, int runAcceleration, int initAcceleration, int downAcce) {
 		iMinSpeed = minSpeed;
 		iNormalSpeed = normalSpeed;
@@ -37,7 +37,7 @@ public class DataAdjust : UILogic {
 	/// same character. An index outside 0-4 loads nothing but is still recorded.
 	/// </summary>
 	public static void InitBaseData(int rolerIndex) {
-		if (iLastSelectRoerIndex == rolerIndex) {
+		if (iLastSelectRolerIndex == rolerIndex) {
 			return;
 		}
 		switch (rolerIndex) {
@@ -59,7 +59,7 @@ public class DataAdjust : UILogic {
 				InitValue(40, 45, 70, 2.0f, 25.0f, 70.0f, 25, 40, 0);
 				break;
 		}
-		iLastSelectRoerIndex = rolerIndex;
+		iLastSelectRolerIndex = rolerIndex;
 	}
 	// End Controller
 

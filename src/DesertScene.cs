@@ -7,8 +7,8 @@ public class DesertScene : Scene
 {
     EgyptRelativePosElemMgr m_oDependPipeElemMgr;
 
-    public DesertScene(int scenceTypeId, int scenceLevelId, int[] arrCaveData)
-        : base(scenceTypeId, scenceLevelId, arrCaveData)
+    public DesertScene(int sceneTypeId, int sceneLevelId, int[] arrCaveData)
+        : base(sceneTypeId, sceneLevelId, arrCaveData)
     {
         // Only the endless-mode constructor sets m_oObstacleMgr.
         Init();
@@ -58,7 +58,7 @@ public class DesertScene : Scene
             strElemName[i] = string.Format("Scene/Palace/{0}", strElemName[i]);
         }
 
-        m_oSceneFileDataEelmMgr = new ScenePoolMgr(strElemName, filePath);
+        m_oSceneFileDataElemMgr = new ScenePoolMgr(strElemName, filePath);
     }
 
     public override void GenerateSceneElement(int pipeIndex, int pipeId, ComponentData pipeData)

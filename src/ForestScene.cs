@@ -3,8 +3,8 @@
 /// </summary>
 public class ForestScene : Scene
 {
-    public ForestScene(int scenceTypeId, int scenceLevelId, int[] arrCaveData)
-        : base(scenceTypeId, scenceLevelId, arrCaveData)
+    public ForestScene(int sceneTypeId, int sceneLevelId, int[] arrCaveData)
+        : base(sceneTypeId, sceneLevelId, arrCaveData)
     {
         InitGround(EuSceneType.eu_scene_forest);
     }

@@ -353,10 +353,10 @@ public class GameMgr : MonoBehaviour {
 	void CreateAndRecoverPipe(int pipeIndex, int pipeId, int pipeLayer)
 	{
 	    // Pipes two layers behind the player are deleted before the next pipe is created.
-	    int recyleLayer = pipeLayer - 2;
-        if (m_oPipeMgr.m_dictPipeIndexOfLayerData.ContainsKey(recyleLayer))
+	    int recycleLayer = pipeLayer - 2;
+        if (m_oPipeMgr.m_dictPipeIndexOfLayerData.ContainsKey(recycleLayer))
         {
-            LayerPipeIndex layerData = m_oPipeMgr.m_dictPipeIndexOfLayerData[recyleLayer];
+            LayerPipeIndex layerData = m_oPipeMgr.m_dictPipeIndexOfLayerData[recycleLayer];
             int[] arPipeId = layerData.GetPipeIdList();
             for (int i = 0; i < arPipeId.Length; i++)
             {
@@ -379,11 +379,11 @@ public class GameMgr : MonoBehaviour {
 	    return m_oPipeMgr.GetCurDirect(index, pipeLayer, out vtRight);
 	}
 
-	public Vector3 GetNextPoint(int index, int pipeLayer, bool bshark)
+	public Vector3 GetNextPoint(int index, int pipeLayer, bool bShark)
 	{
 		Vector3 vtNextPoint = m_oPipeMgr.GetNextPoint(index, pipeLayer);
       
-               if(!bshark)
+               if(!bShark)
 			   {
 					// Unless in shark mode, the target point is raised 5 units on y.
 					vtNextPoint.y += 5;
@@ -428,10 +428,10 @@ public class GameMgr : MonoBehaviour {
 
         // Props one layer behind are recovered and props one layer ahead are generated, so props
         // exist from one layer back to one layer forward.
-        int recyleLayer = layer - 1;
-        if (m_oPipeMgr.m_dictPipeIndexOfLayerData.ContainsKey(recyleLayer))
+        int recycleLayer = layer - 1;
+        if (m_oPipeMgr.m_dictPipeIndexOfLayerData.ContainsKey(recycleLayer))
         {
-            LayerPipeIndex layerData = m_oPipeMgr.m_dictPipeIndexOfLayerData[recyleLayer];
+            LayerPipeIndex layerData = m_oPipeMgr.m_dictPipeIndexOfLayerData[recycleLayer];
             int[] arPipeId = layerData.GetPipeIdList();
             for (int i = 0; i < arPipeId.Length; i++)
             {

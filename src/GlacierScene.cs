@@ -3,8 +3,8 @@
 /// </summary>
 public class GlacierScene : Scene
 {
-    public GlacierScene(int scenceTypeId, int scenceLevelId, int[] arrCaveData)
-        : base(scenceTypeId, scenceLevelId, arrCaveData)
+    public GlacierScene(int sceneTypeId, int sceneLevelId, int[] arrCaveData)
+        : base(sceneTypeId, sceneLevelId, arrCaveData)
     {
         InitGround(EuSceneType.eu_scene_glacier_jokul);
     }

@@ -16,10 +16,10 @@ public class IceTrigger : MonoBehaviour {
     }
 
     public void SetDangerReveal() {
-        Invoke("DealySetPos", 1f);
+        Invoke("DelaySetPos", 1f);
     }
 
-    private void DealySetPos() {
+    private void DelaySetPos() {
         if (CGameDataMgr.g_euPhoneConfig == EuPhoneConfiguration.eu_config_smallphone) {
             return;
         }

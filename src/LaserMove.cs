@@ -63,7 +63,7 @@ public class LaserMove : MonoBehaviour {
         }
     }
 
-    public void ActiveLaser(bool bActive, bool bTo, LaserTrigger lasserTrigger) {
+    public void ActiveLaser(bool bActive, bool bTo, LaserTrigger laserTrigger) {
         // Both weapon slots must have been found in Start, or this throws.
         for (int i = arrTrsfrmLaser.Length, j = 0; j < i; j++) {
             arrTrsfrmLaser[j].gameObject.SetActiveRecursively(bActive);
@@ -77,7 +77,7 @@ public class LaserMove : MonoBehaviour {
         m_bScann = bActive;
         // The trigger position is the aiming point Scanning uses each frame, so it must not be
         // null while scanning.
-        m_oLaserTrigger = lasserTrigger;
+        m_oLaserTrigger = laserTrigger;
 
         m_bTo = bTo;
 
@@ -157,7 +157,7 @@ public class LaserMove : MonoBehaviour {
         
     }
 
-    private void SetRightFilePos(Vector3 pos, Vector3 up, Vector3 rayForward)
+    private void SetRightFirePos(Vector3 pos, Vector3 up, Vector3 rayForward)
     {
         
     }

@@ -79,7 +79,7 @@ public class OrnamentPanel : SelectPanel {
 		int ornamentId = itemId - 1;
 		rolerMgr.CurSelectOrnament	= ornamentId;
 		rolerMgr.StopDisplayParticle();
-		rolerMgr.ShowCurSelectOrnment();
+		rolerMgr.ShowCurSelectOrnament();
 		rolerMgr.PlayDisplayParticle(true);
 	}
 	

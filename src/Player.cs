@@ -412,7 +412,7 @@ public class Player : MonoBehaviour
 
 	public void PlayCheer()
 	{
-		m_oRolerAnim.PlayCherry();
+		m_oRolerAnim.PlayCheer();
 	}
 
 	public void BlinkWithRoler()

@@ -297,30 +297,30 @@ public class PrefabMgr : MonoBehaviour
         {
             // GetComponentsInChildren includes the root itself, so the root's name is skipped
             // along with the kept meshes; renaming the prefab would destroy the root.
-            Transform[] childTransfoms = go.GetComponentsInChildren<Transform>();
-            for (int i = 0, max = childTransfoms.Length; i < max; ++i)
+            Transform[] childTransforms = go.GetComponentsInChildren<Transform>();
+            for (int i = 0, max = childTransforms.Length; i < max; ++i)
             {
                 // Keeps the root and raft1_mesh; any child nested under a destroyed one is
                 // detached and destroyed in its own turn.
-                if (childTransfoms[i].name.Equals("raft1_mesh") || childTransfoms[i].name.Equals("raft(Clone)"))
+                if (childTransforms[i].name.Equals("raft1_mesh") || childTransforms[i].name.Equals("raft(Clone)"))
                 {
                     continue;
                 }
-                childTransfoms[i].parent = null;
-                GameObject.Destroy(childTransfoms[i].gameObject);
+                childTransforms[i].parent = null;
+                GameObject.Destroy(childTransforms[i].gameObject);
             }
         }
         else if (level == 2)
         {
-            Transform[] childTransfoms = go.GetComponentsInChildren<Transform>();
-            for (int i = 0, max = childTransfoms.Length; i < max; ++i)
+            Transform[] childTransforms = go.GetComponentsInChildren<Transform>();
+            for (int i = 0, max = childTransforms.Length; i < max; ++i)
             {
-                if (childTransfoms[i].name.Equals("raft1_mesh") || childTransfoms[i].name.Equals("raft(Clone)") || childTransfoms[i].name.Equals("raft2_mesh"))
+                if (childTransforms[i].name.Equals("raft1_mesh") || childTransforms[i].name.Equals("raft(Clone)") || childTransforms[i].name.Equals("raft2_mesh"))
                 {
                     continue;
                 }
-                childTransfoms[i].parent = null;
-                GameObject.Destroy(childTransfoms[i].gameObject);
+                childTransforms[i].parent = null;
+                GameObject.Destroy(childTransforms[i].gameObject);
             }
         }
         return go;

@@ -313,7 +313,7 @@ public class RolerAnimation : MonoBehaviour
         SetCurPlayAnim(euBack);
 	}
 
-	public void PlayCherry()
+	public void PlayCheer()
 	{
 	}
 

@@ -16,7 +16,7 @@ public class Scene
     protected int[] m_arrCaveData;
     protected CScenePool m_oAutoCreateSceneElemPool;
     protected PipeGroundPool m_oGroundPool;
-    protected ScenePoolMgr m_oSceneFileDataEelmMgr;
+    protected ScenePoolMgr m_oSceneFileDataElemMgr;
     protected EndlessModeObstacleMgr m_oObstacleMgr;
     protected CreateSceneElemByFlag m_dgCreateSceneElemByFlag;
     protected GenerateElem m_dgGenerateSceneElement;
@@ -69,7 +69,7 @@ public class Scene
     /// </summary>
     public virtual void LoadFileData(string filePath)
     {
-        m_oSceneFileDataEelmMgr = new ScenePoolMgr(GetSceneElemPath(), filePath);
+        m_oSceneFileDataElemMgr = new ScenePoolMgr(GetSceneElemPath(), filePath);
     }
 
     /// <summary>
@@ -179,9 +179,9 @@ public class Scene
     /// </summary>
     public virtual void RecoverSceneElement(int pipeIndex)
     {
-        if (m_oSceneFileDataEelmMgr != null)
+        if (m_oSceneFileDataElemMgr != null)
         {
-            m_oSceneFileDataEelmMgr.RecoverElem(pipeIndex);
+            m_oSceneFileDataElemMgr.RecoverElem(pipeIndex);
         }
 
         if (m_oGroundPool != null)
@@ -227,9 +227,9 @@ public class Scene
     // The city and the glacier lay their layout whole, with no per-pipe manager
     protected void CreateManualElem(int pipeIndex)
     {
-        if (m_oSceneFileDataEelmMgr != null)
+        if (m_oSceneFileDataElemMgr != null)
         {
-            m_oSceneFileDataEelmMgr.CreateElem(pipeIndex);
+            m_oSceneFileDataElemMgr.CreateElem(pipeIndex);
         }
     }
 

@@ -58,7 +58,7 @@ public class UIRolerMgr : MonoBehaviour {
 
 		ShowCurSelectRoler();
 		ShowCurSelectCarrier();
-		ShowCurSelectOrnment();
+		ShowCurSelectOrnament();
 	}
 
 	/// <summary>
@@ -88,7 +88,7 @@ public class UIRolerMgr : MonoBehaviour {
 		ShowChild(m_trsCarrier, CurSelectCarrier);
 	}
 
-	public void ShowCurSelectOrnment()
+	public void ShowCurSelectOrnament()
 	{
 		ShowChild(m_trsOrnament, CurSelectOrnament);
 	}

@@ -23,24 +23,24 @@ public class CBaseTool : MonoBehaviour
 		if (Physics.Raycast(base.transform.position + Vector3.up, -Vector3.up, out raycastHit, 20f, CommonData.layerMaskPipeBody))
 		{
 			base.transform.up = raycastHit.normal;
-			ComponentData component = raycastHit.transform.GetComponent<ComponentData>();
-			Vector3 vector;
+			ComponentData data = raycastHit.transform.GetComponent<ComponentData>();
+			Vector3 vtRight;
 			// Faces the item against the track direction at the hit point; a pipe body without
 			// ComponentData would throw here.
-			base.transform.forward = -component.GetCurDirect(raycastHit.point, out vector);
+			base.transform.forward = -data.GetCurDirect(raycastHit.point, out vtRight);
 		}
 	}
 
 	public void DisappearByShieldProp()
 	{
 		this.bFly = true;
-		Transform transform = Player.GetInstance().transform;
+		Transform trsPlayer = Player.GetInstance().transform;
 		// Range(1, 11) returns 1..10, so odd and even are equally likely and the item is knocked
 		// left or right at random.
-		int num = ((UnityEngine.Random.Range(1, 11) % 2 != 1) ? -1 : 1);
+		int iSide = ((UnityEngine.Random.Range(1, 11) % 2 != 1) ? -1 : 1);
 		// Target is 10 units along the player's travel direction plus 3 units sideways, then
 		// raised 4 units.
-		this.EndPos = base.transform.position + (transform.rigidbody.velocity.normalized * 10f + num * transform.right * 3f);
+		this.EndPos = base.transform.position + (trsPlayer.rigidbody.velocity.normalized * 10f + iSide * trsPlayer.right * 3f);
 		this.EndPos.y = this.EndPos.y + 4f;
 		Vector3 rotate = base.transform.eulerAngles;
         // Flipping x by 180 degrees turns the item upside down as it flies off.

@@ -172,7 +172,7 @@ public class CCoin : MonoBehaviour
 			DisableGameObject();
 			return;
 		}
-		Vector3 oTempNewPos = this.vtBeginScreenPos + (this.vtEndScreenPos - this.vtBeginScreenPos)*fLerpPercent;
-		this.transform.position = Camera.mainCamera.ScreenToWorldPoint(oTempNewPos);
+		Vector3 vtScreenPos = this.vtBeginScreenPos + (this.vtEndScreenPos - this.vtBeginScreenPos)*fLerpPercent;
+		this.transform.position = Camera.mainCamera.ScreenToWorldPoint(vtScreenPos);
 	}
 }

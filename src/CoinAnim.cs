@@ -65,9 +65,9 @@ public class CoinAnim : MonoBehaviour {
 
             // The curve maps linear time to a position on the Bezier; for example, 0.5 s into a 1
             // s flight evaluates the curve at 0.5.
-            float mk = m_oAnimationCurve.Evaluate(m_fCurPlayTime / m_fDuration);
+            float fCurveTime = m_oAnimationCurve.Evaluate(m_fCurPlayTime / m_fDuration);
 
-            transform.position = m_oBezier.GetPointAtTime(mk);
+            transform.position = m_oBezier.GetPointAtTime(fCurveTime);
         }
 	}
 

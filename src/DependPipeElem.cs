@@ -55,22 +55,22 @@ public abstract class DependPipeElem
 
         // Records are separated by '|' and fields by ','; each record needs at least 11 fields:
         // piece id, element index, then position, euler and scale triples.
-        string[] str = strTemp.Split('|');
-        for (int i = 0; i < str.Length; i++)
+        string[] arrRecord = strTemp.Split('|');
+        for (int i = 0; i < arrRecord.Length; i++)
         {
             // Skips empty records, such as the one after a trailing '|'.
-            if (str[i].Equals(string.Empty))
+            if (arrRecord[i].Equals(string.Empty))
             {
                 continue;
             }
-            string[] str1 = str[i].Split(',');
+            string[] arrField = arrRecord[i].Split(',');
             DependPipeData elemData = new DependPipeData();
 
-            int pipeId = ConvertType.ToInt(str1[0]);
-            elemData.m_iElemIndex = ConvertType.ToInt(str1[1]);
-            elemData.m_vtLocalPos = new Vector3(ConvertType.ToFloat(str1[2]), ConvertType.ToFloat(str1[3]), ConvertType.ToFloat(str1[4]));
-            elemData.m_vtLocalEuler = new Vector3(ConvertType.ToFloat(str1[5]), ConvertType.ToFloat(str1[6]), ConvertType.ToFloat(str1[7]));
-            elemData.m_vtLocalScale = new Vector3(ConvertType.ToFloat(str1[8]), ConvertType.ToFloat(str1[9]), ConvertType.ToFloat(str1[10]));
+            int pipeId = ConvertType.ToInt(arrField[0]);
+            elemData.m_iElemIndex = ConvertType.ToInt(arrField[1]);
+            elemData.m_vtLocalPos = new Vector3(ConvertType.ToFloat(arrField[2]), ConvertType.ToFloat(arrField[3]), ConvertType.ToFloat(arrField[4]));
+            elemData.m_vtLocalEuler = new Vector3(ConvertType.ToFloat(arrField[5]), ConvertType.ToFloat(arrField[6]), ConvertType.ToFloat(arrField[7]));
+            elemData.m_vtLocalScale = new Vector3(ConvertType.ToFloat(arrField[8]), ConvertType.ToFloat(arrField[9]), ConvertType.ToFloat(arrField[10]));
 
             // Several records may share a piece id; they accumulate in file order.
             if (m_dictElemData.ContainsKey(pipeId))

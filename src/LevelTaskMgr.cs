@@ -30,15 +30,15 @@ public class LevelTaskMgr
 		{
 			string[] strItem = strArr[i].Split(',');
 			// Column 1 holds "scene_level", e.g. "2_5" gives scene 2, level 5 in that scene.
-			string[] strBelonging = strItem[1].ToString().Split('_');
-			int n, m;
-			n = ConvertType.ToInt(strBelonging[0]);
-			m = ConvertType.ToInt(strBelonging[1]);
+			string[] strBelonging = strItem[1].Split('_');
+			int iScene, iLevel;
+			iScene = ConvertType.ToInt(strBelonging[0]);
+			iLevel = ConvertType.ToInt(strBelonging[1]);
 			
 			m_arrLevelTask[i] = new LevelTask(
 				ConvertType.ToInt(strItem[0]), 	//id
-				n, 								// the scene
-				m, 								// the level in the scene
+				iScene, 								// the scene
+				iLevel, 								// the level in the scene
 				strItem[2], 					//sceneName
 				strItem[3], 					// taskdescribe
 				(EuTaskType)ConvertType.ToInt(strItem[4]), 	// euTask_1

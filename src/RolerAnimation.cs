@@ -26,7 +26,7 @@ public class RolerAnimation : MonoBehaviour
 	protected float fBeginPlayTime;
 	private float RotateAngle=40;//自身扭转角度，幅度大小,可配置
 
-	private float N=2;//速度，快慢,可配置
+	private float m_fRotateSpeed=2;//速度，快慢,可配置
 
 
     //解决不能左右旋转一次多次使用。
@@ -162,7 +162,7 @@ public class RolerAnimation : MonoBehaviour
 		}
 		
 		if (null != m_objCarrier ) {
-			m_objCarrier.transform.localRotation = Quaternion.Lerp(m_objCarrier.transform.localRotation , oRotate, N*Time.deltaTime);
+			m_objCarrier.transform.localRotation = Quaternion.Lerp(m_objCarrier.transform.localRotation , oRotate, m_fRotateSpeed*Time.deltaTime);
 		}
 	}
 	
@@ -192,7 +192,7 @@ public class RolerAnimation : MonoBehaviour
 			return;
 		}
 
-		string unPlayName = curPlayAnim;
+		string lastPlayName = curPlayAnim;
 		//设置当前的动画对应的播放速度
 	
 		int index = (int)state;
@@ -227,7 +227,7 @@ public class RolerAnimation : MonoBehaviour
 		animation[curPlayAnim].time = curBeginTime;
 
 		//其他动画都直接切换
-		if (!unPlayName.Equals (arrAnimName [(int)EuAnimationType.anim_swim])) {
+		if (!lastPlayName.Equals (arrAnimName [(int)EuAnimationType.anim_swim])) {
 			this.animation.CrossFade (curPlayAnim , 0.2f);
 		} else {
 			//游泳的过程中，首先需要得到时间然后再进行播放
@@ -391,85 +391,85 @@ public class RolerAnimation : MonoBehaviour
 				
 			case EuOrnamentCategory.eu_frog_feets: 
 			{
-				Transform b1 = prefab.transform;
-				Transform b2 = prefab.transform.FindChild("frog");
+				Transform trsLeftFrog = prefab.transform;
+				Transform trsRightFrog = prefab.transform.FindChild("frog");
 			
-				b1.parent = m_objLeftFoot.transform;
+				trsLeftFrog.parent = m_objLeftFoot.transform;
 				if(curRoler==EuRoler.eu_roler_refrigerator)
 				{
-					b1.localPosition = new Vector3(-0.463f,-0.465f,0.613f);
-					b1.localEulerAngles = new Vector3(0,353.221f,0);
-					b1.localScale = new Vector3(0.8f,0.8f,0.8f);
+					trsLeftFrog.localPosition = new Vector3(-0.463f,-0.465f,0.613f);
+					trsLeftFrog.localEulerAngles = new Vector3(0,353.221f,0);
+					trsLeftFrog.localScale = new Vector3(0.8f,0.8f,0.8f);
 				}
 				else if(curRoler==EuRoler.eu_roler_alpaca)
 				{
-					b1.localPosition = new Vector3(0,0.08f,0);
-					b1.localEulerAngles = new Vector3(270,90,0);
-					b1.localScale = new Vector3(scale,scale, scale);			
+					trsLeftFrog.localPosition = new Vector3(0,0.08f,0);
+					trsLeftFrog.localEulerAngles = new Vector3(270,90,0);
+					trsLeftFrog.localScale = new Vector3(scale,scale, scale);			
 				}
 				else if (curRoler == EuRoler.eu_roler_man) {
 			
-					b1.localPosition = new Vector3(-0.2f ,-0.018f , 0.01f);
-					b1.localEulerAngles = new Vector3(330,90,0);
-					b1.localScale = new Vector3(1.0f, 1.5f , 1.0f);
+					trsLeftFrog.localPosition = new Vector3(-0.2f ,-0.018f , 0.01f);
+					trsLeftFrog.localEulerAngles = new Vector3(330,90,0);
+					trsLeftFrog.localScale = new Vector3(1.0f, 1.5f , 1.0f);
 				}
 				else  if(curRoler == EuRoler.eu_roler_boy) {
-					b1.localPosition = new Vector3(-0.087f,0.024f , 0.014f);
-					b1.localEulerAngles = new Vector3(330,90,0);
-					b1.localScale = new Vector3(1.0f, 1.0f ,1.0f);
+					trsLeftFrog.localPosition = new Vector3(-0.087f,0.024f , 0.014f);
+					trsLeftFrog.localEulerAngles = new Vector3(330,90,0);
+					trsLeftFrog.localScale = new Vector3(1.0f, 1.0f ,1.0f);
 				}
 				else if(curRoler == EuRoler.eu_roler_oldman) {
-					b1.localPosition = new Vector3(-0.006f,0.023f ,0.0015f);
-					b1.localEulerAngles = new Vector3(330.1558f,92,359);
-					b1.localScale = new Vector3(1.2f ,1.5f ,1.2f);
+					trsLeftFrog.localPosition = new Vector3(-0.006f,0.023f ,0.0015f);
+					trsLeftFrog.localEulerAngles = new Vector3(330.1558f,92,359);
+					trsLeftFrog.localScale = new Vector3(1.2f ,1.5f ,1.2f);
 				}
 				else {
-					b1.localPosition = new Vector3(-0.08f , 0.02f , -0.03F);
-					b1.localEulerAngles = new Vector3(330,90,0);
-					b1.localScale = new Vector3(1.0f ,1.0f ,1.0f);
+					trsLeftFrog.localPosition = new Vector3(-0.08f , 0.02f , -0.03F);
+					trsLeftFrog.localEulerAngles = new Vector3(330,90,0);
+					trsLeftFrog.localScale = new Vector3(1.0f ,1.0f ,1.0f);
 				}
 				
-				if (b2 != null) {
+				if (trsRightFrog != null) {
 					// The child is detached first, then reparented onto the right foot.
-					b2.parent = null;
-					b2.parent = m_objRightFoot.transform;
+					trsRightFrog.parent = null;
+					trsRightFrog.parent = m_objRightFoot.transform;
 					if(curRoler==EuRoler.eu_roler_refrigerator)
 					{
-						b2.localPosition = new Vector3(0.125f,-0.445f,0.665f);
-						b2.localEulerAngles = new Vector3(0,353.22f,0);
-						b2.localScale = new Vector3(0.8f,0.8f,0.8f);
+						trsRightFrog.localPosition = new Vector3(0.125f,-0.445f,0.665f);
+						trsRightFrog.localEulerAngles = new Vector3(0,353.22f,0);
+						trsRightFrog.localScale = new Vector3(0.8f,0.8f,0.8f);
 						
 					}
 					else if(curRoler == EuRoler.eu_roler_alpaca)
 					{
-						b2.localPosition = new Vector3(0,-0.08f,0);
-						b2.localEulerAngles = new Vector3(90,90,0);
-						b2.localScale = new Vector3(0.6f,0.6f,0.6f);
+						trsRightFrog.localPosition = new Vector3(0,-0.08f,0);
+						trsRightFrog.localEulerAngles = new Vector3(90,90,0);
+						trsRightFrog.localScale = new Vector3(0.6f,0.6f,0.6f);
 					}
 					else if(curRoler == EuRoler.eu_roler_man)
 					{
-						b2.localPosition = new Vector3(0.18f,0.08f,-0.01f);
-						b2.localEulerAngles = new Vector3(11.65f,270,0);
-						b2.localScale = new Vector3(1.0f,1.5f,1.0f);
+						trsRightFrog.localPosition = new Vector3(0.18f,0.08f,-0.01f);
+						trsRightFrog.localEulerAngles = new Vector3(11.65f,270,0);
+						trsRightFrog.localScale = new Vector3(1.0f,1.5f,1.0f);
 						
 					}
 					else if(curRoler == EuRoler.eu_roler_boy)
 					{
-						b2.localPosition = new Vector3(0.1043609f,-0.00197887f , -0.002047468f);
-						b2.localEulerAngles = new Vector3(30,270,181f);
-						b2.localScale = new Vector3(1.0f,1.0f,1.0f);
+						trsRightFrog.localPosition = new Vector3(0.1043609f,-0.00197887f , -0.002047468f);
+						trsRightFrog.localEulerAngles = new Vector3(30,270,181f);
+						trsRightFrog.localScale = new Vector3(1.0f,1.0f,1.0f);
 					}
 					else if(curRoler == EuRoler.eu_roler_oldman)
 					{
-						b2.localPosition = new Vector3(-0.002f,0.026f , 0.003f);
-						b2.localEulerAngles = new Vector3(21,270,0);
-						b2.localScale = new Vector3(1.2f,1.5f,1.2f);
+						trsRightFrog.localPosition = new Vector3(-0.002f,0.026f , 0.003f);
+						trsRightFrog.localEulerAngles = new Vector3(21,270,0);
+						trsRightFrog.localScale = new Vector3(1.2f,1.5f,1.2f);
 					}
 					else
 					{
-						b2.localPosition = new Vector3(0.08f , -0.024f , 0.04F);
-						b2.localEulerAngles = new Vector3(30,270,180f);
-						b2.localScale = new Vector3(1.0f,1.0f,1.0f);
+						trsRightFrog.localPosition = new Vector3(0.08f , -0.024f , 0.04F);
+						trsRightFrog.localEulerAngles = new Vector3(30,270,180f);
+						trsRightFrog.localScale = new Vector3(1.0f,1.0f,1.0f);
 					}
 					
 				}
@@ -510,21 +510,21 @@ public class RolerAnimation : MonoBehaviour
 			
 		case EuOrnamentCategory.eu_frog_feets: 
 		{
-			Transform b1 = prefab.transform;
+			Transform trsLeftFrog = prefab.transform;
 			
-			b1.parent = m_objLeftFoot.transform;
+			trsLeftFrog.parent = m_objLeftFoot.transform;
 			
-			b1.localPosition = new Vector3(-0.085f,-0.107f,-0.014f);
-			b1.localEulerAngles = new  Vector3(330.156f , 92.01f , 358.656f);
+			trsLeftFrog.localPosition = new Vector3(-0.085f,-0.107f,-0.014f);
+			trsLeftFrog.localEulerAngles = new  Vector3(330.156f , 92.01f , 358.656f);
 			
-			Transform b2 = prefab.transform.FindChild("frog");
-			if (b2 != null) {
-				b2.localScale = b1.localScale;
-				b2.parent = null;
-				b2.parent = m_objRightFoot.transform;
+			Transform trsRightFrog = prefab.transform.FindChild("frog");
+			if (trsRightFrog != null) {
+				trsRightFrog.localScale = trsLeftFrog.localScale;
+				trsRightFrog.parent = null;
+				trsRightFrog.parent = m_objRightFoot.transform;
 				
-				b2.localPosition = new Vector3(0.078f ,0.088f , 0.003f);
-				b2.localEulerAngles = new Vector3(29.844f , 270f ,181.344f);
+				trsRightFrog.localPosition = new Vector3(0.078f ,0.088f , 0.003f);
+				trsRightFrog.localEulerAngles = new Vector3(29.844f , 270f ,181.344f);
 			}
 			
 		}return; 

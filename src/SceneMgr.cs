@@ -156,19 +156,19 @@ public class SceneMgr {
 
 
 	public static string[] GetSceneElem(EuSceneType sceneType) {
-		SceneElemName tmp = new SceneElemName ();
+		SceneElemName elemName = new SceneElemName ();
 		switch (sceneType) {
 		case EuSceneType.eu_scene_city:
-			return tmp.GetCityElem ();
+			return elemName.GetCityElem ();
 			
 		case EuSceneType.eu_scene_forest:
-			return tmp.GetForest ();
+			return elemName.GetForest ();
 			
 		case EuSceneType.eu_scene_desert:
-			return tmp.GetEgyptDesert ();
+			return elemName.GetEgyptDesert ();
 			
 		case EuSceneType.eu_scene_glacier_jokul:
-			return tmp.GetGlacier ();
+			return elemName.GetGlacier ();
 		}
 
 		// Scene types not listed above get null.

@@ -80,14 +80,14 @@ public class ScenePoolMgr {
 		textAsset = null;
 		
 		//Analyze data 
-		string[] eggs = dataStr.Split('|');
+		string[] arrRecord = dataStr.Split('|');
 		
 		//Content :(pipeIndex, pipeId, x, y, z, eulerAngle, scale)
-		for (int i = 0, length = eggs.Length - 1; i < length; i++) {
+		for (int i = 0, length = arrRecord.Length - 1; i < length; i++) {
 			// The piece after the last '|' is skipped, so each record must end with '|'. A record
 			// needs at least 11 fields or indexing throws. Example "3,5,0,0,10,0,90,0,1,1,1|"
 			// gives pipe 3, id 5, position (0,0,10), angles (0,90,0) and scale (1,1,1).
-			string[] data = eggs[i].Split(',');
+			string[] data = arrRecord[i].Split(',');
 			int pipeIndex = ConvertType.ToInt(data[0]);
 			int elemId = ConvertType.ToInt(data[1]);
 			Vector3 pos = new Vector3(ConvertType.ToFloat(data[2]), ConvertType.ToFloat(data[3]), ConvertType.ToFloat(data[4]));

@@ -1,5 +1,5 @@
 /// <summary>
-/// Values follow declaration order from 0; the name keeps its spelling as written.
+/// Values follow declaration order from 0.
 /// </summary>
 public enum EuGalacierElem
 {

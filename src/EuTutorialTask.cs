@@ -16,9 +16,6 @@ public enum EuTutorialTask
 	eu_gain_rewardinline,
 	eu_second_level_point,
 	eu_entry_level_ui_click_shop,
-    /// <summary>
-    /// These lines are indented with spaces, the rest with tabs; the values still run on in order.
-    /// </summary>
     eu_shop_ui_click_vehilce_tip,
     eu_shop_ui_buy_vehicle,
     eu_shop_ui_upgrade_vehicle,

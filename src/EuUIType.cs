@@ -17,9 +17,6 @@ public enum EuUIType
     enum_energy_ui,
     enum_daily_bonus,
     enum_unlock_level_ui,
-	/// <summary>
-	/// The member name keeps its spelling as written.
-	/// </summary>
 	eunm_revive_ui,
 	enum_pause_ui,
 	enum_end_ui,

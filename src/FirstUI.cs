@@ -1,5 +1,4 @@
 using UnityEngine;
-using System.Collections.Generic;
 
 public class FirstUI : UILogic {
 	public AnimationCurve m_animationCurve = new AnimationCurve 
@@ -335,6 +334,4 @@ public class FirstUI : UILogic {
 	static FirstUI _instance;
 
 	GameObject objNoBtnPanel;
-
-	static Dictionary<string, int> gd;
 }

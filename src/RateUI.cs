@@ -1,12 +1,6 @@
 using UnityEngine;
-using System.Collections.Generic;
 
 public class RateUI : UILogic {
-    public RateUI() {
-    }
-
-    static Dictionary<string, int> gn;
-
     void Awake() {
         m_euUIType = EuUIType.enum_rate_ui;
         m_euBackUI = EuUIType.enum_end_ui;

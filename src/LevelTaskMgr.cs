@@ -37,8 +37,8 @@ public class LevelTaskMgr
 			
 			m_arrLevelTask[i] = new LevelTask(
 				ConvertType.ToInt(strItem[0]), 	//id
-				iScene, 								// the scene
-				iLevel, 								// the level in the scene
+				iScene, 						// the scene
+				iLevel, 						// the level in the scene
 				strItem[2], 					//sceneName
 				strItem[3], 					// taskdescribe
 				(EuTaskType)ConvertType.ToInt(strItem[4]), 	// euTask_1

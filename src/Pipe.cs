@@ -830,7 +830,7 @@ public class Pipe:CPropFactory {
                 float _z = arrVert[21].z;
 
 
-                // Builds 11 points. _zTemp is used as z: start z + i * 32.6 for every i, so the
+                // Builds 11 points, _zTemp = start z + i * 32.6 for every i, so the
                 // track runs on along the curve. For i from 0 to 5, x = 0, 10, …, 50; for i from 6
                 // to 10, x = 40 down to 0.
                 for (int i = 0; i < 11;i++ )
